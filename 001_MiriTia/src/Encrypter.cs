@@ -107,7 +107,7 @@ namespace MiriTia
 				oRC2CryptoServiceProvider = new RC2CryptoServiceProvider();
 
 				//create the hash code
-				bytEncoded = oPasswordDeriveBytes.CryptDeriveKey("RC2","MD5",128,bytKey);
+				bytEncoded = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(m_Key));
 
 				//set the RC2 cipher key to the hash code and the IV cipher key to the predefined array of bytes
 				oRC2CryptoServiceProvider.Key = bytEncoded;
@@ -182,7 +182,7 @@ namespace MiriTia
 				oRC2CryptoServiceProvider = new RC2CryptoServiceProvider();
 
 				//derive the compounded encryption key
-				byte[] bytEncoded = oPasswordDeriveBytes.CryptDeriveKey("RC2","MD5",128,bytKey);	
+				byte[] bytEncoded = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(m_Key));	
 		
 				//set the RC2 cipher to the hash code we just created and set the initialization vector cipher  to an
 				//array of predefined bytes.

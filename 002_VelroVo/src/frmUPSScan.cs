@@ -16,7 +16,7 @@ namespace VelroVo
     public class frmUPSScan : Form
     {
         //============Global Variables============
-        String m_Key="<ENCRYPTION_KEY>";
+        String m_Key=Program.m_Key;
         DataTable m_rsH = new DataTable();        //Order Headers Record Set
         DataTable m_rsOrds = new DataTable();        
         private IContainer components = null;

@@ -50,7 +50,7 @@ namespace VelroVo
                 // The DBAccess constructor catches its own errors, so the status text below is
                 // written from the stored settings even when the test connection failed. IsOpen is
                 // not consulted.
-                Classes.DBAccess dba = new Classes.DBAccess("ENCRYPTION_KEY_PLACEHOLDER");
+                Classes.DBAccess dba = new Classes.DBAccess(Program.m_Key);
                 this.statMain.Items[0].Text = "Currently Connected To: " + dba.DatabaseName + " on " + dba.ServerName +  " User: " + Program.m_CurrentDomain+"\\"+Program.m_User;
                 // The constructor's test connection is already closed, so this only drops any kept
                 // reference.
@@ -342,7 +342,7 @@ namespace VelroVo
                 {
                     // A fresh object rereads the saved settings. If this fails, the empty catch
                     // leaves the previous status text in place.
-                    Classes.DBAccess dba = new Classes.DBAccess("ENCRYPTION_KEY_PLACEHOLDER");
+                    Classes.DBAccess dba = new Classes.DBAccess(Program.m_Key);
                     this.statMain.Items[0].Text = "Currently Connected To: " + dba.DatabaseName + " on " + dba.ServerName + " User: " + Program.m_CurrentDomain + "\\" + Program.m_User;
                     dba.CloseConnection();
                     dba = null;

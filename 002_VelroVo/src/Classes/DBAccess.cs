@@ -104,7 +104,8 @@ namespace VelroVo.Classes
                     {
                         component.Dispose();
                     }
-                    CloseHandle(handle);
+                    if (handle != IntPtr.Zero)
+                        CloseHandle(handle);
                     handle = IntPtr.Zero;
                 }
                 disposed = true;
@@ -326,8 +327,8 @@ namespace VelroVo.Classes
                 // the fields. CommandTimeout and EncryptionKey do not rebuild it because neither
                 // is part of it. With server "srv", database "db", user "sa", timeout 10 and
                 // DefaultPacket this gives "Data Source=srv;Initial Catalog=db;User
-                // ID=sa;Password=...;Connect Timeout=10;Packet Size=4096" followed by the two
-                // fixed options.
+                // ID=sa;Password=...;Connect Timeout=10;Packet Size=4096" followed by the
+                // fixed option.
                 this.m_ConnString = "Data Source=" + this.m_SvrName;
                 this.m_ConnString += ";Initial Catalog=" + this.m_DBName;
                 this.m_ConnString += ";User ID=" + this.m_Logon;
@@ -336,7 +337,6 @@ namespace VelroVo.Classes
                 // The enum's numeric value is written, so LargePacket becomes "Packet Size=8192".
                 this.m_ConnString += ";Packet Size=" + Convert.ToInt32(this.m_PacketSize).ToString();
                 this.m_ConnString += ";Persist Security Info=True";
-                this.m_ConnString += ";Network Library=dbmssocn";
             }
 
             /// <summary>

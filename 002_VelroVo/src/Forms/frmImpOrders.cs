@@ -17,7 +17,7 @@ namespace VelroVo.Forms {
         }
 
         #region frmImpOrders Properties/Members/Constructor Region
-        internal string m_Key = "YOUR_ENCRYPTION_KEY";
+        internal string m_Key = Program.m_Key;
         private DBAccess m_DBAccess;
         #endregion
 

@@ -12,7 +12,7 @@ namespace VelroVo.Forms
 
         public frmImpUPSTrackingNo()
         {
-            string ConnectionString = "K+764vc13Qa~5~v9k:l'l<?>,\\ZR|}|rfeW9aE,m?Zrxytr%$@3564978-=9=998rfy_@x";
+            string ConnectionString = Program.m_Key;
             InitializeComponent();
             m_DBAccess = new Classes.DBAccess(ConnectionString);
         }

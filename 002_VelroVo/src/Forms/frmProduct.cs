@@ -12,7 +12,7 @@ namespace VelroVo.Forms
         private void frmProd_Load(object sender, EventArgs e)
         {
 
-            string sKey = "<encryption-key>";
+            string sKey = Program.m_Key;
 
             m_DB = new DBAccess(sKey);
 

@@ -16,7 +16,7 @@ namespace VelroVo.Forms
         {
             InitializeComponent();
             // create DB Object
-            m_DB = new DBAccess("K+764vc13Qa~5~v9k:l'l<?>,\\ZR|}|rfeW9aE,m?Zrxytr%$@3564978-=9=998rfy_@x");
+            m_DB = new DBAccess(Program.m_Key);
             // execute SPROC
             SqlCommand dCmd = new SqlCommand("[dbo].[GetBusRptlst]", m_DB.GetConnection());
             dCmd.CommandType = CommandType.StoredProcedure;
