@@ -4,6 +4,7 @@
 # Ports and the run folder can be moved with VELROVO_DB_PORT, VELROVO_SQL_PORT, VELROVO_RUN.
 ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 RUN=${VELROVO_RUN:-$ROOT/.run}
+export VELROVO_FILES=$RUN/files
 export VELROVO_DB_PORT=${VELROVO_DB_PORT:-3307}
 export VELROVO_SQL_PORT=${VELROVO_SQL_PORT:-14330}
 export VELROVO_DB_USER=velrovo VELROVO_DB_PASSWORD=velrovo
@@ -51,7 +52,7 @@ start_mariadb()
         --log-error="$RUN/mariadb.log" >/dev/null 2>&1 &
     PIDS+=($!)
     wait_port "$VELROVO_DB_PORT" || return 1
-    "$ROOT/002_VelroVo/db/load.sh" "$RUN/mysqld.sock" || return 1
+    "$ROOT/002_VelroVo/db/load.sh" "$RUN/mysqld.sock" "$VELROVO_FILES" || return 1
 }
 
 start_stubs()
