@@ -557,6 +557,7 @@ namespace VelroVo
                 cmd.Parameters.Add("@site_id", System.Data.SqlDbType.Int).Value = Program.SiteID;
                 cmd.Parameters["@site_id"].Direction = System.Data.ParameterDirection.Input;
                 adapter = new SqlDataAdapter(cmd);
+                m_rsH = new DataTable();
                 adapter.Fill(m_rsH);
                 //Order Header Record Set
                 cmd.Connection.Close();
@@ -736,17 +737,17 @@ namespace VelroVo
                         sLine += "             <InvoiceLineTotal>10.00</InvoiceLineTotal>\r\n";
                     }
                     sLine += "        </InternationalDocumentation>\r\n";
-                    for (i = 0; i < dtblItems.Rows.Count; ++i)
+                    for (i = 0; i < dtblOrdRef.Rows.Count; ++i)
                     {
                         sLine += "           <Goods>\r\n" +
-                            "             <PartNumber>" + dtblOrdRef.Rows[0]["PartNumber"].ToString() + "</PartNumber>\r\n" +
-                            "             <DescriptionOfGood>" + dtblOrdRef.Rows[0]["DescriptionOfGood"].ToString() + "</DescriptionOfGood>\r\n" +
-                            "             <Inv-NAFTA-TariffCode>" + dtblOrdRef.Rows[0]["InvNAFTATariffCode"].ToString() + "</Inv-NAFTA-TariffCode>\r\n" +
-                            "             <Inv-NAFTA-CO-CountryTerritoryOfOrigin>" + dtblOrdRef.Rows[0]["InvNAFTACOCountryTerritoryOfOrigin"].ToString() + "</Inv-NAFTA-CO-CountryTerritoryOfOrigin>\r\n" +
-                            "             <InvoiceUnits>" + dtblOrdRef.Rows[0]["InvoiceUnits"].ToString() + "</InvoiceUnits>\r\n" +
-                            "             <InvoiceUnitOfMeasure>" + dtblOrdRef.Rows[0]["InvoiceUnitOfMeasure"].ToString() + "</InvoiceUnitOfMeasure>\r\n" +
-                            "             <Invoice-SED-UnitPrice>" + dtblOrdRef.Rows[0]["InvoiceSEDUnitPricePerUnit"].ToString() + "</Invoice-SED-UnitPrice>\r\n" +
-                            "             <InvoiceCurrencyCode>" + dtblOrdRef.Rows[0]["InvoiceCurrencyCode"].ToString() + "</InvoiceCurrencyCode>\r\n" +
+                            "             <PartNumber>" + dtblOrdRef.Rows[i]["PartNumber"].ToString() + "</PartNumber>\r\n" +
+                            "             <DescriptionOfGood>" + dtblOrdRef.Rows[i]["DescriptionOfGood"].ToString() + "</DescriptionOfGood>\r\n" +
+                            "             <Inv-NAFTA-TariffCode>" + dtblOrdRef.Rows[i]["InvNAFTATariffCode"].ToString() + "</Inv-NAFTA-TariffCode>\r\n" +
+                            "             <Inv-NAFTA-CO-CountryTerritoryOfOrigin>" + dtblOrdRef.Rows[i]["InvNAFTACOCountryTerritoryOfOrigin"].ToString() + "</Inv-NAFTA-CO-CountryTerritoryOfOrigin>\r\n" +
+                            "             <InvoiceUnits>" + dtblOrdRef.Rows[i]["InvoiceUnits"].ToString() + "</InvoiceUnits>\r\n" +
+                            "             <InvoiceUnitOfMeasure>" + dtblOrdRef.Rows[i]["InvoiceUnitOfMeasure"].ToString() + "</InvoiceUnitOfMeasure>\r\n" +
+                            "             <Invoice-SED-UnitPrice>" + dtblOrdRef.Rows[i]["InvoiceSEDUnitPricePerUnit"].ToString() + "</Invoice-SED-UnitPrice>\r\n" +
+                            "             <InvoiceCurrencyCode>" + dtblOrdRef.Rows[i]["InvoiceCurrencyCode"].ToString() + "</InvoiceCurrencyCode>\r\n" +
                             "           </Goods>\r\n";
                     }
                 }
@@ -803,6 +804,7 @@ namespace VelroVo
                         MessageBox.Show("Test Wait. This is for testing purposes only.", "Hey");
                     //Wait until the tracking no is written to the text file
                     dMaxDate = File.GetLastWriteTime(m_UPSrtnPath);
+                    i = 0;
                     while (dMaxDate < dWaitDate)
                     {
                         i++;
@@ -841,7 +843,7 @@ namespace VelroVo
                     {
                         swLog.Write("\r\nProcessed");
                         swLog.Write("\r\nReturned OrderID-" + sLine_ + " " +
-                            strA[5].Replace("&", "&amp;").Replace("'", "&apos;").Replace("\"", "&quote;") + " PostalCode-" + strA[6]);
+                            strA[5].Replace("&", "&amp;").Replace("'", "&apos;").Replace("\"", "&quot;") + " PostalCode-" + strA[6]);
                         swLog.Write("\r\nShipFromCustID " + strA[1] + "   Party3rdUpsAcctNo " + strA[2]);
 
                         if (strA[2] != m_rsH.Rows[0]["Party3rdUpsAcctNo"].ToString() && strA[1] != m_rsH.Rows[0]["ShipFromCustID"].ToString())
@@ -849,7 +851,7 @@ namespace VelroVo
                         else
                             txtMsgBox.Refresh();
 
-                        if (strA[5].Replace("&", "&amp;").Replace("'", "&apos;").Replace("\"", "&quote;") != m_rsH.Rows[0]["ShipToName"].ToString() || strA[6].ToString() != m_rsH.Rows[0]["ShipToPostalCode"].ToString())
+                        if (strA[5].Replace("&", "&amp;").Replace("'", "&apos;").Replace("\"", "&quot;") != m_rsH.Rows[0]["ShipToName"].ToString() || strA[6].ToString() != m_rsH.Rows[0]["ShipToPostalCode"].ToString())
                             MessageBox.Show("The Program failed to do the correct 'ShipTo Name and Postal Code' for Order " + iOrderID + ". The ShipTo Name and PostalCode you want  is " + m_rsH.Rows[0]["ShipToName"].ToString() + "-" + m_rsH.Rows[0]["ShipToPostalCode"].ToString(), "Warning - UPS WorldShip Processing Error...");
                         else
                             txtMsgBox.Refresh();
@@ -864,13 +866,14 @@ namespace VelroVo
                         if (strTrackingInfo.GetUpperBound(0) > 0)
                         {
                             swLog.Write("\r\nTracking No        Product");
+                            iCP = 0;
                             for (i = 0; i < dtblItems.Rows.Count; ++i)
                             {
                                 iQty = Program.ToInt(dtblItems.Rows[i]["Qty"].ToString());
                                 for (j = 0; j < iQty; ++j)
                                 {
                                     string[] strChargeInfo;
-                                    strChargeInfo = strTrackingInfo[i + j + 1].Split('~');
+                                    strChargeInfo = strTrackingInfo[++iCP].Split('~');
                                     cmdStoredProcedure.Parameters["@OrdItemsID"].Value = (Guid)dtblItems.Rows[i]["OrdItemsID"];
                                     cmdStoredProcedure.Parameters["@ShipVia"].Value = 1;  // UPS
                                     cmdStoredProcedure.Parameters["@ServiceType"].Value = strA[3];
@@ -1049,6 +1052,7 @@ namespace VelroVo
                 cmd.Parameters.Add("@site_id", System.Data.SqlDbType.Int).Value = Program.SiteID;
                 cmd.Parameters["@site_id"].Direction = System.Data.ParameterDirection.Input;
                 adapter = new SqlDataAdapter(cmd);
+                m_rsH = new DataTable();
                 adapter.Fill(m_rsH);
                 //Order Headers Record Set
                 cmd.Connection.Close();
@@ -1419,7 +1423,8 @@ namespace VelroVo
                             if (Program.ToDecimal(dtblOrdRef.Rows[j]["InvoiceSEDUnitPrice"]) == 0)
                             {
                                 dInv1PriceTotal = Program.ToDecimal(dtblOrdRef.Rows[j]["CustomsValue"]) / iTotal * 200;
-                                sOSS250 = string.Format("{0:0.00}", (dInv1PriceTotal / Program.ToDecimal(dtblOrdRef.Rows[j]["InvoiceUnits"])));
+                                if (Program.ToDecimal(dtblOrdRef.Rows[j]["InvoiceUnits"]) != 0)
+                                    sOSS250 = string.Format("{0:0.00}", (dInv1PriceTotal / Program.ToDecimal(dtblOrdRef.Rows[j]["InvoiceUnits"])));
                                 sRefrigerantReclaimationBarcode = string.Format("{0:0.00}", dInv1PriceTotal);
                             }
                             else{
@@ -1499,6 +1504,7 @@ namespace VelroVo
                     twFile.Write(sLine_);
                     twFile.Close();
                     twFile = null;
+                    j = 0;
                     while (dMaxDate <dWaitDate)
                     {
                         j++;
@@ -1529,15 +1535,16 @@ namespace VelroVo
                         txtMsgBox.Text += sResult + "\r\n";
                         txtMsgBox.Refresh();
                         string[] strTrackingInfo = sResult.Split('|');
+                        iCP = 0;
                         for (i = 0; i < dtblOrders.Rows.Count; ++i)
                         {
                             iQty = Program.ToInt(dtblOrders.Rows[i]["Qty"].ToString());
                             for (j = 0; j < iQty; ++j)
                             {
-                                string[] strChargeInfo = strTrackingInfo[i + j + 1].Split('~');
+                                string[] strChargeInfo = strTrackingInfo[++iCP].Split('~');
                                 cmdStoredProcedure.Parameters["@OrdItemsID"].Value = (Guid)dtblOrders.Rows[i]["OrdItemsID"];
                                 cmdStoredProcedure.Parameters["@ShipVia"].Value = 1;  // UPS
-                                cmdStoredProcedure.Parameters["@ServiceType"].Value = strResult[1];
+                                cmdStoredProcedure.Parameters["@ServiceType"].Value = strChargeInfo[1];
                                 cmdStoredProcedure.Parameters["@ShipFrom"].Value = m_rsH.Rows[0]["ShipFromAcctNo"].ToString();
                                 cmdStoredProcedure.Parameters["@ThirdParty"].Value = m_rsH.Rows[0]["Party3rdCustID"].ToString();
                                 cmdStoredProcedure.Parameters["@TrackingNo"].Value = strChargeInfo[0];
@@ -1835,7 +1842,7 @@ namespace VelroVo
                     iOrdCnt = 0;
                     sMessage = "Do you want to delete Order# " + Program.OrdID.ToString() + "? Please confirm!";
                     result = MessageBox.Show(sMessage, "Delete What???", MessageBoxButtons.YesNo);
-                    if (iTrkCnt > 0)
+                    if (iTrkCnt > 0 && result == DialogResult.Yes)
                     {
                         sMessage = "Order# " + Program.OrdID.ToString() + " was shipped and has " + iTrkCnt + " Tracking Number(s).\r\nDo You still want to Delete it?\r\nIf so, click 'Yes' and make sure you void the tracking numbers associated with this order.";
                         result = MessageBox.Show(sMessage, "Be Careful", MessageBoxButtons.YesNo);
@@ -1846,7 +1853,9 @@ namespace VelroVo
                         txtID.Text = "";
                         txtID.Focus();
                         chkDeleteOrder.Checked = false;
+                        chkProcess.Checked = true;
                         Cursor = System.Windows.Forms.Cursors.Default;
+                        return;
                     }
                     else
                     {
@@ -1963,8 +1972,8 @@ namespace VelroVo
                                 else
                                 {
                                     MessageBox.Show("Voiding the Order " + Program.OrdID.ToString() + " with Tracking No " + sLabel + " Failed in UPS WorldShip.", "Failed");
+                                    swLog.Write("\r\n\r\nVoiding the Order " + Program.BusID.ToString() + "-" + Program.OrdID.ToString() + " with Tracking No " + sLabel + " Failed in UPS WorldShip. " + DateTime.Now.ToString());
                                 }
-                                swLog.Write("\r\n\r\nVoiding the Order " + Program.BusID.ToString() + "-" + Program.OrdID.ToString() + " with Tracking No " + sLabel + " Failed in UPS WorldShip. " + DateTime.Now.ToString());
                             }
                             else
                             {
@@ -2054,9 +2063,16 @@ namespace VelroVo
                     }
                     txtID.Text = "";
                     txtID.Focus();
+                    m_ChkState = 1;
                     chkDeleteTracking.Checked = false;
+                    m_ChkState = 0;
                     iTrkCnt = 0;
                     this.Cursor = Cursors.Default;
+                    if (!chkMarkIncomplete.Checked)
+                    {
+                        chkProcess.Checked = true;
+                        return;
+                    }
                 }
                 //'Code for Marking Orders InComplete i.e. Ok to Process again
                 if (chkMarkIncomplete.Checked && sDateExp == "" && !chkVoidShipment.Checked)
@@ -2088,7 +2104,7 @@ namespace VelroVo
                     cmd.Parameters["@OrderID"].Direction = System.Data.ParameterDirection.Input;
                     cmd.Parameters.Add("@BusID", System.Data.SqlDbType.Int).Value = Program.BusID;
                     cmd.Parameters["@BusID"].Direction = System.Data.ParameterDirection.Input;
-                    cmd.Parameters.Add("@dtmExported", System.Data.SqlDbType.DateTime).Value = null;
+                    cmd.Parameters.Add("@dtmExported", System.Data.SqlDbType.DateTime).Value = DBNull.Value;
                     cmd.Parameters["@dtmExported"].Direction = System.Data.ParameterDirection.Input;
                     cmd.Parameters.Add("@rtnvar", System.Data.SqlDbType.Int).Value = 0;
                     cmd.Parameters["@rtnvar"].Direction = System.Data.ParameterDirection.InputOutput;
@@ -2268,7 +2284,7 @@ namespace VelroVo
                                 VelroVo.Forms.frmMissingData dataform = new VelroVo.Forms.frmMissingData(
                                 txtID.Text, rsOrder.Rows[0]["IRNumber"].ToString(), rsOrder.Rows[0]["Product"].ToString(),
                                 rsOrder.Rows[0]["CompanyName"].ToString(), rsOrder.Rows[0]["ShipTo"].ToString(), rsOrder.Rows[0]["Address1"].ToString(),
-                                rsOrder.Rows[0]["City"].ToString(), rsOrder.Rows[0]["St"].ToString(), rsOrder.Rows[0]["PCode"].ToString());
+                                rsOrder.Rows[0]["City"].ToString(), rsOrder.Rows[0]["St"].ToString(), rsOrder.Rows[0]["PostalCode"].ToString());
                                 dataform.ShowDialog();
                                 return;
                             case DialogResult.Cancel:
@@ -2567,7 +2583,7 @@ namespace VelroVo
                                     iRow = iRow + 1;
                                     if (iRow > iTrackingSnipTo)
                                         break;
-                                    strChargeInfo = strArray[i + j + 1].Split('~');
+                                    strChargeInfo = strArray[iRow].Split('~');
                                     cmdStoredProcedure.Parameters["@OrdItemsID"].Value = (Guid)rsOrders.Rows[i]["OrdItemsID"];
                                     cmdStoredProcedure.Parameters["@ShipVia"].Value = 3;  // FedEx
                                     cmdStoredProcedure.Parameters["@ServiceType"].Value = rsHeader.Rows[0]["ServiceType"].ToString();
@@ -2606,14 +2622,16 @@ namespace VelroVo
                     {
                         drDialogResult = MessageBox.Show("The order '" + iOrderID.ToString() + "' Did not process successfully by Worldship. The order is NOT marked for completion. If you want to complete it then click 'OK'.", "Warning...", System.Windows.Forms.MessageBoxButtons.OKCancel);
                         if (drDialogResult == DialogResult.OK)
-                            iRtnStat = UpdateOrdersExpTimeStamp(iOrderID, iBusID, System.DateTime.Now);
-                        if (iRtnStat == 0)
                         {
-                            Cursor = System.Windows.Forms.Cursors.Default;
-                            MessageBox.Show("Updating the 'Export Time Stamp' failed for order #" + iOrderID.ToString() + ".");
+                            iRtnStat = UpdateOrdersExpTimeStamp(iOrderID, iBusID, System.DateTime.Now);
+                            if (iRtnStat == 0)
+                            {
+                                Cursor = System.Windows.Forms.Cursors.Default;
+                                MessageBox.Show("Updating the 'Export Time Stamp' failed for order #" + iOrderID.ToString() + ".");
+                            }
+                            else
+                                swLog.Write("\r\ndtmExported " + DateTime.Now);
                         }
-                        else
-                            swLog.Write("\r\ndtmExported " + DateTime.Now);
                     }
                 }
                 else
@@ -2828,7 +2846,7 @@ namespace VelroVo
                     }
                     else {
                         iFileInUse = 0;
-                        return "File In Use|||";
+                        return "File In Use||||||";
                     }
                 }
                 reader = new XmlTextReader(sImpPath);
@@ -2871,7 +2889,7 @@ namespace VelroVo
                     else
                         iLoopCnt = 0;
                     if (iLoopCnt > 20)
-                        return "Order.out loop|||";
+                        return "Order.out loop||||||";
                     //Find Shipping information
                     if (reader.Name == "ShipFrom" && reader.NodeType == XmlNodeType.Element)
                         bShipFrom = true;
@@ -2967,13 +2985,13 @@ namespace VelroVo
                     if (strArray[0] == OrderID.ToString())
                         Status = Status + "|" +strArray[2] + "~" + strArray[3];
                 }
+                Reader.Close();
             }
             catch (Exception ex)
             {
                 Reader = null;
                 MessageBox.Show(ex.Message, "Error In GetUPSFedExTrackingNo...");
             }
-            Reader.Close();
             return Status;
 
         }//End of GetFedExTrackingNo()
@@ -3207,13 +3225,13 @@ namespace VelroVo
                         }
                     }
                 }
+                reader.Close();
             }
             catch (Exception ex)
             {
                 reader = null;
                 MessageBox.Show(ex.Message, "Error In GetUPSTrackingNo...");
             }
-            reader.Close();
             return TrackString;
         }//End of GetUPSTrackingNo()
 
