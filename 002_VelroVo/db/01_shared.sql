@@ -127,7 +127,7 @@ INSERT INTO SitePath (SiteID, PathType, Path) VALUES
     (1, 'UPS Track Out', CONCAT(@files_root, '/UPS/UPSTrackOut.csv')),
     (1, 'FedEx Export', CONCAT(@files_root, '/FedEx/FedExExport.csv')),
     (1, 'FedEx CSV Out', CONCAT(@files_root, '/FedEx/FedExOut.csv')),
-    (1, 'UPS Log', CONCAT(@files_root, '/Log/')),
+    (1, 'UPS Log', CONCAT(@files_root, '/UPS/')),
     (1, 'UPS Import', CONCAT(@files_root, '/Import/Orders.csv'));
 
 INSERT INTO Employee (Login, EmpName) VALUES (@os_user, 'Shipping Clerk');
