@@ -6,31 +6,35 @@
 CREATE TABLE IF NOT EXISTS Address (
     ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
-ALTER TABLE Address
-    ADD COLUMN IF NOT EXISTS AddBit INT NOT NULL DEFAULT 1,
-    ADD COLUMN IF NOT EXISTS IsResid BOOLEAN NOT NULL DEFAULT 0,
-    ADD COLUMN IF NOT EXISTS Adrs1 VARCHAR(80) NULL,
-    ADD COLUMN IF NOT EXISTS Adrs2 VARCHAR(80) NULL,
-    ADD COLUMN IF NOT EXISTS City VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS Prov VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS Country INT NULL,
-    ADD COLUMN IF NOT EXISTS PostalCode VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS Phone VARCHAR(30) NULL,
-    ADD COLUMN IF NOT EXISTS Fax VARCHAR(30) NULL,
-    ADD COLUMN IF NOT EXISTS EMail VARCHAR(255) NULL,
-    ADD COLUMN IF NOT EXISTS LastModBy INT NULL,
-    ADD COLUMN IF NOT EXISTS LastModDate DATETIME NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS AddID INT NOT NULL AUTO_INCREMENT UNIQUE;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS AddBit INT NOT NULL DEFAULT 0;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Residential BOOLEAN NOT NULL DEFAULT 0;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Address1 VARCHAR(80) NOT NULL DEFAULT '';
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Address2 VARCHAR(80) NOT NULL DEFAULT '';
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS City VARCHAR(50) NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Prov VARCHAR(50) NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Country INT NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS PostalCode VARCHAR(50) NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Phone VARCHAR(30) NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Email VARCHAR(255) NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS LastModBy INT NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS LastModDate DATETIME NULL;
 
 CREATE TABLE IF NOT EXISTS Customer (
     ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
-ALTER TABLE Customer
-    ADD COLUMN IF NOT EXISTS BusID INT NULL,
-    ADD COLUMN IF NOT EXISTS CustName VARCHAR(80) NULL,
-    ADD COLUMN IF NOT EXISTS AddID UUID NULL,
-    ADD COLUMN IF NOT EXISTS IRNum VARCHAR(20) NULL,
-    ADD COLUMN IF NOT EXISTS LastModBy INT NULL,
-    ADD COLUMN IF NOT EXISTS LastModDate DATETIME NULL;
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS BusID INT NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS CustName VARCHAR(80) NOT NULL DEFAULT '';
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS AddID UUID NULL;
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS IRNumber VARCHAR(20) NULL;
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS LastModBy INT NULL;
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS LastModDate DATETIME NULL;
+
+-- Tariff: a product's harmonized (customs) code.
+CREATE TABLE IF NOT EXISTS Tariff (
+    ID INT NOT NULL PRIMARY KEY,
+    Name VARCHAR(50) NOT NULL
+);
 
 CREATE TABLE IF NOT EXISTS Product (
     ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
@@ -40,7 +44,7 @@ ALTER TABLE Product
     ADD COLUMN IF NOT EXISTS PCode VARCHAR(20) NULL,
     ADD COLUMN IF NOT EXISTS PName VARCHAR(40) NULL,
     ADD COLUMN IF NOT EXISTS Description VARCHAR(80) NULL,
-    ADD COLUMN IF NOT EXISTS HarmCode VARCHAR(20) NULL,
+    ADD COLUMN IF NOT EXISTS Tariff INT NULL,
     ADD COLUMN IF NOT EXISTS CustomsValue DECIMAL(18,4) NULL,
     ADD COLUMN IF NOT EXISTS OriginCountry INT NULL,
     ADD COLUMN IF NOT EXISTS Length INT NULL,
@@ -48,40 +52,38 @@ ALTER TABLE Product
     ADD COLUMN IF NOT EXISTS Height INT NULL,
     ADD COLUMN IF NOT EXISTS Weight INT NULL;
 
--- One order: OrderID is the order number the user scans, unique per business.
+-- One order: OrderID is the order number the user scans, unique per business; dtmExported is set
+-- when its labels are processed or it is marked complete.
 CREATE TABLE IF NOT EXISTS Ord (
     ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
-ALTER TABLE Ord
-    ADD COLUMN IF NOT EXISTS OrderID INT NOT NULL,
-    ADD COLUMN IF NOT EXISTS BusID INT NOT NULL,
-    ADD COLUMN IF NOT EXISTS AddID UUID NULL,
-    ADD COLUMN IF NOT EXISTS ShipVia INT NULL,
-    ADD COLUMN IF NOT EXISTS DelMode INT NULL,
-    ADD COLUMN IF NOT EXISTS OrdPartyID UUID NULL,
-    ADD COLUMN IF NOT EXISTS ShipToID UUID NULL,
-    ADD COLUMN IF NOT EXISTS PONumber VARCHAR(25) NULL,
-    ADD COLUMN IF NOT EXISTS Amt DECIMAL(18,4) NULL,
-    ADD COLUMN IF NOT EXISTS Cur VARCHAR(3) NULL,
-    ADD COLUMN IF NOT EXISTS Email VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS Attn VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS CarrierAcctNo VARCHAR(20) NULL,
-    ADD COLUMN IF NOT EXISTS ServiceType VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS dtmExported DATETIME NULL,
-    ADD COLUMN IF NOT EXISTS LastModBy INT NULL,
-    ADD COLUMN IF NOT EXISTS LastModDate DATETIME NULL,
-    ADD UNIQUE INDEX IF NOT EXISTS UX_Ord_OrderID_BusID (OrderID, BusID);
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS OrderID INT NOT NULL DEFAULT 0;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS BusID INT NOT NULL DEFAULT 0;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS AddID UUID NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS ShipVia INT NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS DelMode INT NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS OrderPartyID UUID NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS ShipToID UUID NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS PONumber VARCHAR(25) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS Amount DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS Cur VARCHAR(3) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS Email VARCHAR(50) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS Attention VARCHAR(50) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS CarrierAcctNo VARCHAR(20) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS ServiceType VARCHAR(50) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS dtmExported DATETIME NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS LastModBy INT NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS LastModDate DATETIME NULL;
 
 CREATE TABLE IF NOT EXISTS OrdItems (
     ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
-ALTER TABLE OrdItems
-    ADD COLUMN IF NOT EXISTS OrdID UUID NOT NULL,
-    ADD COLUMN IF NOT EXISTS Qty INT NOT NULL DEFAULT 1,
-    ADD COLUMN IF NOT EXISTS ProdID UUID NULL,
-    ADD COLUMN IF NOT EXISTS Amt DECIMAL(18,4) NULL,
-    ADD COLUMN IF NOT EXISTS PkgSurChg INT NOT NULL DEFAULT 0,
-    ADD COLUMN IF NOT EXISTS Sort INT NOT NULL DEFAULT 0;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS OrdID UUID NOT NULL;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS Qty INT NOT NULL DEFAULT 1;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS ProdID UUID NULL;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS Amount DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS PkgSurChg INT NOT NULL DEFAULT 0;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS Sort INT NOT NULL DEFAULT 1;
 
 -- A tracking number per shipped package, on the order line it belongs to.
 CREATE TABLE IF NOT EXISTS Tracking (
@@ -137,27 +139,27 @@ DELIMITER //
 -- ordering party) and, when the order carries a carrier account, the third party billed.
 CREATE OR REPLACE PROCEDURE GetOrdersHByID(IN ord_num INT, IN BusID INT, IN site_id INT)
 BEGIN
-    SELECT o.OrderID, o.DelMode, o.PONumber, o.Amt AS Amount, o.Cur, o.ServiceType,
-        (SELECT SUM(i.Amt) FROM OrdItems i WHERE i.OrdID = o.ID) AS InvoiceLineTotal,
+    SELECT o.OrderID, o.DelMode, o.PONumber, o.Amount, o.Cur, o.ServiceType,
+        (SELECT SUM(i.Amount) FROM OrdItems i WHERE i.OrdID = o.ID) AS InvoiceLineTotal,
         (SELECT MIN(p.Description) FROM OrdItems i JOIN Product p ON p.ID = i.ProdID WHERE i.OrdID = o.ID) AS DescriptionOfGoods,
-        st.CustName AS ShipToName, o.Attn AS ShipToAttention, sa.Adrs1 AS ShipToAddress1, sa.Adrs2 AS ShipToAddress2,
+        st.CustName AS ShipToName, o.Attention AS ShipToAttention, sa.Address1 AS ShipToAddress1, sa.Address2 AS ShipToAddress2,
         sa.City AS ShipToCity, sa.Prov AS ShipToProv, sa.PostalCode AS ShipToPostalCode, sc.Code2 AS ShipToCountry,
-        sa.Country AS ShipToCountryID, sa.Phone AS ShipToPhone, COALESCE(o.Email, sa.EMail) AS ShipToEmail,
-        '' AS ShipToTaxID, IF(sa.IsResid, '1', '') AS ResidentialIndicator,
+        sa.Country AS ShipToCountryID, sa.Phone AS ShipToPhone, COALESCE(o.Email, sa.Email) AS ShipToEmail,
+        '' AS ShipToTaxID, IF(sa.Residential, '1', '') AS ResidentialIndicator,
         sf.ShipFromName, sf.ShipFromContact, sf.ShipFromAddress1, sf.ShipFromAddress2, sf.ShipFromCity, sf.ShipFromProv,
         sf.ShipFromPCode, fc.Code2 AS ShipFromCountryCode, sf.ShipFromPhone, sf.ShipFromFax, sf.ShipFromEmail,
         sf.ShipFromTaxID, sf.ShipFromCustID, sf.ShipFromAcctNo, sf.ShipFromUPSAcctNo, sf.ShipFromBrokerCode,
         sf.ShipFromCustID AS ClientID,
-        op.CustName AS BillToName, oa.Adrs1 AS BillToAddress1, oa.Adrs2 AS BillToAddress2, oa.City AS BillToCity,
+        op.CustName AS BillToName, oa.Address1 AS BillToAddress1, oa.Address2 AS BillToAddress2, oa.City AS BillToCity,
         oa.Prov AS BillToProv, oa.PostalCode AS BillToPostalCode, bc.Code2 AS BillToCountry, oa.Country AS BillToCountryID,
-        op.IRNum AS IRNumber,
+        op.IRNumber AS IRNumber,
         IF(COALESCE(o.CarrierAcctNo, '') = '', 'PP', 'TP') AS BillingOption,
         IF(COALESCE(o.CarrierAcctNo, '') = '', 'Shipper', 'Third Party') AS BillDutyTaxTo,
         COALESCE(o.CarrierAcctNo, '') AS Party3rdUpsAcctNo, COALESCE(o.CarrierAcctNo, '') AS Party3rdCustID,
         IF(COALESCE(o.CarrierAcctNo, '') = '', '', op.CustName) AS Party3rdName,
-        IF(COALESCE(o.CarrierAcctNo, '') = '', '', o.Attn) AS Party3rdAttention,
-        IF(COALESCE(o.CarrierAcctNo, '') = '', '', oa.Adrs1) AS Party3rdAddress1,
-        IF(COALESCE(o.CarrierAcctNo, '') = '', '', oa.Adrs2) AS Party3rdAddress2,
+        IF(COALESCE(o.CarrierAcctNo, '') = '', '', o.Attention) AS Party3rdAttention,
+        IF(COALESCE(o.CarrierAcctNo, '') = '', '', oa.Address1) AS Party3rdAddress1,
+        IF(COALESCE(o.CarrierAcctNo, '') = '', '', oa.Address2) AS Party3rdAddress2,
         IF(COALESCE(o.CarrierAcctNo, '') = '', '', oa.City) AS Party3rdCity,
         IF(COALESCE(o.CarrierAcctNo, '') = '', '', oa.Prov) AS Party3rdProv,
         IF(COALESCE(o.CarrierAcctNo, '') = '', '', oa.PostalCode) AS Party3rdPCode,
@@ -168,7 +170,7 @@ BEGIN
     JOIN Customer st ON st.ID = o.ShipToID
     JOIN Address sa ON sa.ID = COALESCE(o.AddID, st.AddID)
     LEFT JOIN Country sc ON sc.ID = sa.Country
-    LEFT JOIN Customer op ON op.ID = o.OrdPartyID
+    LEFT JOIN Customer op ON op.ID = o.OrderPartyID
     LEFT JOIN Address oa ON oa.ID = op.AddID
     LEFT JOIN Country bc ON bc.ID = oa.Country
     JOIN ShipFrom sf ON sf.SiteID = site_id AND sf.BusID = o.BusID
@@ -179,13 +181,14 @@ END //
 -- The order's invoice (customs) lines, WorldShip layout.
 CREATE OR REPLACE PROCEDURE GetOrdersIByID(IN ord_num INT, IN bus_id INT)
 BEGIN
-    SELECT p.PCode AS PartNumber, p.Description AS DescriptionOfGood, p.HarmCode AS InvNAFTATariffCode,
+    SELECT p.PCode AS PartNumber, p.Description AS DescriptionOfGood, t.Name AS InvNAFTATariffCode,
         c.Code2 AS InvNAFTACOCountryTerritoryOfOrigin, i.Qty AS InvoiceUnits, 'PCS' AS InvoiceUnitOfMeasure,
         p.CustomsValue AS InvoiceSEDUnitPricePerUnit, o.Cur AS InvoiceCurrencyCode
     FROM Ord o
     JOIN OrdItems i ON i.OrdID = o.ID
     JOIN Product p ON p.ID = i.ProdID
     LEFT JOIN Country c ON c.ID = p.OriginCountry
+    LEFT JOIN Tariff t ON t.ID = p.Tariff
     WHERE o.OrderID = ord_num AND o.BusID = bus_id
     ORDER BY i.Sort;
 END //
@@ -194,13 +197,14 @@ END //
 -- InvoiceSEDUnitPrice the line value.
 CREATE OR REPLACE PROCEDURE GetOrdersIByIDConnect(IN ord_num INT, IN bus_id INT)
 BEGIN
-    SELECT p.PCode AS PartNumber, p.Description AS DescriptionOfGood2, p.HarmCode, p.HarmCode AS InvNAFTATariffCode,
+    SELECT p.PCode AS PartNumber, p.Description AS DescriptionOfGood2, t.Name AS HarmCode, t.Name AS InvNAFTATariffCode,
         c.Code2 AS CountryTerritoryOrigin2, c.Code2 AS InvNAFTACOCountryTerritoryOfOrigin, i.Qty AS InvoiceUnits,
-        'PCS' AS InvoiceUnitOfMeasure, p.CustomsValue, i.Amt AS InvoiceSEDUnitPrice, o.Cur AS InvoiceCurrencyCode
+        'PCS' AS InvoiceUnitOfMeasure, p.CustomsValue, i.Amount AS InvoiceSEDUnitPrice, o.Cur AS InvoiceCurrencyCode
     FROM Ord o
     JOIN OrdItems i ON i.OrdID = o.ID
     JOIN Product p ON p.ID = i.ProdID
     LEFT JOIN Country c ON c.ID = p.OriginCountry
+    LEFT JOIN Tariff t ON t.ID = p.Tariff
     WHERE o.OrderID = ord_num AND o.BusID = bus_id
     ORDER BY i.Sort;
 END //
@@ -303,14 +307,14 @@ END //
 CREATE OR REPLACE PROCEDURE GetOrderForMissingDataByID(IN ID INT, IN BusID INT)
 BEGIN
     SELECT o.OrderID, o.DelMode, d.DelModeName AS txtDelMode, o.ShipVia, o.PONumber,
-        st.CustName AS ShipTo, sa.Adrs1 AS Address1, sa.City, sa.Prov AS St, sa.PostalCode, sa.Country AS CountryID,
-        op.CustName AS CompanyName, op.IRNum AS IRNumber, oa.Adrs1 AS OPAddress1, oa.City AS OPCity, oa.Prov AS OPSt,
+        st.CustName AS ShipTo, sa.Address1 AS Address1, sa.City, sa.Prov AS St, sa.PostalCode, sa.Country AS CountryID,
+        op.CustName AS CompanyName, op.IRNumber AS IRNumber, oa.Address1 AS OPAddress1, oa.City AS OPCity, oa.Prov AS OPSt,
         p.PCode AS Product, p.Length + 2 * p.Width + 2 * p.Height AS DimLWH, p.Weight
     FROM Ord o
     LEFT JOIN DelMode d ON d.ID = o.DelMode
     LEFT JOIN Customer st ON st.ID = o.ShipToID
     LEFT JOIN Address sa ON sa.ID = COALESCE(o.AddID, st.AddID)
-    LEFT JOIN Customer op ON op.ID = o.OrdPartyID
+    LEFT JOIN Customer op ON op.ID = o.OrderPartyID
     LEFT JOIN Address oa ON oa.ID = op.AddID
     LEFT JOIN OrdItems i ON i.OrdID = o.ID
     LEFT JOIN Product p ON p.ID = i.ProdID
@@ -325,14 +329,14 @@ CREATE OR REPLACE PROCEDURE UpdateOrdMissingDataByID(IN ID INT, IN BusID INT, IN
     IN PostalCode VARCHAR(50), IN LastModBy INT, INOUT rtnvar INT)
 BEGIN
     SELECT COUNT(*) INTO rtnvar FROM Ord o WHERE o.OrderID = ID AND o.BusID = BusID;
-    UPDATE Ord o JOIN Customer op ON op.ID = o.OrdPartyID
-        SET op.CustName = CompanyName, op.IRNum = IRNumber, op.LastModBy = LastModBy, op.LastModDate = NOW()
+    UPDATE Ord o JOIN Customer op ON op.ID = o.OrderPartyID
+        SET op.CustName = CompanyName, op.IRNumber = IRNumber, op.LastModBy = LastModBy, op.LastModDate = NOW()
         WHERE o.OrderID = ID AND o.BusID = BusID;
     UPDATE Ord o JOIN Customer st ON st.ID = o.ShipToID
         SET st.CustName = ShipTo, st.LastModBy = LastModBy, st.LastModDate = NOW()
         WHERE o.OrderID = ID AND o.BusID = BusID;
     UPDATE Ord o JOIN Customer st ON st.ID = o.ShipToID JOIN Address sa ON sa.ID = COALESCE(o.AddID, st.AddID)
-        SET sa.Adrs1 = Address1, sa.City = City, sa.Prov = St, sa.PostalCode = PostalCode, sa.LastModBy = LastModBy,
+        SET sa.Address1 = Address1, sa.City = City, sa.Prov = St, sa.PostalCode = PostalCode, sa.LastModBy = LastModBy,
             sa.LastModDate = NOW()
         WHERE o.OrderID = ID AND o.BusID = BusID;
 END //
@@ -344,14 +348,14 @@ CREATE OR REPLACE PROCEDURE UpdateOrdersHByID(IN ord_num INT, IN BusID INT, IN S
     IN PONumber VARCHAR(25), IN ServiceType VARCHAR(50), IN LastModBy INT, INOUT rtnvar INT)
 BEGIN
     SELECT COUNT(*) INTO rtnvar FROM Ord o WHERE o.OrderID = ord_num AND o.BusID = BusID;
-    UPDATE Ord o SET o.Attn = ShipToAttention, o.Email = ShipToEmail, o.PONumber = PONumber, o.ServiceType = ServiceType,
+    UPDATE Ord o SET o.Attention = ShipToAttention, o.Email = ShipToEmail, o.PONumber = PONumber, o.ServiceType = ServiceType,
             o.LastModBy = LastModBy, o.LastModDate = NOW()
         WHERE o.OrderID = ord_num AND o.BusID = BusID;
     UPDATE Ord o JOIN Customer st ON st.ID = o.ShipToID
         SET st.CustName = ShipToName, st.LastModBy = LastModBy, st.LastModDate = NOW()
         WHERE o.OrderID = ord_num AND o.BusID = BusID;
     UPDATE Ord o JOIN Customer st ON st.ID = o.ShipToID JOIN Address sa ON sa.ID = COALESCE(o.AddID, st.AddID)
-        SET sa.Adrs1 = ShipToAddress1, sa.Adrs2 = ShipToAddress2, sa.City = ShipToCity, sa.Prov = ShipToProv,
+        SET sa.Address1 = ShipToAddress1, sa.Address2 = ShipToAddress2, sa.City = ShipToCity, sa.Prov = ShipToProv,
             sa.PostalCode = ShipToPostalCode, sa.Phone = ShipToPhone, sa.LastModBy = LastModBy, sa.LastModDate = NOW()
         WHERE o.OrderID = ord_num AND o.BusID = BusID;
 END //
