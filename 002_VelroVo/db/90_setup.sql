@@ -9,3 +9,44 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- The shippers delivery notes pick from.
+CREATE TABLE IF NOT EXISTS Shipper (
+    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY,
+    Name VARCHAR(50) NOT NULL
+);
+ALTER TABLE Shipper
+    ADD COLUMN IF NOT EXISTS Address VARCHAR(100) NULL,
+    ADD COLUMN IF NOT EXISTS City VARCHAR(50) NULL,
+    ADD COLUMN IF NOT EXISTS Prov VARCHAR(50) NULL,
+    ADD COLUMN IF NOT EXISTS PCode VARCHAR(20) NULL,
+    ADD COLUMN IF NOT EXISTS Phone VARCHAR(20) NULL;
+
+DELIMITER //
+
+CREATE OR REPLACE PROCEDURE GetShipperLst()
+BEGIN
+    SELECT s.ID, CONCAT_WS(', ', s.Name, NULLIF(s.Address, ''), NULLIF(s.City, ''), NULLIF(s.Prov, '')) AS NameAddress
+    FROM Shipper s ORDER BY s.Name;
+END //
+
+CREATE OR REPLACE PROCEDURE GetShipperByID(IN id UUID)
+BEGIN
+    SELECT s.ID, s.Name, s.Address, s.City, s.Prov, s.PCode, s.Phone FROM Shipper s WHERE s.ID = id;
+END //
+
+CREATE OR REPLACE PROCEDURE InsShipper(OUT id UUID, IN name VARCHAR(50), IN address VARCHAR(100), IN city VARCHAR(50),
+    IN prov VARCHAR(50), IN pcode VARCHAR(20), IN phone VARCHAR(20))
+BEGIN
+    SET id = UUID();
+    INSERT INTO Shipper (ID, Name, Address, City, Prov, PCode, Phone) VALUES (id, name, address, city, prov, pcode, phone);
+END //
+
+CREATE OR REPLACE PROCEDURE UpdShipper(IN id UUID, IN name VARCHAR(50), IN address VARCHAR(100), IN city VARCHAR(50),
+    IN prov VARCHAR(50), IN pcode VARCHAR(20), IN phone VARCHAR(20))
+BEGIN
+    UPDATE Shipper s SET s.Name = name, s.Address = address, s.City = city, s.Prov = prov, s.PCode = pcode, s.Phone = phone
+    WHERE s.ID = id;
+END //
+
+DELIMITER ;
