@@ -14,6 +14,14 @@ namespace VelroVo.Properties
 
         public Settings()
         {
+            // Mono reads no user-scoped values from the program's config file: they become the
+            // defaults here.
+            ClientSettingsSection sec = ConfigurationManager.GetSection("userSettings/VelroVo.Properties.Settings") as ClientSettingsSection;
+            if (sec != null)
+                foreach (SettingElement el in sec.Settings)
+                    if (this.Properties[el.Name] != null)
+                        this.Properties[el.Name].DefaultValue = el.Value.ValueXml.InnerText;
+            this.SettingsSaving += this.SettingsSavingEventHandler;
         }
 
         public static Settings Default
@@ -460,6 +468,9 @@ namespace VelroVo.Properties
 
         private void SettingsSavingEventHandler(object sender, CancelEventArgs e)
         {
+            // Mono saves a setting not read yet as empty, so each is set to its value first.
+            foreach (SettingsProperty p in this.Properties)
+                this[p.Name] = this[p.Name];
         }
     }
 }
