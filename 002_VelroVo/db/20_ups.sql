@@ -167,13 +167,13 @@ BEGIN
         IF(COALESCE(o.CarrierAcctNo, '') = '', '', oa.Phone) AS Party3rdPhone,
         '' AS Party3rdTaxID
     FROM Ord o
-    JOIN Customer st ON st.ID = o.ShipToID
-    JOIN Address sa ON sa.ID = COALESCE(o.AddID, st.AddID)
+    LEFT JOIN Customer st ON st.ID = o.ShipToID
+    LEFT JOIN Address sa ON sa.ID = COALESCE(o.AddID, st.AddID)
     LEFT JOIN Country sc ON sc.ID = sa.Country
     LEFT JOIN Customer op ON op.ID = o.OrderPartyID
     LEFT JOIN Address oa ON oa.ID = op.AddID
     LEFT JOIN Country bc ON bc.ID = oa.Country
-    JOIN ShipFrom sf ON sf.SiteID = site_id AND sf.BusID = o.BusID
+    LEFT JOIN ShipFrom sf ON sf.SiteID = site_id AND sf.BusID = o.BusID
     LEFT JOIN Country fc ON fc.ID = sf.ShipFromCountry
     WHERE o.OrderID = ord_num AND o.BusID = BusID;
 END //
