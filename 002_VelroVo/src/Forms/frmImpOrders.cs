@@ -172,8 +172,8 @@ namespace VelroVo.Forms {
         /// every raw row whose ordering-party Address1 and postal code equal the ship-to ones, or
         /// whose ordering-party Address1 and postal code are both blank. The returned table holds
         /// those rows, and dtRaw keeps only rows with a separate ordering party. Values are copied
-        /// by position, so both tables must come from specs with the same column order. ImpOrders
-        /// picks its spec by site, while this method picks it by the combo box.
+        /// by position, so both tables must come from specs with the same column order; ImpOrders
+        /// and this method both take the spec chosen in the combo box.
         /// </summary>
         private DataTable SplitTable(ref DataTable dtRaw) {
 
@@ -278,9 +278,9 @@ namespace VelroVo.Forms {
                 cmdSpec.CommandType = CommandType.StoredProcedure;
                 cmdSpec.Connection = m_DBAccess.GetConnection();
 
-                // The spec is chosen by site here and by the combo box in SplitTable. The two must
-                // produce the same columns in the same order.
-                if (Program.m_SiteID == 16)
+                // The spec is the one chosen in the combo box, as in SplitTable and impRawData, so
+                // the file is parsed with the layout the normalizer expects.
+                if ((int)cboImpExpSpecID.SelectedValue == 11)
                     cmdSpec.Parameters.Add("@SpecID", SqlDbType.Int).Value = 11;
                 else
                     cmdSpec.Parameters.Add("@SpecID", SqlDbType.Int).Value = 2;
@@ -1265,7 +1265,7 @@ namespace VelroVo.Forms {
                         // GetCountry gives 0 when the country text is not in the database, or on
                         // error.
                         if (lCountry == 0) {
-                            txtImpStatus.Text = txtImpStatus.Text + "Invalid 'Shipping To', Country specified for order # " + lDupOrderID + "!";
+                            txtImpStatus.Text = txtImpStatus.Text + "Invalid 'Shipping To', Country specified for order # " + lOrderID + "!";
                             drFailed = dtFailed.NewRow();
                             drFailed["OrderID"] = lOrderID;
                             drFailed["ProdCount"] = 1;
@@ -1278,7 +1278,7 @@ namespace VelroVo.Forms {
                         // either address has an unrecognised country.
                         sOPCountry = GetCountry(lOrderID, dr["OPCountry"].ToString(), Program.GetStateCode(dr["OPProv"].ToString()), dr["OPPCode"].ToString(), out lOPCountry);
                         if (lOPCountry == 0) {
-                            txtImpStatus.Text = txtImpStatus.Text + "Invalid 'Ordering Party', Country specified for order # " + lDupOrderID + "!\r\n";
+                            txtImpStatus.Text = txtImpStatus.Text + "Invalid 'Ordering Party', Country specified for order # " + lOrderID + "!\r\n";
                             drFailed = dtFailed.NewRow();
                             drFailed["OrderID"] = lOrderID;
                             drFailed["ProdCount"] = 1;
@@ -1465,7 +1465,7 @@ namespace VelroVo.Forms {
                                 if (dr["BaseCurrency"].ToString() == "Yes")
                                     dummyVar["Cur"] = "CAD";
                                 else
-                                    dummyVar["Cur"] = "US";
+                                    dummyVar["Cur"] = "USD";
                                 dummyVar["IRNumber"] = dr["IRNumber"].ToString();
 
                                 dtCust.Rows.Add(dummyVar);
@@ -1484,9 +1484,9 @@ namespace VelroVo.Forms {
                         // Amount, ShipVia and the dates come from the first line seen.
                         drow = dtOrd.Select("OrderID=" + lOrderID.ToString());
                         if (drow.Length == 0) {
-                            // lDupOrderID is the in-memory Ord.ID that the items reference. For
-                            // example, it is 5 when four orders are already in the table.
-                            lDupOrderID = dtOrd.Rows.Count + 1;
+                            // lDupOrderID is the in-memory Ord.ID that the items reference: one more
+                            // than the highest ID, since a failed order's row is removed again.
+                            lDupOrderID = Program.ToInt(dtOrd.Compute("Max(ID)", "").ToString()) + 1;
                             dummyVar = dtOrd.NewRow();
                             dummyVar["ID"] = lDupOrderID;
                             dummyVar["OrderID"] = lOrderID;
@@ -1714,7 +1714,7 @@ namespace VelroVo.Forms {
 
                             dummyVar["Amount"] = Program.ToDecimal(dr["Amount"].ToString());
 
-                            if (dr["BaseCurrency"].ToString() == "No")
+                            if (dr["BaseCurrency"].ToString() != "Yes")
                                 dummyVar["Cur"] = "USD";
                             else
                                 dummyVar["Cur"] = "CAD";
@@ -1769,11 +1769,11 @@ namespace VelroVo.Forms {
                             dtRow = GetProductInfoByDelModeCountryID((dr["ProdID"].ToString()), 4, 2);
                         }
 
-                        drow = dtOrdI.Select("OrderID=" + lDupOrderID.ToString() + " And ProdID='" + dtRow.Rows[0]["ProdID"].ToString() + "'");
+                        drow = dtOrdI.Select("OrderID=" + lDupOrderID.ToString() + " And ProdID='" + (dtRow.Rows.Count > 0 ? dtRow.Rows[0]["ProdID"].ToString() : Guid.Empty.ToString()) + "'");
                         if (drow.Length == 0) {
                             dummyVar = dtOrdI.NewRow();
 
-                            dummyVar["ID"] = dtOrdI.Rows.Count + 1;
+                            dummyVar["ID"] = Program.ToInt(dtOrdI.Compute("Max(ID)", "").ToString()) + 1;
                             dummyVar["OrderID"] = lDupOrderID;
                             dummyVar["Quantity"] = Program.ToInt(dr["Quantity"].ToString());
 
@@ -1787,6 +1787,9 @@ namespace VelroVo.Forms {
                                 drFailed["ProdCount"] = 1;
                                 dtFailed.Rows.Add(drFailed);
                                 dtFailed.AcceptChanges();
+                                // The failed order's row and its items (cascaded) leave the DataSet.
+                                foreach (DataRow drOrd in dtOrd.Select("OrderID=" + lOrderID.ToString())) drOrd.Delete();
+                                dtOrd.AcceptChanges(); dtOrdI.AcceptChanges();
                                 continue;
                             }
 
@@ -1817,10 +1820,12 @@ namespace VelroVo.Forms {
                     }
                     catch (Exception ex) {
                         // A message box is shown for every failing row and blocks the import until
-                        // it is dismissed. The order is then recorded once in dtFailed, or its
-                        // ProdCount is raised.
+                        // it is dismissed. The order's row and items leave the DataSet, and it is
+                        // then recorded once in dtFailed, or its ProdCount is raised.
                         Cursor = Cursors.Default;
                         MessageBox.Show(ex.Message, "Error In NormalizeUPSData Method...");
+                        foreach (DataRow drOrd in dtOrd.Select("OrderID=" + lOrderID.ToString())) drOrd.Delete();
+                        dtOrd.AcceptChanges(); dtOrdI.AcceptChanges();
 
                         // An earlier line of the same order may already have failed. In that case
                         // only the count goes up, because a second add would break the primary
@@ -1975,7 +1980,7 @@ namespace VelroVo.Forms {
                         // ship-to fields, so both lookups get the same inputs.
                         sCountry = GetCountry(lOrderID, "", Program.GetStateCode(dr["Prov"].ToString()), dr["PCode"].ToString(), out lCountry);
                         if (lCountry == 0) {
-                            txtImpStatus.Text = txtImpStatus.Text + "Invalid 'Shipping To', Country specified for order # " + lDupOrderID + "!";
+                            txtImpStatus.Text = txtImpStatus.Text + "Invalid 'Shipping To', Country specified for order # " + lOrderID + "!";
                             drFailed = dtFailed.NewRow();
                             drFailed["OrderID"] = lOrderID;
                             drFailed["ProdCount"] = 1;
@@ -1986,7 +1991,7 @@ namespace VelroVo.Forms {
 
                         sOPCountry = GetCountry(lOrderID, "", Program.GetStateCode(dr["Prov"].ToString()), dr["PCode"].ToString(), out lOPCountry);
                         if (lOPCountry == 0) {
-                            txtImpStatus.Text = txtImpStatus.Text + "Invalid 'Ordering Party', Country specified for order # " + lDupOrderID + "!\r\n";
+                            txtImpStatus.Text = txtImpStatus.Text + "Invalid 'Ordering Party', Country specified for order # " + lOrderID + "!\r\n";
                             drFailed = dtFailed.NewRow();
                             drFailed["OrderID"] = lOrderID;
                             drFailed["ProdCount"] = 1;
@@ -2079,7 +2084,7 @@ namespace VelroVo.Forms {
 
                         drow = dtOrd.Select("OrderID=" + lOrderID.ToString());
                         if (drow.Length == 0) {
-                            lDupOrderID = dtOrd.Rows.Count + 1;
+                            lDupOrderID = Program.ToInt(dtOrd.Compute("Max(ID)", "").ToString()) + 1;
                             dummyVar = dtOrd.NewRow();
                             dummyVar["ID"] = lDupOrderID;
                             dummyVar["OrderID"] = lOrderID;
@@ -2308,11 +2313,11 @@ namespace VelroVo.Forms {
                             dtRow = GetProductInfoByDelModeCountryID((dr["ProdID"].ToString()), 4, 2);
                         }
 
-                        drow = dtOrdI.Select("OrderID=" + lDupOrderID.ToString() + " And ProdID='" + dtRow.Rows[0]["ProdID"].ToString() + "'");
+                        drow = dtOrdI.Select("OrderID=" + lDupOrderID.ToString() + " And ProdID='" + (dtRow.Rows.Count > 0 ? dtRow.Rows[0]["ProdID"].ToString() : Guid.Empty.ToString()) + "'");
                         if (drow.Length == 0) {
                             dummyVar = dtOrdI.NewRow();
 
-                            dummyVar["ID"] = dtOrdI.Rows.Count + 1;
+                            dummyVar["ID"] = Program.ToInt(dtOrdI.Compute("Max(ID)", "").ToString()) + 1;
                             dummyVar["OrderID"] = lDupOrderID;
                             dummyVar["Quantity"] = Program.ToInt(dr["Quantity"].ToString());
 
@@ -2326,6 +2331,9 @@ namespace VelroVo.Forms {
                                 drFailed["ProdCount"] = 1;
                                 dtFailed.Rows.Add(drFailed);
                                 dtFailed.AcceptChanges();
+                                // The failed order's row and its items (cascaded) leave the DataSet.
+                                foreach (DataRow drOrd in dtOrd.Select("OrderID=" + lOrderID.ToString())) drOrd.Delete();
+                                dtOrd.AcceptChanges(); dtOrdI.AcceptChanges();
                                 continue;
                             }
 
@@ -2352,6 +2360,8 @@ namespace VelroVo.Forms {
                     catch (Exception ex) {
                         Cursor = Cursors.Default;
                         MessageBox.Show(ex.Message, "Error In NormalizeUPSData Method...");
+                        foreach (DataRow drOrd in dtOrd.Select("OrderID=" + lOrderID.ToString())) drOrd.Delete();
+                        dtOrd.AcceptChanges(); dtOrdI.AcceptChanges();
 
                         drow = dtFailed.Select("OrderID = " + lOrderID.ToString());
                         if (drow.Length > 0) {

@@ -51,7 +51,7 @@ namespace VelroVo.Forms
             {
                 if (System.IO.File.Exists(txtPathTxt.Text))
                 {
-                    if (txtPathTxt.Text.Substring(txtPathTxt.Text.ToUpper().Length - 3, 3) != "CSV")
+                    if (txtPathTxt.Text.ToUpper().Substring(txtPathTxt.Text.ToUpper().Length - 3, 3) != "CSV")
                         System.Diagnostics.Process.Start("notepad.exe", txtPathTxt.Text);
                     else
                     {
@@ -122,6 +122,8 @@ namespace VelroVo.Forms
             int x; 
             int iSpecID= 0;
 
+            // The file position of each column kept from the spec (SkipColumn rows are left out).
+            List<int> lFilePos = new List<int>();
             Dictionary<string, int> _dic = new Dictionary<string, int>(6);
             _dic.Add("System.String", 0);
             _dic.Add("System.Int32", 1);
@@ -187,15 +189,17 @@ namespace VelroVo.Forms
                             dtsoCol.MaxLength = Program.ToInt(dtFieldNames.Rows[x]["Width"].ToString());
                         dtsoCol.AllowDBNull = true;
                         dtSaleOrderExt.Columns.Add(dtsoCol);
+                        lFilePos.Add(x);
                     }
                 }
 
                 dtSaleOrderExt.AcceptChanges();
                 dtsoCol = null;
 
-                for (x = 0; x < sRows.Length - 1; x++)
+                for (x = 0; x < sRows.Length; x++)
                 {
                     sRecord = sRows[x].Split(',');
+                    sRecord = lFilePos.ConvertAll(p => sRecord[p]).ToArray();
                     dtSaleOrderExt.Rows.Add(new object[] { x + 1 });
                     for (int y = 0; y < dtSaleOrderExt.Columns.Count - 1; y++)
                     {
@@ -324,8 +328,7 @@ namespace VelroVo.Forms
                 cmdUPA.Connection.Close();
                 sqlCmd.Connection.Close();
                 pBar.Visible = false;
-                iTotRecImported--;
-                lblStatus.Text = "Finished Importing " + iTotRecImported.ToString() + " of " + (dtSaleOrderExt.Rows.Count - 1).ToString() + " records.";
+                lblStatus.Text = "Finished Importing " + iTotRecImported.ToString() + " of " + dtSaleOrderExt.Rows.Count.ToString() + " records.";
                 lblStatus.Refresh();
                 Cursor.Current = Cursors.Default;
             }
