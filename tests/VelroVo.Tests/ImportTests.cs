@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
@@ -21,15 +20,6 @@ namespace VelroVo.Tests
     {
         public ImportTests()
         {
-            // Under Mono, Settings.Save (in UseStandIn) stores every setting not yet read as empty,
-            // the site name and the UPS login too: put such blanked text settings back to their
-            // defaults first (reading each), so the save keeps them.
-            Properties.Settings s = Properties.Settings.Default;
-            foreach (SettingsProperty p in s.Properties)
-            {
-                if (p.PropertyType == typeof(string) && (s[p.Name] ?? "").ToString() == "" && p.DefaultValue != null)
-                    s[p.Name] = p.DefaultValue;
-            }
             TestDb.UseStandIn();
             // Products are entered on the product screen; these are the ones the order files name.
             // SV-900 has no shipping info for any delivery mode.
