@@ -271,8 +271,10 @@ namespace VelroVo.Classes
 				salesOrder.entity = custRef;
 				// A default DateTime is assigned as the transaction date.
 				salesOrder.tranDate = new System.DateTime();
+				salesOrder.tranDateSpecified = true;
 
                         salesOrder.orderStatus = SalesOrderOrderStatus._pendingFulfillment;
+                        salesOrder.orderStatusSpecified = true;
 
 						shipAddress = new ShipAddress();
 
@@ -585,8 +587,10 @@ namespace VelroVo.Classes
 
                         salesOrder.entity = custRef;
                         salesOrder.tranDate = new System.DateTime();
+                        salesOrder.tranDateSpecified = true;
 
                         salesOrder.orderStatus = SalesOrderOrderStatus._pendingFulfillment;
+                        salesOrder.orderStatusSpecified = true;
 
                         shipAddress = new ShipAddress();
 
