@@ -47,7 +47,7 @@ namespace VelroVo.Tests
                 cmd.Parameters.Add("@path_type", SqlDbType.VarChar, 50).Value = "UPS Log";
                 cmd.Parameters.Add("@rtn_path", SqlDbType.VarChar, 1280).Direction = ParameterDirection.Output;
                 cmd.ExecuteNonQuery();
-                Assert.EndsWith("/Log/", cmd.Parameters["@rtn_path"].Value.ToString());
+                Assert.EndsWith("/UPS/", cmd.Parameters["@rtn_path"].Value.ToString());
 
                 DataTable dt = new DataTable();
                 cmd = new SqlCommand("[dbo].[GetEmployeeList]", cn);
