@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using VelroVo;
 using VelroVo.Classes;
@@ -32,7 +31,7 @@ namespace VelroVo.Tests
         public void ProcessLabelsThroughWorldShipStoresATrackingNumberPerPackage()
         {
             UpsOrder.Add(7101, 4, "ST");
-            using (ScanDialogs dialogs = new ScanDialogs("OK"))
+            using (MsgBoxCloser dialogs = new MsgBoxCloser("OK"))
             {
                 Scan("1-7101", "chkProcess");
                 Assert.Equal(new[] { "Order 7101 - Jane Doe" }, dialogs.Seen);
@@ -49,7 +48,7 @@ namespace VelroVo.Tests
         {
             Program.m_WorldShip = 0;
             UpsOrder.Add(7102, 3, "03");
-            using (ScanDialogs dialogs = new ScanDialogs("OK"))
+            using (MsgBoxCloser dialogs = new MsgBoxCloser("OK"))
             {
                 Scan("1-7102", "chkProcess");
                 Assert.Equal(new[] { "Order 7102 - Jane Doe" }, dialogs.Seen);
@@ -64,7 +63,7 @@ namespace VelroVo.Tests
         public void ProcessLabelsThroughFedExStoresFedExTrackingNumbers()
         {
             UpsOrder.Add(7103, 8, "FEDEX_GROUND");
-            using (ScanDialogs dialogs = new ScanDialogs("OK"))
+            using (MsgBoxCloser dialogs = new MsgBoxCloser("OK"))
             {
                 Scan("1-7103", "chkProcess");
                 Assert.Equal(new[] { "Order 7103 - Jane Doe" }, dialogs.Seen);
@@ -78,7 +77,7 @@ namespace VelroVo.Tests
         public void MarkCompleteStampsTheOrderExported()
         {
             UpsOrder.Add(7104, 4, "ST");
-            using (ScanDialogs dialogs = new ScanDialogs())
+            using (MsgBoxCloser dialogs = new MsgBoxCloser())
             {
                 Scan("1-7104", "chkMarkComplete");
                 Assert.Empty(dialogs.Seen);
@@ -91,7 +90,7 @@ namespace VelroVo.Tests
         {
             UpsOrder.Add(7105, 4, "ST");
             UpsOrder.Exec("UPDATE Ord o SET o.dtmExported = NOW() WHERE o.OrderID = 7105");
-            using (ScanDialogs dialogs = new ScanDialogs())
+            using (MsgBoxCloser dialogs = new MsgBoxCloser())
             {
                 Scan("1-7105", "chkMarkIncomplete");
                 Assert.Empty(dialogs.Seen);
@@ -103,7 +102,7 @@ namespace VelroVo.Tests
         public void DeleteOrderRemovesTheOrderAndItsLines()
         {
             UpsOrder.Add(7106, 4, "ST");
-            using (ScanDialogs dialogs = new ScanDialogs("Yes", "OK"))
+            using (MsgBoxCloser dialogs = new MsgBoxCloser("Yes", "OK"))
             {
                 Scan("1-7106", "chkDeleteOrder");
                 Assert.Equal(2, dialogs.Seen.Count);
@@ -118,7 +117,7 @@ namespace VelroVo.Tests
         {
             UpsOrder.Add(7107, 4, "ST");
             UpsOrder.Exec("INSERT INTO Tracking (OrdItemsID, TrackingNo, ShipVia) VALUES ('55555555-0000-0000-0000-000000007107', '1ZTEST0000007107', 1)");
-            using (ScanDialogs dialogs = new ScanDialogs("Yes"))
+            using (MsgBoxCloser dialogs = new MsgBoxCloser("Yes"))
             {
                 Scan("1-7107", "chkDeleteTracking");
                 Assert.Single(dialogs.Seen);
@@ -131,7 +130,7 @@ namespace VelroVo.Tests
         public void VoidShipmentVoidsInWorldShipDeletesTheTrackingAndMarksTheOrderIncomplete()
         {
             UpsOrder.Add(7108, 4, "ST");
-            using (ScanDialogs dialogs = new ScanDialogs("OK", "OK"))
+            using (MsgBoxCloser dialogs = new MsgBoxCloser("OK", "OK"))
             {
                 Scan("1-7108", "chkProcess");
                 Assert.Equal("3", UpsOrder.Scalar("SELECT COUNT(*) FROM Tracking t JOIN OrdItems i ON i.ID = t.OrdItemsID JOIN Ord o ON o.ID = i.OrdID WHERE o.OrderID = 7108"));
@@ -147,14 +146,14 @@ namespace VelroVo.Tests
         public void EditOrderOpensTheOrderAndSavesItsShipTo()
         {
             UpsOrder.Add(7109, 4, "ST");
-            using (ScanDialogs dialogs = new ScanDialogs())
+            using (MsgBoxCloser dialogs = new MsgBoxCloser())
             {
                 Scan("1-7109", "chkEditOrder");
                 Form edit = Application.OpenForms.Cast<Form>().Single(f => f is VelroVo.Forms.frmOrdEdit);
-                Assert.Equal("Buffalo", ScanDialogs.Ctl(edit, "txtShipToCity").Text);
-                ScanDialogs.Ctl(edit, "txtShipToCity").Text = "Rochester";
-                ScanDialogs.Ctl(edit, "txtShipToPostalCode").Text = "14604";
-                ScanDialogs.Invoke(edit, "btnSave_Click");
+                Assert.Equal("Buffalo", Ui.Find<TextBox>(edit, "txtShipToCity").Text);
+                Ui.Find<TextBox>(edit, "txtShipToCity").Text = "Rochester";
+                Ui.Find<TextBox>(edit, "txtShipToPostalCode").Text = "14604";
+                Ui.Run(edit, "btnSave_Click");
                 Assert.Empty(dialogs.Seen);
                 Assert.True(edit.IsDisposed || !edit.Visible);
             }
@@ -169,11 +168,11 @@ namespace VelroVo.Tests
             string shown = "";
             Action<Form> fill = f =>
             {
-                shown = ScanDialogs.Ctl(f, "txtOrderID").Text + " " + ScanDialogs.Ctl(f, "txtShipTo").Text + " " + ScanDialogs.Ctl(f, "txtPostalCode").Text;
-                ScanDialogs.Ctl(f, "txtCity").Text = "Buffalo";
-                ScanDialogs.Invoke(f, "btnSave_Click");
+                shown = Ui.Find<TextBox>(f, "txtOrderID").Text + " " + Ui.Find<TextBox>(f, "txtShipTo").Text + " " + Ui.Find<TextBox>(f, "txtPostalCode").Text;
+                Ui.Find<TextBox>(f, "txtCity").Text = "Buffalo";
+                Ui.Run(f, "btnSave_Click");
             };
-            using (ScanDialogs dialogs = new ScanDialogs("No", fill))
+            using (MsgBoxCloser dialogs = new MsgBoxCloser("No", fill))
             {
                 Scan("1-7110", "chkProcess");
                 Assert.Equal(2, dialogs.Seen.Count);
@@ -192,7 +191,7 @@ namespace VelroVo.Tests
             UpsOrder.Exec("UPDATE Ord o SET o.dtmExported = NOW() WHERE o.OrderID = 7111");
             UpsOrder.Add(7112, 4, "ST");
             UpsOrder.Exec("UPDATE Product p SET p.Weight = 80 WHERE p.ID = '33333333-0000-0000-0000-000000007112'");
-            using (ScanDialogs dialogs = new ScanDialogs("OK", "No", "OK"))
+            using (MsgBoxCloser dialogs = new MsgBoxCloser("OK", "No", "OK"))
             {
                 Scan("1-7199", "chkProcess");
                 Scan("1-7111", "chkProcess");
@@ -215,71 +214,14 @@ namespace VelroVo.Tests
             scan.Show();
             try
             {
-                ((CheckBox)ScanDialogs.Ctl(scan, option)).Checked = true;
-                ScanDialogs.Ctl(scan, "txtID").Text = scanText;
-                ScanDialogs.Invoke(scan, "btnScan_Click");
+                Ui.Find<CheckBox>(scan, option).Checked = true;
+                Ui.Find<TextBox>(scan, "txtID").Text = scanText;
+                Ui.Run(scan, "btnScan_Click");
             }
             finally
             {
                 scan.Close();
             }
-        }
-    }
-
-    /// <summary>
-    /// Answers the modal boxes (MessageBox, CustomBox, dialogs) a handler shows on this thread: a
-    /// WinForms timer, running inside the modal loop, finds the open modal form and clicks the button
-    /// of the next answer (or hands the form to the next action). Seen keeps each box's caption and
-    /// text (Mono's MessageBox form keeps its text in the field msgbox_text).
-    /// </summary>
-    sealed class ScanDialogs : IDisposable
-    {
-        readonly Queue<object> m_Answers;
-        readonly HashSet<Form> m_Handled = new HashSet<Form>();
-        readonly Timer m_Timer = new Timer();
-        public readonly List<string> Seen = new List<string>();
-
-        public ScanDialogs(params object[] answers)
-        {
-            m_Answers = new Queue<object>(answers);
-            m_Timer.Interval = 100;
-            m_Timer.Tick += Answer;
-            m_Timer.Start();
-        }
-
-        void Answer(object sender, EventArgs e)
-        {
-            Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !m_Handled.Contains(f));
-            if (box == null)
-                return;
-            m_Handled.Add(box);
-            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            Seen.Add(text != null ? box.Text + ": " + text.GetValue(box) : box.Text);
-            object answer = m_Answers.Count > 0 ? m_Answers.Dequeue() : "Cancel";
-            if (answer is Action<Form>)
-            {
-                ((Action<Form>)answer)(box);
-                return;
-            }
-            Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == (string)answer)
-                ?? box.Controls.OfType<Button>().First();
-            button.PerformClick();
-        }
-
-        public void Dispose()
-        {
-            m_Timer.Stop();
-            m_Timer.Dispose();
-        }
-
-        public static Control Ctl(Form form, string name)
-        {
-            return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        public static void Invoke(Form form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
     }
 
