@@ -293,12 +293,20 @@ namespace VelroVo.Forms
                                     // array can be given that exact size. The second pass fills
                                     // the slots in the same order, starting from -1 and
                                     // incrementing before each use.
+                                    // No code found at all files the order as an error
+                                    // instead of losing it.
+                                    if (ordIdx == 0)
+                                        throw new Exception("Product match not found in Alternate Product Name table.");
                                     PDFProdSku = new SyraLioSuite.PDFProduct[ordIdx];
                                     ordIdx = -1;
+                                    // Each code is looked for in the whole product text, which
+                                    // the colour search below shortens.
+                                    string sProdTxt = sColour;
 
                                     // Second Validate product substitution
                                     foreach (DataRow row in prodTable.Rows)
                                     {
+                                        sColour = sProdTxt;
                                         colPos = sColour.IndexOf(row[0].ToString());
                                         sErrTitl = "";
                                         if (colPos != -1) // holds the location of the string obtained from the alternate part 
@@ -309,7 +317,7 @@ namespace VelroVo.Forms
                                             // a final word of BK, CY or WT, with no "MISC
                                             // DROPSHIP". For "2 ABC123 BK" the quantity becomes
                                             // "2", the colour "BK" and the code is the matched
-                                            // database code. This result always goes into slot 0.
+                                            // database code, in this code's slot.
                                             if (Program.IsNumeric(sColour.Substring(0, sColour.IndexOf(' '))) &&
                                                 (sColour.Substring(sColour.LastIndexOf(' ') + 1) == "BK" ||
                                                 sColour.Substring(sColour.LastIndexOf(' ') + 1) == "CY" ||
@@ -318,12 +326,12 @@ namespace VelroVo.Forms
                                             {
                                                 // We have a direct member
                                                 sErrTitl = sColour;
-                                                PDFProdSku[0].ProdCode = sColour;
-                                                PDFProdSku[0].Qty = PDFProdSku[0].ProdCode.Substring(0, PDFProdSku[0].ProdCode.IndexOf(' '));
-                                                PDFProdSku[0].Colour = PDFProdSku[0].ProdCode.Substring(PDFProdSku[0].ProdCode.LastIndexOf(' ') + 1);
-                                                PDFProdSku[0].ProdCode = row[0].ToString();
-                                                PDFProdSku[0].NS_ID = "";
-                                                PDFProdSku[0].ChrgCode = "";
+                                                PDFProdSku[ordIdx].ProdCode = sColour;
+                                                PDFProdSku[ordIdx].Qty = PDFProdSku[ordIdx].ProdCode.Substring(0, PDFProdSku[ordIdx].ProdCode.IndexOf(' '));
+                                                PDFProdSku[ordIdx].Colour = PDFProdSku[ordIdx].ProdCode.Substring(PDFProdSku[ordIdx].ProdCode.LastIndexOf(' ') + 1);
+                                                PDFProdSku[ordIdx].ProdCode = row[0].ToString();
+                                                PDFProdSku[ordIdx].NS_ID = "";
+                                                PDFProdSku[ordIdx].ChrgCode = "";
                                             }
                                             else
                                             {
@@ -483,6 +491,12 @@ namespace VelroVo.Forms
                                                                 bfixRec = true;
                                                                 sErrTxt = sErrTxt + "Cannot determine product quantity.\r\n";
                                                             }
+                                                        }
+                                                        else
+                                                        {
+                                                            PDFProdSku[ordIdx].Qty = "1";
+                                                            bfixRec = true;
+                                                            sErrTxt = sErrTxt + "Cannot determine product quantity.\r\n";
                                                         }
                                                     }
                                                     else if (sColour.IndexOf(" SLB") > -1)
@@ -709,7 +723,7 @@ namespace VelroVo.Forms
                                     }
                                     // If "PO #" is not found, index goes back to colPos so that
                                     // the "1 OF 1" search below can run from the same point.
-                                    if (index == rows.Length)
+                                    if (index >= rows.Length)
                                     {
                                         index = colPos;
                                         break;
@@ -731,7 +745,7 @@ namespace VelroVo.Forms
                                             index++;
                                             bldte = true;
                                         }
-                                        if (index == rows.Length)
+                                        if (index >= rows.Length)
                                         {
                                             index = colPos;
                                             break;
@@ -885,8 +899,9 @@ namespace VelroVo.Forms
                                     catch
                                     { }
 
-                                    // The dialog receives the fields by ref, so whatever staff
-                                    // change there replaces the parsed values used below.
+                                    // The dialog shows the parsed fields; only its product edits
+                                    // (made in the PDFProdSku array itself) come back to be used
+                                    // below.
                                     frmF = new frmPDFFix(ref sRetNo, ref sCustID, ref sPONo, ref RetAddress, ref RetCity, ref RetState, ref RetZip, ref sErrTitl, ref PDFProdSku, dRow["FilePath"].ToString(), splitReturns[x].ToString(), sErrTxt);
                                     fResult = frmF.ShowDialog();
                                     // Cancel stops the whole import. The list is cleared, the
@@ -951,7 +966,7 @@ namespace VelroVo.Forms
                                             {
                                                 this.Cursor = Cursors.Default;
                                                 MessageBox.Show("Current File: " + dRow["FilePath"].ToString() + "\r\nThe product code of: " + PDFProdSku[xx].ProdCode + " with a colour code of: " + PDFProdSku[xx].Colour + " cannot be found in the database. Writing out to Error file.");
-                                                txtPDFErr.Text = "Current File: " + dRow["FilePath"].ToString() + "\r\nThe product code of: " + PDFProdSku[xx].ProdCode + " with a colour code of: " + PDFProdSku[xx].Colour + " cannot be found in the database. Writing out to Error file.";
+                                                txtPDFErr.Text += "Current File: " + dRow["FilePath"].ToString() + "\r\nThe product code of: " + PDFProdSku[xx].ProdCode + " with a colour code of: " + PDFProdSku[xx].Colour + " cannot be found in the database. Writing out to Error file.";
                                                 txtPDFErr.Text = txtPDFErr.Text + "File: " + dRow["FilePath"].ToString() + ", PO #:" + sRetNo + "\r\nRecord written to Error file!\r\n";
                                                 File.WriteAllText(outputError + ErrorFileName(sRetNo), "Product match not found in Alternate Product Name table.\r\n" + splitReturns[x]);
                                                 txtPDFErr.Text = txtPDFErr.Text + "Skipped record written to: " + outputError + ErrorFileName(sRetNo) + "\r\n";
@@ -986,8 +1001,19 @@ namespace VelroVo.Forms
                                     bfixRec = false;
 
                                 Debug.Print(" " + sCustID);
-
-                                // Reset Vars for ne loop
+                            }
+                            catch (Exception ex)
+                            {
+                                // A parse failure in one order is written to its own error file,
+                                // and the rest of the PDF keeps going. sRetNo may still be empty
+                                // or hold a part-read value, so the file name may be "PO_.txt".
+                                txtPDFErr.Text = txtPDFErr.Text + "File: " + dRow["FilePath"].ToString() + ", PO #:" + sRetNo + "\r\nRecord written to Error file!\r\n";
+                                File.WriteAllText(outputError + ErrorFileName(sRetNo), "Error Occured.\r\n" + ex.Message + "\r\n" + splitReturns[x]);
+                                txtPDFErr.Text = txtPDFErr.Text + "Skipped record written to: " + outputError + ErrorFileName(sRetNo) + "\r\n";
+                            }
+                            finally
+                            {
+                                // Reset Vars for ne loop, also after a failed order
                                 sCustID = "";
                                 sPONo = "";
                                 RetAddress = "";
@@ -1003,15 +1029,6 @@ namespace VelroVo.Forms
                                 sProdName = "";
                                 bfixRec = false;
                             }
-                            catch (Exception ex)
-                            {
-                                // A parse failure in one order is written to its own error file,
-                                // and the rest of the PDF keeps going. sRetNo may still be empty
-                                // or hold a part-read value, so the file name may be "PO_.txt".
-                                txtPDFErr.Text = txtPDFErr.Text + "File: " + dRow["FilePath"].ToString() + ", PO #:" + sRetNo + "\r\nRecord written to Error file!\r\n";
-                                File.WriteAllText(outputError + ErrorFileName(sRetNo), "Error Occured.\r\n" + ex.Message + "\r\n" + splitReturns[x]);
-                                txtPDFErr.Text = txtPDFErr.Text + "Skipped record written to: " + outputError + ErrorFileName(sRetNo) + "\r\n";
-                            }
                         }
                         // The PDF is moved to the processed folder only after all its orders are
                         // handled, including those filed as errors. If a file of the same name is
@@ -1022,10 +1039,10 @@ namespace VelroVo.Forms
                     catch (Exception ex)
                     {
                         // A failure outside the per-order handler, including the move above,
-                        // writes the current chunk to the error folder and leaves the PDF in the
-                        // input folder.
+                        // writes the current chunk (the whole text once all chunks are done) to
+                        // the error folder and leaves the PDF in the input folder.
                         txtPDFErr.Text = txtPDFErr.Text + "File: " + dRow["FilePath"].ToString() + ", PO #:" + sRetNo + "\r\nRecord written to Error file!\r\n";
-                        File.WriteAllText(outputError + ErrorFileName(sRetNo), "Error Occured.\r\n" + ex.Message + "\r\n" + splitReturns[x]);
+                        File.WriteAllText(outputError + ErrorFileName(sRetNo), "Error Occured.\r\n" + ex.Message + "\r\n" + (x < splitReturns.Length ? splitReturns[x] : splitRets));
                         txtPDFErr.Text = txtPDFErr.Text + "Skipped record written to: " + outputError + ErrorFileName(sRetNo) + "\r\n";
                     }
                 }

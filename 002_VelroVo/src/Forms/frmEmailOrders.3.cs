@@ -261,9 +261,10 @@ namespace VelroVo.Forms
                 aDr["ChrgNSID"] = this.lvPOrders.Items[iNo].SubItems[19].Text;
                 dtOrd.Rows.Add(aDr);
             }
-            // The built customer and order tables are passed to the upload along with the error
-            // box and the list. The returned IDs are appended to any errors already shown.
-            txtPDFErr.Text = txtPDFErr.Text + "Successful Sales Record IDs: " + m_NS.AddPDFSalesOrder(ref dsMem, ref txtErr, ref lvPOrders);
+            // The built customer and order tables are passed to the upload along with this tab's
+            // error box and the list. The returned IDs are appended after the errors it writes.
+            sGSProv = m_NS.AddPDFSalesOrder(ref dsMem, ref txtPDFErr, ref lvPOrders);
+            txtPDFErr.Text = txtPDFErr.Text + "Successful Sales Record IDs: " + sGSProv;
 
             this.Cursor = Cursors.Default;
         }
@@ -295,7 +296,7 @@ namespace VelroVo.Forms
                     li.SubItems[17].Text = this.txtPAttn.Text;
                     li.SubItems[18].Text = this.txtPNS_ID.Text;
                     li.SubItems[19].Text = this.txtPChrgCode.Text;
-                    li.SubItems[20].Text = this.txtProvDB.Text;
+                    li.SubItems[20].Text = this.txtPProvDB.Text;
                 }
                 // The check runs again after every save, even when nothing was copied, so the row
                 // colours match the current values.

@@ -125,7 +125,7 @@ namespace VelroVo.Forms
                                 // point, or 0 on the first row. It is not the ID of the failing
                                 // row.
                                 txtErr.Text = txtErr.Text + "Order #" + iCustID +
-                                    ", Cannot determine Country for Province/State:\\r\\n" + sRC;
+                                    ", Cannot determine Country for Province/State:\r\n" + sRC;
                                 if (!txtErr.Visible)
                                     txtErr.Visible = true;
                                 break;
@@ -160,9 +160,9 @@ namespace VelroVo.Forms
                     dtO.Rows.Add(drC);
                 }
                 // AddSalesOrder gets the list, the mailbox and the folder combos by reference, and
-                // its returned ID list is appended after any errors already shown.
-                txtErr.Text = txtErr.Text + "Successful Sales Record IDs: " +
-                    m_NS.AddSalesOrder(ref dsTemp,ref txtErr, ref lvOrders, ref cboNameSpace, ref cboFolderIn, ref cboFolderOut);
+                // its returned ID list is appended after the errors it writes.
+                sRC = m_NS.AddSalesOrder(ref dsTemp,ref txtErr, ref lvOrders, ref cboNameSpace, ref cboFolderIn, ref cboFolderOut);
+                txtErr.Text = txtErr.Text + "Successful Sales Record IDs: " + sRC;
                 txtErr.Visible = true;
                 this.Cursor = Cursors.Default;
             }
@@ -403,14 +403,14 @@ namespace VelroVo.Forms
                     iNS_ID = 0;
                     iChrg_NS_ID = 0;
                 }
-                // The checks run in order, so later ones overwrite earlier colours. The charge-ID
-                // colour wins over the NetSuite-ID colour. The city and product colours are only
-                // used once a charge ID exists.
+                // The first match applies, as on the PDF tab: both IDs missing, then the NetSuite
+                // ID, then the charge ID. The city and product colours are only used once both
+                // IDs exist.
                 if ((iChrg_NS_ID < 1) && (iNS_ID < 1))
                     li.BackColor = lblNoNSIdsErr.BackColor;
-                if (iNS_ID < 1)
+                else if (iNS_ID < 1)
                     li.BackColor = lblNSIdErr.BackColor;
-                if (iChrg_NS_ID < 1)
+                else if (iChrg_NS_ID < 1)
                     li.BackColor = lblChrgNSIdErr.BackColor;
                 else
                 {
@@ -687,6 +687,117 @@ namespace VelroVo.Forms
                 if (sSubjectDate == lvOrders.Items[i].SubItems[17].Text)
                     lvOrders.Items.Remove(lvOrders.Items[i]);
             }
+        }
+
+        /// <summary>
+        /// Fills the business, mailbox and PDF company combos and the PDF folder boxes from the
+        /// settings, then connects to NetSuite.
+        /// </summary>
+        private void frmEmailOrders_Load(object sender, EventArgs e)
+        {
+            DataTable dt = new DataTable();
+            SqlCommand cmd = null;
+            Guid gCo = Settings.Default.PDF_Co;
+            m_DB = new DBAccess(Program.m_Key);
+            cmd = new SqlCommand("[dbo].[GetBusinesslst]", m_DB.GetConnection());
+            cmd.CommandType = CommandType.StoredProcedure;
+            cmd.CommandTimeout = m_DB.CommandTimeout;
+            new SqlDataAdapter(cmd).Fill(dt);
+            cmd.Connection.Close();
+            cboBus.DisplayMember = "BusName";
+            cboBus.ValueMember = "BusID";
+            cboBus.DataSource = dt;
+            cboBus.SelectedValue = Program.BusID;
+
+            // The PDF companies: ID (Guid) and "name, city"; the value member is set before the
+            // data source so the combo's handler always sees a Guid.
+            dt = new DataTable();
+            cmd = new SqlCommand("[dbo].[GetPDFCoList]", m_DB.GetConnection());
+            cmd.CommandType = CommandType.StoredProcedure;
+            cmd.CommandTimeout = m_DB.CommandTimeout;
+            new SqlDataAdapter(cmd).Fill(dt);
+            cmd.Connection.Close();
+            cboPCo.DisplayMember = "CoName";
+            cboPCo.ValueMember = "ID";
+            cboPCo.DataSource = dt;
+            cboPCo.SelectedValue = gCo;
+
+            txtPDFIn.Text = Settings.Default.PDF_FldrIn;
+            txtPDFOut.Text = Settings.Default.PDF_FldrOut;
+            txtPDFErrFldr.Text = Settings.Default.PDF_FldrErr;
+
+            // The mailboxes in Outlook's order; choosing one lists its folders.
+            m_oLk = new Microsoft.Office.Interop.Outlook.Application();
+            m_olNS = m_oLk.GetNamespace("MAPI");
+            for (int i = 1; i <= m_olNS.Folders.Count; i++)
+                cboNameSpace.Items.Add(m_olNS.Folders[i].Name);
+            if (Settings.Default.dfNameSpaceIdx < cboNameSpace.Items.Count)
+                cboNameSpace.SelectedIndex = Settings.Default.dfNameSpaceIdx;
+
+            m_NS = new SyraLioSuite();
+        }
+
+        private void cboNameSpace_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            string sIn = Settings.Default.dfFldrIn;
+            string sOut = Settings.Default.dfFldrOut;
+            Microsoft.Office.Interop.Outlook._Folders oFolders = m_olNS.Folders[cboNameSpace.SelectedIndex + 1].Folders;
+            cboFolderIn.Items.Clear();
+            cboFolderOut.Items.Clear();
+            for (int i = 1; i <= oFolders.Count; i++)
+            {
+                cboFolderIn.Items.Add(oFolders[i].Name);
+                cboFolderOut.Items.Add(oFolders[i].Name);
+            }
+            cboFolderIn.SelectedIndex = cboFolderIn.Items.IndexOf(sIn);
+            cboFolderOut.SelectedIndex = cboFolderOut.Items.IndexOf(sOut);
+        }
+
+        /// <summary>
+        /// Lists the order mails of the chosen In folder, one row per order line. A mail's body
+        /// holds one "Caption: value" line per list column (the captions of the list's header); a
+        /// caption met again starts the mail's next order line, which keeps the values given
+        /// before it. Column 0 is the running row number, column 17 the mail's key
+        /// (Subject|CreationTime) that the move to the Out folder finds the mail by, and the
+        /// NetSuite IDs (18, 19) stay 0 until the data is tested.
+        /// </summary>
+        private void bttnReadMail_Click(object sender, EventArgs e)
+        {
+            Microsoft.Office.Interop.Outlook.Application oLk = new Microsoft.Office.Interop.Outlook.Application();
+            Microsoft.Office.Interop.Outlook.MAPIFolder fc = oLk.GetNamespace("MAPI").Folders[cboNameSpace.SelectedIndex + 1].Folders[cboFolderIn.Items[cboFolderIn.SelectedIndex].ToString()];
+            Microsoft.Office.Interop.Outlook.MailItem myMsg;
+            string[] sRow;
+            bool[] bSet;
+            int iCol;
+            this.Cursor = Cursors.WaitCursor;
+            lvOrders.Items.Clear();
+            for (int i = 1; i <= fc.Items.Count; i++)
+            {
+                myMsg = (Microsoft.Office.Interop.Outlook.MailItem)fc.Items[i];
+                sRow = new string[] { "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "0", "0", "" };
+                sRow[17] = myMsg.Subject + "|" + myMsg.CreationTime.ToString();
+                bSet = new bool[21];
+                foreach (string sLine in myMsg.Body.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    iCol = -1;
+                    for (int c = 1; c < lvOrders.Columns.Count && sLine.IndexOf(':') > 0; c++)
+                        if (c != 17 && string.Equals(lvOrders.Columns[c].Text, sLine.Substring(0, sLine.IndexOf(':')).Trim(), StringComparison.OrdinalIgnoreCase))
+                            iCol = c;
+                    if (iCol < 0)
+                        continue;
+                    if (bSet[iCol])
+                    {
+                        sRow[0] = (lvOrders.Items.Count + 1).ToString();
+                        lvOrders.Items.Add(new ListViewItem((string[])sRow.Clone()));
+                        bSet = new bool[21];
+                    }
+                    sRow[iCol] = sLine.Substring(sLine.IndexOf(':') + 1).Trim();
+                    bSet[iCol] = true;
+                }
+                sRow[0] = (lvOrders.Items.Count + 1).ToString();
+                lvOrders.Items.Add(new ListViewItem(sRow));
+            }
+            this.Cursor = Cursors.Default;
         }
 
         private void frmEmailOrders_Activated(object sender, EventArgs e)
