@@ -36,14 +36,14 @@ namespace VelroVo.Tests
         }
 
         /// <summary>
-        /// Points the service address at the stand-in's port when test.sh moved it, and saves the
-        /// stand-in's login as Connect → Netsuite does.
+        /// Points the service address at the stand-in (port VELROVO_NS_PORT, else 18080: the test
+        /// run under Mono does not read the program's config file, whose address this is), and
+        /// sets the stand-in's login as Connect → Netsuite saves it.
         /// </summary>
         public static void UseStandIn(string password)
         {
             string port = Environment.GetEnvironmentVariable("VELROVO_NS_PORT");
-            if (!string.IsNullOrEmpty(port))
-                Properties.Settings.Default["VelroVo_com_netsuite_webservices_NetSuiteService"] = "http://127.0.0.1:" + port + "/services/NetSuitePort_2010_2";
+            Properties.Settings.Default["VelroVo_com_netsuite_webservices_NetSuiteService"] = "http://127.0.0.1:" + (string.IsNullOrEmpty(port) ? "18080" : port) + "/services/NetSuitePort_2010_2";
             Properties.Settings.Default.NS_Account = Conf("account");
             Properties.Settings.Default.NS_Email = Conf("email");
             Properties.Settings.Default.NS_Pwd = password;

@@ -1,6 +1,7 @@
 // Stands in for Microsoft Outlook's interop assembly (Microsoft.Office.Interop.Outlook): only the
 // members the program calls. The mailbox is a folder tree on disk: under the root that the
-// program's config names (appSettings "OutlookMailRoot", environment variables expanded) each
+// program's config names (appSettings "OutlookMailRoot", environment variables expanded; without
+// it %VELROVO_FILES%\Outlook when that variable is set, else Outlook in local app data) each
 // folder is a store, its subfolders are the mail folders, and each *.eml file in a mail folder is
 // one mail: "Subject:" and "Date:" header lines (the creation time), a blank line, then the body.
 // Move moves the mail's file into the other folder.
@@ -18,6 +19,8 @@ namespace Microsoft.Office.Interop.Outlook
         public _NameSpace GetNamespace(string type)
         {
             string root = ConfigurationManager.AppSettings["OutlookMailRoot"];
+            if (string.IsNullOrEmpty(root) && !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("VELROVO_FILES")))
+                root = "%VELROVO_FILES%\\Outlook";
             if (string.IsNullOrEmpty(root))
                 root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Outlook");
             root = Environment.ExpandEnvironmentVariables(root).Replace('\\', Path.DirectorySeparatorChar);
