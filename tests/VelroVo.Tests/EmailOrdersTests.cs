@@ -213,18 +213,22 @@ namespace VelroVo.Tests
         }
 
         /// <summary>
-        /// A return order whose colour cannot be read opens frmPDFFix with the problem; Ignore
-        /// skips the order and writes it to the error folder, and the next order is still read.
+        /// Orders that cannot be read go to the error folder and the others are still listed: a
+        /// colour that cannot be read opens frmPDFFix with the problem and Ignore skips the order;
+        /// a return order naming no known part and an order that ends at its date (once an endless
+        /// search) are filed too.
         /// </summary>
         [Fact]
-        public void UnreadableColourIsShownForFixingAndIgnoredToTheErrorFolder()
+        public void UnreadablePdfOrdersGoToTheErrorFolder()
         {
             Program.BusID = 2;
             frmEmailOrders frm = Open(1);
             string[] dirs = PdfFolders(frm);
             WritePdf(Path.Combine(dirs[0], "colour.pdf"),
                 "Order #", "2 GB-10 (XX)", "R-8001", "2026-12-04", "Return", "Ship To", "PO #", "Gil Hart", "9 Oak Rd", "SEATTLE WA 98101", "1",
-                "Order #", "1 GB-20 (CY)", "R-8002", "2026-12-04", "Return", "Ship To", "PO #", "Hal Ives", "9 Oak Rd", "SEATTLE WA 98101", "1");
+                "Order #", "1 GB-20 (CY)", "R-8002", "2026-12-04", "Return", "Ship To", "PO #", "Hal Ives", "9 Oak Rd", "SEATTLE WA 98101", "1",
+                "Order #", "2 XY-99 (BK)", "R-8003", "2026-12-04", "Return", "Ship To", "PO #", "Ida Jay", "9 Oak Rd", "SEATTLE WA 98101", "1",
+                "Order #", "1 Garden Bin GB-20 CY", "8004", "2026-12-04");
             string shown = null;
             Timer timer = new Timer();
             timer.Interval = 100;
@@ -241,8 +245,10 @@ namespace VelroVo.Tests
             timer.Stop();
 
             Assert.Equal("R-8001: Cannot determine product colour.", shown);
-            Assert.Equal(new[] { "PO_R-8001.txt" }, Directory.GetFiles(dirs[2]).Select(Path.GetFileName));
+            Assert.Equal(new[] { "PO_8004.txt", "PO_R-8001.txt", "PO_R-8003.txt" }, Directory.GetFiles(dirs[2]).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Contains("Gil Hart", File.ReadAllText(Path.Combine(dirs[2], "PO_R-8001.txt")));
+            Assert.StartsWith("Error Occured.\r\nProduct match not found in Alternate Product Name table.", File.ReadAllText(Path.Combine(dirs[2], "PO_R-8003.txt")));
+            Assert.Equal(new[] { "colour.pdf" }, Directory.GetFiles(dirs[1]).Select(Path.GetFileName));
             ListView lv = Field<ListView>(frm, "lvPOrders");
             Assert.Equal(new[] { "Hal Ives" }, lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
             Assert.Contains("Return record skipped by user!", Field<TextBox>(frm, "txtPDFErr").Text);

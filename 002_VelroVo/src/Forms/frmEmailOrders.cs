@@ -720,7 +720,10 @@ namespace VelroVo.Forms
             cboPCo.DisplayMember = "CoName";
             cboPCo.ValueMember = "ID";
             cboPCo.DataSource = dt;
-            cboPCo.SelectedValue = gCo;
+            // The saved company is chosen when it is still listed; otherwise the first one stays.
+            foreach (DataRow dr in dt.Rows)
+                if ((Guid)dr["ID"] == gCo)
+                    cboPCo.SelectedValue = gCo;
 
             txtPDFIn.Text = Settings.Default.PDF_FldrIn;
             txtPDFOut.Text = Settings.Default.PDF_FldrOut;
