@@ -263,8 +263,8 @@ namespace VelroVo.Forms
             }
             // The built customer and order tables are passed to the upload along with this tab's
             // error box and the list. The returned IDs are appended after the errors it writes.
-            sGSProv = m_NS.AddPDFSalesOrder(ref dsMem, ref txtPDFErr, ref lvPOrders);
-            txtPDFErr.Text = txtPDFErr.Text + "Successful Sales Record IDs: " + sGSProv;
+            string sIDs = m_NS.AddPDFSalesOrder(ref dsMem, ref txtPDFErr, ref lvPOrders);
+            txtPDFErr.Text = txtPDFErr.Text + "Successful Sales Record IDs: " + sIDs;
 
             this.Cursor = Cursors.Default;
         }

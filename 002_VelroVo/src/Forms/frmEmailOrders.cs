@@ -161,8 +161,8 @@ namespace VelroVo.Forms
                 }
                 // AddSalesOrder gets the list, the mailbox and the folder combos by reference, and
                 // its returned ID list is appended after the errors it writes.
-                sRC = m_NS.AddSalesOrder(ref dsTemp,ref txtErr, ref lvOrders, ref cboNameSpace, ref cboFolderIn, ref cboFolderOut);
-                txtErr.Text = txtErr.Text + "Successful Sales Record IDs: " + sRC;
+                string sIDs = m_NS.AddSalesOrder(ref dsTemp,ref txtErr, ref lvOrders, ref cboNameSpace, ref cboFolderIn, ref cboFolderOut);
+                txtErr.Text = txtErr.Text + "Successful Sales Record IDs: " + sIDs;
                 txtErr.Visible = true;
                 this.Cursor = Cursors.Default;
             }
