@@ -158,12 +158,12 @@ namespace VelroVo.Classes
                     try
                     {
                         // Reuses a running Word if there is one. Otherwise a new instance is
-                        // created from the Word application class id.
+                        // created.
                         m_Word = (Word.Application)System.Runtime.InteropServices.Marshal.GetActiveObject("Word.Application");
                     }
                     catch
                     {
-                        m_Word = (Word.Application)Activator.CreateInstance(System.Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+                        m_Word = new Word.Application();
                     }
                     // A bare file name is taken from the Resources folder, while a name containing
                     // a path is used as given.
@@ -178,7 +178,7 @@ namespace VelroVo.Classes
                         if (e.Message != "")
                         {
                             m_Word.Visible = true;
-                            oDoc.Activate();
+                            throw;
                         }
                     }
                     // Tables in one copy of the template. Each appended page adds this many, which
@@ -248,7 +248,7 @@ namespace VelroVo.Classes
 
                         if (tParm.Rows.Count > 0)
                         {
-                            tParm = tSubs[iCount];
+                            tParm = tSubs[I];
                             oSubTbl = oDoc.Tables[iIdx[I]];
                             K = 0;
                             oFormulaTbl = oDoc.Tables[2];
@@ -288,7 +288,10 @@ namespace VelroVo.Classes
                                         K = 0;
                                         iCount++;
                                         if (iCount != iFirstTblDataPerPage)
+                                        {
                                             oSubTbl = oDoc.Tables[iIdx[I] + (iCount * iTblCount)];
+                                            oFormulaTbl = oDoc.Tables[2 + (iCount * iTblCount)];
+                                        }
                                         break;
                                     }
                                 }
