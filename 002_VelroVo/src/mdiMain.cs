@@ -298,7 +298,7 @@ namespace VelroVo
         {
             // The wait cursor covers only creating and showing the reports form.
             this.Cursor = Cursors.WaitCursor;
-            frmReports reports = new frmReports();
+            frmReporting reports = new frmReporting();
             reports.MdiParent = this;
             reports.Show();
             this.Cursor = Cursors.Default;

@@ -345,10 +345,9 @@ namespace VelroVo.Forms
             if (e.KeyChar == (char)13)
             {
                 Cursor = Cursors.WaitCursor;
-                // This path adds straight to the selected note. Unlike the Add button, it does not
-                // save an unsaved new note first.
+                // This path goes through the Add button, which saves an unsaved new note first.
                 if (txtOrderID.Text != "")
-                    AddOrder(txtOrderID.Text);
+                    bttnAddOrder_Click(sender, e);
                 e.Handled = true;
                 Cursor = Cursors.Default;
             }
@@ -468,6 +467,8 @@ namespace VelroVo.Forms
                     else
                     {
                         MessageBox.Show("Could not add order to current delivery note. Please try again.", "Add Order Failure...");
+                        Cursor = Cursors.Default;
+                        txtOrderID.Text = "";
                         return;
                     }
 
@@ -625,6 +626,8 @@ namespace VelroVo.Forms
 
                         txtNotes.Text = dtTable.Rows[0]["Notes"].ToString();
                         txtDrvNotes.Text = dtTable.Rows[0]["DriverNotes"].ToString();
+                        txtTopNotes.Text = dtTable.Rows[0]["TopNote"].ToString();
+                        txtBottomNotes.Text = dtTable.Rows[0]["BottomNote"].ToString();
 
                         if (dtTable.Rows[0]["LoadCompleteDate"].ToString().Length > 0)
                             txtCompleteDate.Text = String.Format("{0:ddd, MMM-dd-yyyy}", (DateTime)dtTable.Rows[0]["LoadCompleteDate"]);
@@ -696,8 +699,8 @@ namespace VelroVo.Forms
         }
 
         /// <summary>
-        /// Loads a note by its typed number instead of the list's ID. The list selection and
-        /// m_iCurIdx are left as they were.
+        /// Loads a note by its typed number instead of the list's ID, and moves the list (and
+        /// m_iCurIdx) onto it, so Save, Add, Delete, Complete and print act on the loaded note.
         /// </summary>
         private void GetDataByDelNoteNo(int iDelNoteID)
         {
@@ -779,6 +782,8 @@ namespace VelroVo.Forms
 
                         txtNotes.Text = dtTable.Rows[0]["Notes"].ToString();
                         txtDrvNotes.Text = dtTable.Rows[0]["DriverNotes"].ToString();
+                        txtTopNotes.Text = dtTable.Rows[0]["TopNote"].ToString();
+                        txtBottomNotes.Text = dtTable.Rows[0]["BottomNote"].ToString();
 
                         if (dtTable.Rows[0]["LoadCompleteDate"].ToString().Length > 0)
                             txtCompleteDate.Text = String.Format("{0:ddd, MMM-dd-yyyy}", (DateTime)dtTable.Rows[0]["LoadCompleteDate"]);
@@ -835,6 +840,8 @@ namespace VelroVo.Forms
                         da.Fill(m_dtOrdGrid);
                         da = null;
                         dgvOrd.DataSource = m_dtOrdGrid;
+                        lstDelNotes.SelectedValue = dtTable.Rows[0]["ID"];
+                        m_iCurIdx = lstDelNotes.SelectedIndex;
                     }
                     else
                         MessageBox.Show("Sorry, but there is no Delivery Note with the number " + iDelNoteID.ToString() + " in the database.", "Delivery Note not found...");                    
@@ -1052,7 +1059,7 @@ namespace VelroVo.Forms
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
                 m_dtDelNoteLst = new DataTable();
                 da.Fill(m_dtDelNoteLst);
-                lstDelNotes.DisplayMember = "DelNoteNo";
+                lstDelNotes.DisplayMember = "DelNoteID";
                 lstDelNotes.ValueMember = "ID";
                 lstDelNotes.DataSource = m_dtDelNoteLst;
             }
@@ -1072,7 +1079,7 @@ namespace VelroVo.Forms
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
                 m_dtDelNoteLst = new DataTable();
                 da.Fill(m_dtDelNoteLst);
-                lstDelNotes.DisplayMember = "DelNoteNo";
+                lstDelNotes.DisplayMember = "DelNoteID";
                 lstDelNotes.ValueMember = "ID";
                 lstDelNotes.DataSource = m_dtDelNoteLst;
             }
@@ -1220,7 +1227,7 @@ namespace VelroVo.Forms
                             cmd.CommandType = System.Data.CommandType.StoredProcedure;
                             cmd.CommandTimeout = m_DB.CommandTimeout;
                             cmd.Parameters.Add("@bus_id", System.Data.SqlDbType.Int).Direction = System.Data.ParameterDirection.Input;
-                            cmd.Parameters["@bus_id"].Value = cboBusID2.SelectedValue;
+                            cmd.Parameters["@bus_id"].Value = cboBus.SelectedValue;
                             cmd.Parameters.Add("@get_completed", System.Data.SqlDbType.Bit).Direction = System.Data.ParameterDirection.Input;
                             cmd.Parameters["@get_completed"].Value = false;
                             da = new System.Data.SqlClient.SqlDataAdapter(cmd);
@@ -1391,6 +1398,7 @@ namespace VelroVo.Forms
             else if (cboDispatcher.SelectedIndex == -1) return false;
             else if (cboClerk.SelectedIndex == -1) return false;
             else if (cboCountry.SelectedIndex == -1) return false;
+            else if (cboPortOfArrival.SelectedIndex == -1) return false;
             else return true;
         }
 
@@ -2012,7 +2020,7 @@ namespace VelroVo.Forms
 
         private void cboBusID2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            m_iBusID = (int)cboBus.SelectedValue;
+            m_iBusID = (int)cboBusID2.SelectedValue;
         }
     }
 }

@@ -44,7 +44,9 @@ namespace VelroVo.Forms
                 // buttons start at i=1.
                 optMain0.Text = dTable1.Rows[0]["InvName"].ToString();
                 m_BisID[0] = (int)dTable1.Rows[0]["BusID"];
-                // Added other labels/radio buttons to hold business address names
+                // Added other labels/radio buttons to hold business address names; the panel
+                // scrolls to the ones below its bottom edge.
+                pnlCo.AutoScroll = true;
                 for (int i = 1; i < dTable1.Rows.Count; ++i)
                 {
                     // The first added button sits just below optMain0, and each later one is 2
@@ -62,14 +64,15 @@ namespace VelroVo.Forms
                     // m_BisID[i] lines up with the "optMain" + i name suffix. Every handler uses
                     // this to turn m_CurSel into a BusID.
                     m_BisID[i] = (int)dTable1.Rows[i]["BusID"];
-                    // Restores the saved company. Index 0 is never compared here, so a saved 0, or
-                    // an index past the last row, leaves m_CurSel at 0.
+                    // Restores the saved company. A saved 0, or an index past the last row, leaves
+                    // m_CurSel at 0, whose button is checked after the loop.
                     if (iCo == i)
                     {
                         oOpt.Checked = true;
                         m_CurSel = i;
                     }
                 }
+                if (m_CurSel == 0) optMain0.Checked = true;
                 // The saved report type maps 0 to UPS, 1 to FedEx and 2 to LTL, and any other
                 // value falls back to UPS. btnOk_Click and btnProdReq_Click write back the same
                 // codes.
@@ -89,11 +92,11 @@ namespace VelroVo.Forms
                         break;
                 }
                 // hide trade direct for businesses(site) without trade direct
-                if (Program.TradeDirect == 1) chkTradeDir.Visible = true;
+                chkTradeDir.Visible = (Program.TradeDirect == 1);
                 // btnOk_Click reads chkTradeDir.Checked to choose the UPS report, so the saved
-                // trade-direct choice is applied only when the box is visible and is cleared
-                // otherwise.
-                if (chkTradeDir.Visible) chkTradeDir.Checked = bTD;
+                // trade-direct choice is applied only when the site has trade direct and is
+                // cleared otherwise.
+                if (Program.TradeDirect == 1) chkTradeDir.Checked = bTD;
                 else chkTradeDir.Checked = false;
             }
             // fill in the orders to export to AR datagrid
@@ -208,10 +211,10 @@ namespace VelroVo.Forms
                 {
                     try
                     {
-                        // The selection index comes from the last character of the control name,
-                        // so optMain3 selects m_BisID[3]. This depends on the constructor naming
-                        // each button "optMain" + i.
-                        m_CurSel = int.Parse(oDrop.Name.Substring(oDrop.Name.Length - 1));
+                        // The selection index comes from the digits after "optMain" in the control
+                        // name, so optMain12 selects m_BisID[12]. This depends on the constructor
+                        // naming each button "optMain" + i.
+                        m_CurSel = int.Parse(oDrop.Name.Substring("optMain".Length));
                         // create DB Object
                         SqlCommand dCmd = new SqlCommand("[dbo].[GetSiteByID]", m_DB.GetConnection());
                         dCmd.CommandType = CommandType.StoredProcedure;
