@@ -8,26 +8,24 @@
 -- named Formula is written as a cell formula, [Row] standing for the row.
 
 CREATE TABLE IF NOT EXISTS Address (
-    ID UUID NOT NULL PRIMARY KEY
+    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
-ALTER TABLE Address
-    ADD COLUMN IF NOT EXISTS Address1 VARCHAR(100) NULL,
-    ADD COLUMN IF NOT EXISTS Address2 VARCHAR(100) NULL,
-    ADD COLUMN IF NOT EXISTS City VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS Prov VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS PCode VARCHAR(20) NULL,
-    ADD COLUMN IF NOT EXISTS CountryID INT NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Address1 VARCHAR(80) NOT NULL DEFAULT '';
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Address2 VARCHAR(80) NOT NULL DEFAULT '';
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS City VARCHAR(50) NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Prov VARCHAR(50) NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS Country INT NULL;
+ALTER TABLE Address ADD COLUMN IF NOT EXISTS PostalCode VARCHAR(50) NULL;
 
 CREATE TABLE IF NOT EXISTS Customer (
-    ID UUID NOT NULL PRIMARY KEY
+    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
-ALTER TABLE Customer
-    ADD COLUMN IF NOT EXISTS BusID INT NULL,
-    ADD COLUMN IF NOT EXISTS CustName VARCHAR(80) NULL,
-    ADD COLUMN IF NOT EXISTS AddID UUID NULL;
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS BusID INT NOT NULL DEFAULT 0;
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS CustName VARCHAR(80) NOT NULL DEFAULT '';
+ALTER TABLE Customer ADD COLUMN IF NOT EXISTS AddID UUID NULL;
 
 CREATE TABLE IF NOT EXISTS Product (
-    ID UUID NOT NULL PRIMARY KEY
+    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
 ALTER TABLE Product
     ADD COLUMN IF NOT EXISTS BusID INT NULL,
@@ -36,28 +34,26 @@ ALTER TABLE Product
     ADD COLUMN IF NOT EXISTS CustomsValue DECIMAL(18,4) NULL;
 
 CREATE TABLE IF NOT EXISTS Ord (
-    ID UUID NOT NULL PRIMARY KEY
+    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
-ALTER TABLE Ord
-    ADD COLUMN IF NOT EXISTS OrderID INT NULL,
-    ADD COLUMN IF NOT EXISTS BusID INT NULL,
-    ADD COLUMN IF NOT EXISTS AddID UUID NULL,
-    ADD COLUMN IF NOT EXISTS ShipToID UUID NULL,
-    ADD COLUMN IF NOT EXISTS PONumber VARCHAR(25) NULL,
-    ADD COLUMN IF NOT EXISTS Cur VARCHAR(3) NULL,
-    ADD COLUMN IF NOT EXISTS Attn VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS OrdDate DATETIME NULL,
-    ADD COLUMN IF NOT EXISTS ShipDate DATETIME NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS OrderID INT NOT NULL DEFAULT 0;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS BusID INT NOT NULL DEFAULT 0;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS AddID UUID NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS ShipToID UUID NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS PONumber VARCHAR(25) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS Cur VARCHAR(3) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS Attention VARCHAR(50) NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS ShipDate DATETIME NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS dtmExported DATETIME NULL;
 
 CREATE TABLE IF NOT EXISTS OrdItems (
-    ID UUID NOT NULL PRIMARY KEY
+    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
-ALTER TABLE OrdItems
-    ADD COLUMN IF NOT EXISTS OrdID UUID NULL,
-    ADD COLUMN IF NOT EXISTS Qty INT NULL,
-    ADD COLUMN IF NOT EXISTS ProdID UUID NULL,
-    ADD COLUMN IF NOT EXISTS Amt DECIMAL(18,4) NULL,
-    ADD COLUMN IF NOT EXISTS Sort INT NULL;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS OrdID UUID NOT NULL;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS Qty INT NOT NULL DEFAULT 1;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS ProdID UUID NULL;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS Amount DECIMAL(18,4) NOT NULL DEFAULT 0;
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS Sort INT NOT NULL DEFAULT 1;
 
 CREATE TABLE ReportSProc (
     RptName VARCHAR(50) NOT NULL PRIMARY KEY,
@@ -102,7 +98,7 @@ BEGIN
         d.LoadName, DATE_FORMAT(d.ShipDate, '%b %d, %Y') AS ShipDate, d.Carrier, d.Truck, d.Trailer,
         d.Driver, d.PointOfOrigin, t.Terminal, pt.Port AS PortOfArrival, cr.Name AS Consignor,
         s.Name AS Shipper, s.Address AS ShipperAddress, c.CustName AS Consignee,
-        a.Address1, a.Address2, a.City, a.Prov, a.PCode, ct.EN AS Country, b.Name AS Broker,
+        a.Address1, a.Address2, a.City, a.Prov, a.PostalCode AS PCode, ct.EN AS Country, b.Name AS Broker,
         CASE d.FreightCharge WHEN 1 THEN 'Prepaid' WHEN 2 THEN 'Collect'
             ELSE CONCAT('Third Party: ', COALESCE(d.Freight3rdParty, '')) END AS FreightTerms,
         d.Notes, d.DriverNotes, d.TopNote, d.BottomNote,
@@ -113,7 +109,7 @@ BEGIN
     JOIN Ord o ON o.ID = i.OrdID
     LEFT JOIN Customer c ON c.ID = o.ShipToID
     LEFT JOIN Address a ON a.ID = COALESCE(o.AddID, c.AddID)
-    LEFT JOIN Country ct ON ct.ID = a.CountryID
+    LEFT JOIN Country ct ON ct.ID = a.Country
     LEFT JOIN Terminal t ON t.ID = d.Terminal
     LEFT JOIN Port pt ON pt.ID = d.PortOfArrival
     LEFT JOIN Consignor cr ON cr.ID = d.Consignor
@@ -135,18 +131,18 @@ END //
 CREATE OR REPLACE PROCEDURE rptCommercialInvoice(IN ord_num INT, IN bus_id INT, IN page_no INT)
 BEGIN
     SELECT CAST(o.OrderID AS CHAR) AS OrderNo, DATE_FORMAT(NOW(), '%b %d, %Y') AS InvDate,
-        bz.BusName, o.PONumber, COALESCE(o.Cur, 'CAD') AS Cur, c.CustName AS ShipToName, o.Attn,
-        a.Address1, a.Address2, a.City, a.Prov, a.PCode, ct.EN AS Country,
+        bz.BusName, o.PONumber, COALESCE(o.Cur, 'CAD') AS Cur, c.CustName AS ShipToName, o.Attention AS Attn,
+        a.Address1, a.Address2, a.City, a.Prov, a.PostalCode AS PCode, ct.EN AS Country,
         DATE_FORMAT(o.ShipDate, '%b %d, %Y') AS ShipDate,
-        (SELECT FORMAT(COALESCE(SUM(oi.Qty * oi.Amt), 0), 2) FROM OrdItems oi WHERE oi.OrdID = o.ID) AS TotalValue
+        (SELECT FORMAT(COALESCE(SUM(oi.Qty * oi.Amount), 0), 2) FROM OrdItems oi WHERE oi.OrdID = o.ID) AS TotalValue
     FROM Ord o
     JOIN Business bz ON bz.BusID = o.BusID
     LEFT JOIN Customer c ON c.ID = o.ShipToID
     LEFT JOIN Address a ON a.ID = COALESCE(o.AddID, c.AddID)
-    LEFT JOIN Country ct ON ct.ID = a.CountryID
+    LEFT JOIN Country ct ON ct.ID = a.Country
     WHERE o.OrderID = ord_num AND o.BusID = bus_id;
 
-    SELECT oi.Qty, p.PCode, p.PName AS Description, FORMAT(COALESCE(oi.Amt, 0), 2) AS UnitValue,
+    SELECT oi.Qty, p.PCode, p.PName AS Description, FORMAT(COALESCE(oi.Amount, 0), 2) AS UnitValue,
         '=A[Row]*D[Row]' AS Formula
     FROM Ord o
     JOIN OrdItems oi ON oi.OrdID = o.ID
@@ -158,15 +154,15 @@ END //
 -- Packing list of an order (number, business): ship-to and the order lines with their quantities.
 CREATE OR REPLACE PROCEDURE rptPackingList(IN ord_num INT, IN bus_id INT, IN page_no INT)
 BEGIN
-    SELECT CAST(o.OrderID AS CHAR) AS OrderNo, bz.BusName, o.PONumber, c.CustName AS ShipToName, o.Attn,
-        a.Address1, a.Address2, a.City, a.Prov, a.PCode, ct.EN AS Country,
+    SELECT CAST(o.OrderID AS CHAR) AS OrderNo, bz.BusName, o.PONumber, c.CustName AS ShipToName, o.Attention AS Attn,
+        a.Address1, a.Address2, a.City, a.Prov, a.PostalCode AS PCode, ct.EN AS Country,
         DATE_FORMAT(o.ShipDate, '%b %d, %Y') AS ShipDate,
         (SELECT CAST(COALESCE(SUM(oi.Qty), 0) AS INT) FROM OrdItems oi WHERE oi.OrdID = o.ID) AS TotalQty
     FROM Ord o
     JOIN Business bz ON bz.BusID = o.BusID
     LEFT JOIN Customer c ON c.ID = o.ShipToID
     LEFT JOIN Address a ON a.ID = COALESCE(o.AddID, c.AddID)
-    LEFT JOIN Country ct ON ct.ID = a.CountryID
+    LEFT JOIN Country ct ON ct.ID = a.Country
     WHERE o.OrderID = ord_num AND o.BusID = bus_id;
 
     SELECT oi.Qty, p.PCode, p.PName AS Description

@@ -4,15 +4,7 @@
 -- seed of the pick lists and of the delivery-note defaults (Defaults type 1).
 -- A completed note (LoadCompleteDate set) refuses changes: its header, its lines and the note itself.
 
-CREATE TABLE IF NOT EXISTS Ord (
-    ID UUID NOT NULL PRIMARY KEY
-);
-ALTER TABLE Ord
-    ADD COLUMN IF NOT EXISTS OrderID INT NULL,
-    ADD COLUMN IF NOT EXISTS BusID INT NULL,
-    ADD COLUMN IF NOT EXISTS ShipToID UUID NULL,
-    ADD COLUMN IF NOT EXISTS dtmExported DATETIME NULL,
-    ADD COLUMN IF NOT EXISTS ExpToActBatchID INT NULL;
+ALTER TABLE Ord ADD COLUMN IF NOT EXISTS ExpToActBatchID INT NULL;
 
 CREATE TABLE IF NOT EXISTS Shipper (
     ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY,
@@ -113,7 +105,7 @@ END //
 -- Consignees are the ship-to customers and the shippers (a note's shipper may also receive it).
 CREATE OR REPLACE PROCEDURE GetConsigneeLst()
 BEGIN
-    SELECT c.ID, c.CustName FROM Customer c WHERE c.CustName IS NOT NULL
+    SELECT c.ID, c.CustName FROM Customer c WHERE c.CustName <> ''
     UNION ALL
     SELECT s.ID, s.Name FROM Shipper s
     ORDER BY 2;
