@@ -272,10 +272,9 @@ namespace VelroVo.Classes
                                         {
                                             // m_DocFile is reused to hold the formula text. This
                                             // is safe because the template has already been opened
-                                            // and inserted. [Row] is replaced with N + 2, the row
-                                            // number counted over the whole data set and not only
-                                            // this page.
-                                            m_DocFile = tParm.Rows[N][O].ToString().Replace("[Row]", (N + 2).ToString());
+                                            // and inserted. [Row] is replaced with the row the
+                                            // formula goes to in this page's table.
+                                            m_DocFile = tParm.Rows[N][O].ToString().Replace("[Row]", ((N + 2) - (M * iSubNesting)).ToString());
                                             oFormulaTbl.Cell((N + 2) - (M * iSubNesting), O + 1).Formula(m_DocFile);
                                         }
                                     }
