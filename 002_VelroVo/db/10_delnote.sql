@@ -253,7 +253,7 @@ END //
 
 CREATE OR REPLACE PROCEDURE GetTop10ExpToActBatch()
 BEGIN
-    SELECT b.ID, b.dtmDate, b.BusID FROM ExpToActBatch b ORDER BY b.ID DESC LIMIT 10;
+    SELECT b.ID, b.dtmDate FROM ExpToActBatch b ORDER BY b.ID DESC LIMIT 10;
 END //
 
 -- Orders ready for the accounting (AR) export: shipped (exported to the carrier) and in no batch yet.
