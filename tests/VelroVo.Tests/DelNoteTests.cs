@@ -14,20 +14,28 @@ namespace VelroVo.Tests
     public class DelNoteTests : IDisposable
     {
         private readonly MsgBoxCloser m_Boxes = new MsgBoxCloser();
-        private readonly frmDelNote m_Form;
+        private frmDelNote m_Form;
 
         public DelNoteTests()
         {
             TestDb.UseStandIn();
             Program.BusID = 1;
-            m_Form = new frmDelNote();
-            m_Form.Show();
         }
 
         public void Dispose()
         {
-            m_Form.Close();
+            if (m_Form != null)
+                m_Form.Close();
             m_Boxes.Dispose();
+        }
+
+        /// <summary>
+        /// Opens the form (after the test's orders are in, so their ship-tos are consignees).
+        /// </summary>
+        private void Open()
+        {
+            m_Form = new frmDelNote();
+            m_Form.Show();
         }
 
         private T Ctl<T>(string name)
@@ -70,6 +78,7 @@ namespace VelroVo.Tests
             OrderData.AddOrder(1, 7301, "Harbour View Marina", 1);
             OrderData.AddOrder(1, 7302, "Bayfront Chandlery", 1);
 
+            Open();
             // Enter in the scan box of an unsaved new note saves it first, as the Add button does.
             OrderData.Invoke(m_Form, "tsbNew_Click");
             Ctl<TextBox>("txtOrderID").Text = "7301";
@@ -93,6 +102,7 @@ namespace VelroVo.Tests
         public void SkidCountEditIsSavedOnTheLine()
         {
             OrderData.AddOrder(1, 7311, "Harbour View Marina", 1);
+            Open();
             Guid id = NewNote("Skids", "");
             AddOrder("7311");
 
@@ -107,6 +117,7 @@ namespace VelroVo.Tests
         [Fact]
         public void EditedHeaderIsSavedAndKeepsItsNotes()
         {
+            Open();
             Guid id = NewNote("Edit me", "Top of the edited note");
 
             Ctl<TextBox>("txtCarrier").Text = "Bluewater Express";
@@ -122,6 +133,7 @@ namespace VelroVo.Tests
         [Fact]
         public void GoLoadsANoteByNumberAndMovesTheListOntoIt()
         {
+            Open();
             Guid first = NewNote("First load", "First top note");
             int firstNo = Convert.ToInt32(NoteField(first, "DelNoteID"));
             NewNote("Second load", "Second top note");
@@ -143,6 +155,7 @@ namespace VelroVo.Tests
         public void CompletedNoteRefusesEditsAndDeletes()
         {
             OrderData.AddOrder(1, 7321, "Harbour View Marina", 1);
+            Open();
             Guid id = NewNote("To complete", "");
             AddOrder("7321");
 
@@ -172,6 +185,7 @@ namespace VelroVo.Tests
         public void OrderLineAndThenTheNoteAreDeleted()
         {
             OrderData.AddOrder(1, 7331, "Harbour View Marina", 1);
+            Open();
             Guid id = NewNote("To delete", "");
             AddOrder("7331");
 
@@ -191,6 +205,7 @@ namespace VelroVo.Tests
         public void BillOfLadingPrintsTheNoteForEachOrder()
         {
             OrderData.AddOrder(1, 7341, "Harbour View Marina", 2);
+            Open();
             Guid id = NewNote("BOL load", "Handle with care");
             AddOrder("7341");
             DataGridView grid = Ctl<DataGridView>("dgvOrd");
@@ -214,6 +229,7 @@ namespace VelroVo.Tests
         public void OrderOfAnotherBusinessOrUnknownOrderIsNotAdded()
         {
             OrderData.AddOrder(2, 7351, "Northshore Outfitters", 1);
+            Open();
             Guid id = NewNote("Refusals", "");
 
             AddOrder("2-7351");
