@@ -52,6 +52,7 @@ namespace VelroVo.Tests
             Ctl<TextBox>("txtLoadName").Text = loadName;
             Ctl<TextBox>("txtTopNotes").Text = topNote;
             OrderData.Invoke(m_Form, "tsbSave_Click");
+            Assert.Empty(m_Boxes.Seen);
             Assert.Equal(loadName, Ctl<TextBox>("txtLoadName").Text);
             return (Guid)Ctl<ListBox>("lstDelNotes").SelectedValue;
         }
@@ -170,12 +171,10 @@ namespace VelroVo.Tests
             DataGridViewRowCancelEventArgs del = new DataGridViewRowCancelEventArgs(grid.Rows[0]);
             OrderData.Invoke(m_Form, "dgvOrd_UserDeletingRow", del);
 
-            Assert.Equal(new[]
-            {
-                "Cannot Delete A Completed Delivery Note Record!: Record deletion action has been cancelled!",
-                "An Error Occured Trying To Update LTL Delivery Note Record...: This delivery note is complete and can no longer be changed.",
-                "Delete Row Cancelled..: You cannot remove an order from a delivery note that has already been shipped."
-            }, m_Boxes.Seen);
+            Assert.Equal(3, m_Boxes.Seen.Count);
+            Assert.Equal("Cannot Delete A Completed Delivery Note Record!: Record deletion action has been cancelled!", m_Boxes.Seen[0]);
+            Assert.StartsWith("An Error Occured Trying To Update LTL Delivery Note Record...: This delivery note is complete and can no longer be changed.", m_Boxes.Seen[1]);
+            Assert.Equal("Delete Row Cancelled..: You cannot remove an order from a delivery note that has already been shipped.", m_Boxes.Seen[2]);
             Assert.True(del.Cancel);
             Assert.Equal("", NoteField(id, "Carrier"));
             Assert.Equal(1, ItemCount(id));

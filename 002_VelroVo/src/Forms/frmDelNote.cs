@@ -121,8 +121,8 @@ namespace VelroVo.Forms
                     dgvTxtCol.DataPropertyName = "DelNoteItemsID";
                     dgvTxtCol.HeaderText = "DelNoteItemsID";
                     dgvTxtCol.Name = "DelNoteItemsID";
-                    // The hidden item ID is read by the row delete and the skid edit.
-                    dgvTxtCol.Width = 0;
+                    // The hidden item ID is read by the row delete and the skid edit. (A width of 0
+                    // is below the column's minimum width and throws, so it keeps the default.)
                     dgvTxtCol.Visible = false;
                     dgvTxtCol.ReadOnly = true;
                     dgvOrd.Columns.Add(dgvTxtCol);
@@ -513,12 +513,14 @@ namespace VelroVo.Forms
         {
             if (txtOrderID.Text.Length == 0) return;
             // A new note must be saved before items can be attached. If that save fails, the state
-            // stays AddState and the warning below appears.
+            // stays AddState and the warning below appears. The scanned text is kept first, since
+            // loading the saved note clears the scan box.
+            string sOrderID = txtOrderID.Text;
             if (m_State == FormState.AddState) // new DelNote/Unsaved form, save the form first before allowing to edit stuff
                 tsbSave_Click(this, e);
 
             if (m_State == FormState.NavState || m_State == FormState.EditState)
-                AddOrder(txtOrderID.Text);
+                AddOrder(sOrderID);
             else
                 MessageBox.Show("Please Save the main form before adding some items", "Warning");
         }
