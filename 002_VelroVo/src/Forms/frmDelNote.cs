@@ -1391,8 +1391,8 @@ namespace VelroVo.Forms
             else
                 lblShipDate.ForeColor = System.Drawing.SystemColors.WindowText;
 
-            // These are the fields marked with an asterisk. Save stays disabled until each has a
-            // selection.
+            // These are the fields marked with an asterisk, and the port of arrival, which Save
+            // needs too. Save stays disabled until each has a selection.
             if (cboBus.SelectedIndex == -1) return false;
             else if (cboConsignor.SelectedIndex == -1) return false;
             else if (cboShipper.SelectedIndex == -1) return false;
