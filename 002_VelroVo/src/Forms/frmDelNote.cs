@@ -121,8 +121,8 @@ namespace VelroVo.Forms
                     dgvTxtCol.DataPropertyName = "DelNoteItemsID";
                     dgvTxtCol.HeaderText = "DelNoteItemsID";
                     dgvTxtCol.Name = "DelNoteItemsID";
-                    // The hidden item ID is read by the row delete and the skid edit.
-                    dgvTxtCol.Width = 0;
+                    // The hidden item ID is read by the row delete and the skid edit. (A width of 0
+                    // is below the column's minimum width and throws, so it keeps the default.)
                     dgvTxtCol.Visible = false;
                     dgvTxtCol.ReadOnly = true;
                     dgvOrd.Columns.Add(dgvTxtCol);
@@ -345,10 +345,9 @@ namespace VelroVo.Forms
             if (e.KeyChar == (char)13)
             {
                 Cursor = Cursors.WaitCursor;
-                // This path adds straight to the selected note. Unlike the Add button, it does not
-                // save an unsaved new note first.
+                // This path goes through the Add button, which saves an unsaved new note first.
                 if (txtOrderID.Text != "")
-                    AddOrder(txtOrderID.Text);
+                    bttnAddOrder_Click(sender, e);
                 e.Handled = true;
                 Cursor = Cursors.Default;
             }
@@ -468,6 +467,8 @@ namespace VelroVo.Forms
                     else
                     {
                         MessageBox.Show("Could not add order to current delivery note. Please try again.", "Add Order Failure...");
+                        Cursor = Cursors.Default;
+                        txtOrderID.Text = "";
                         return;
                     }
 
@@ -512,12 +513,14 @@ namespace VelroVo.Forms
         {
             if (txtOrderID.Text.Length == 0) return;
             // A new note must be saved before items can be attached. If that save fails, the state
-            // stays AddState and the warning below appears.
+            // stays AddState and the warning below appears. The scanned text is kept first, since
+            // loading the saved note clears the scan box.
+            string sOrderID = txtOrderID.Text;
             if (m_State == FormState.AddState) // new DelNote/Unsaved form, save the form first before allowing to edit stuff
                 tsbSave_Click(this, e);
 
             if (m_State == FormState.NavState || m_State == FormState.EditState)
-                AddOrder(txtOrderID.Text);
+                AddOrder(sOrderID);
             else
                 MessageBox.Show("Please Save the main form before adding some items", "Warning");
         }
@@ -625,6 +628,8 @@ namespace VelroVo.Forms
 
                         txtNotes.Text = dtTable.Rows[0]["Notes"].ToString();
                         txtDrvNotes.Text = dtTable.Rows[0]["DriverNotes"].ToString();
+                        txtTopNotes.Text = dtTable.Rows[0]["TopNote"].ToString();
+                        txtBottomNotes.Text = dtTable.Rows[0]["BottomNote"].ToString();
 
                         if (dtTable.Rows[0]["LoadCompleteDate"].ToString().Length > 0)
                             txtCompleteDate.Text = String.Format("{0:ddd, MMM-dd-yyyy}", (DateTime)dtTable.Rows[0]["LoadCompleteDate"]);
@@ -696,8 +701,8 @@ namespace VelroVo.Forms
         }
 
         /// <summary>
-        /// Loads a note by its typed number instead of the list's ID. The list selection and
-        /// m_iCurIdx are left as they were.
+        /// Loads a note by its typed number instead of the list's ID, and moves the list (and
+        /// m_iCurIdx) onto it, so Save, Add, Delete, Complete and print act on the loaded note.
         /// </summary>
         private void GetDataByDelNoteNo(int iDelNoteID)
         {
@@ -779,6 +784,8 @@ namespace VelroVo.Forms
 
                         txtNotes.Text = dtTable.Rows[0]["Notes"].ToString();
                         txtDrvNotes.Text = dtTable.Rows[0]["DriverNotes"].ToString();
+                        txtTopNotes.Text = dtTable.Rows[0]["TopNote"].ToString();
+                        txtBottomNotes.Text = dtTable.Rows[0]["BottomNote"].ToString();
 
                         if (dtTable.Rows[0]["LoadCompleteDate"].ToString().Length > 0)
                             txtCompleteDate.Text = String.Format("{0:ddd, MMM-dd-yyyy}", (DateTime)dtTable.Rows[0]["LoadCompleteDate"]);
@@ -835,6 +842,8 @@ namespace VelroVo.Forms
                         da.Fill(m_dtOrdGrid);
                         da = null;
                         dgvOrd.DataSource = m_dtOrdGrid;
+                        lstDelNotes.SelectedValue = dtTable.Rows[0]["ID"];
+                        m_iCurIdx = lstDelNotes.SelectedIndex;
                     }
                     else
                         MessageBox.Show("Sorry, but there is no Delivery Note with the number " + iDelNoteID.ToString() + " in the database.", "Delivery Note not found...");                    
@@ -1052,7 +1061,7 @@ namespace VelroVo.Forms
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
                 m_dtDelNoteLst = new DataTable();
                 da.Fill(m_dtDelNoteLst);
-                lstDelNotes.DisplayMember = "DelNoteNo";
+                lstDelNotes.DisplayMember = "DelNoteID";
                 lstDelNotes.ValueMember = "ID";
                 lstDelNotes.DataSource = m_dtDelNoteLst;
             }
@@ -1072,7 +1081,7 @@ namespace VelroVo.Forms
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
                 m_dtDelNoteLst = new DataTable();
                 da.Fill(m_dtDelNoteLst);
-                lstDelNotes.DisplayMember = "DelNoteNo";
+                lstDelNotes.DisplayMember = "DelNoteID";
                 lstDelNotes.ValueMember = "ID";
                 lstDelNotes.DataSource = m_dtDelNoteLst;
             }
@@ -1220,7 +1229,7 @@ namespace VelroVo.Forms
                             cmd.CommandType = System.Data.CommandType.StoredProcedure;
                             cmd.CommandTimeout = m_DB.CommandTimeout;
                             cmd.Parameters.Add("@bus_id", System.Data.SqlDbType.Int).Direction = System.Data.ParameterDirection.Input;
-                            cmd.Parameters["@bus_id"].Value = cboBusID2.SelectedValue;
+                            cmd.Parameters["@bus_id"].Value = cboBus.SelectedValue;
                             cmd.Parameters.Add("@get_completed", System.Data.SqlDbType.Bit).Direction = System.Data.ParameterDirection.Input;
                             cmd.Parameters["@get_completed"].Value = false;
                             da = new System.Data.SqlClient.SqlDataAdapter(cmd);
@@ -1382,8 +1391,8 @@ namespace VelroVo.Forms
             else
                 lblShipDate.ForeColor = System.Drawing.SystemColors.WindowText;
 
-            // These are the fields marked with an asterisk. Save stays disabled until each has a
-            // selection.
+            // These are the fields marked with an asterisk, and the port of arrival, which Save
+            // needs too. Save stays disabled until each has a selection.
             if (cboBus.SelectedIndex == -1) return false;
             else if (cboConsignor.SelectedIndex == -1) return false;
             else if (cboShipper.SelectedIndex == -1) return false;
@@ -1391,6 +1400,7 @@ namespace VelroVo.Forms
             else if (cboDispatcher.SelectedIndex == -1) return false;
             else if (cboClerk.SelectedIndex == -1) return false;
             else if (cboCountry.SelectedIndex == -1) return false;
+            else if (cboPortOfArrival.SelectedIndex == -1) return false;
             else return true;
         }
 
@@ -2012,7 +2022,7 @@ namespace VelroVo.Forms
 
         private void cboBusID2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            m_iBusID = (int)cboBus.SelectedValue;
+            m_iBusID = (int)cboBusID2.SelectedValue;
         }
     }
 }
