@@ -43,5 +43,32 @@ namespace VelroVo.Tests
                 Assert.Empty(boxes.Seen);
             }
         }
+
+        [Fact]
+        public void SetUpSavesTheDefaultsThatGetDefaultStrReads()
+        {
+            using (MsgBoxCloser boxes = new MsgBoxCloser())
+            using (frmSetup frm = new frmSetup())
+            {
+                frm.Show();
+                Assert.Empty(boxes.Seen);
+                Assert.Equal("Bluewater Freight Lines, 1200 Exmouth St, Sarnia, ON", Ui.Find<ComboBox>(frm, "cboShipper").Text);
+                ComboBox cboCountry = Ui.Find<ComboBox>(frm, "cboCountry");
+                cboCountry.SelectedValue = 2;
+                Ui.Find<TextBox>(frm, "txtPortOfOrigin").Text = "Sarnia";
+                Ui.Find<TextBox>(frm, "txtNetSuiteShipVia").Text = "4";
+                Ui.Run(frm, "btnSave_Click");
+            }
+            Assert.Equal("2", Program.GetDefaultStr(1, "Country"));
+            Assert.Equal("Sarnia", Program.GetDefaultStr(1, "PortOfOrigin"));
+            Assert.Equal("4", Program.GetDefaultStr(2, "NetSuiteShipVia"));
+            Assert.Equal("", Program.GetDefaultStr(1, "NoSuchField"));
+
+            using (frmSetup frm = new frmSetup())
+            {
+                frm.Show();
+                Assert.Equal(2, Ui.Find<ComboBox>(frm, "cboCountry").SelectedValue);
+            }
+        }
     }
 }
