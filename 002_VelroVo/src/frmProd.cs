@@ -5,9 +5,6 @@ using System.Data.SqlClient;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
-using CrystalDecisions.Windows.Forms;
 using Microsoft.Win32;
 
 namespace VelroVo

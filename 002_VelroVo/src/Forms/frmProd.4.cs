@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using VelroVo.Classes;
-using VelroVo.DataSets;
 
 namespace VelroVo.Forms
 {

@@ -9,57 +9,6 @@ namespace VelroVo.Forms
 {
     public partial class frmProd : Form
     {
-        private ComboBox cboPlant;
-        private ComboBox cboBus;
-        private ListBox lstProdCodes;
-        private ListBox lstKitCodes;
-        private NumericUpDown updKLblPrintNo;
-        private ComboBox cboKCat3;
-        private ComboBox cboKCat2;
-        private ComboBox cboKCat1;
-        private ComboBox cboKCtryOrig;
-        private TextBox txtKCustVal;
-        private ComboBox cboKTariff;
-        private ComboBox cboKPType;
-        private NumericUpDown updKWeight;
-        private NumericUpDown updKHeight;
-        private NumericUpDown updKWidth;
-        private NumericUpDown updKLen;
-        private TextBox txtKDesc;
-        private TextBox txtKPName;
-        private TextBox txtKUPC;
-        private TextBox txtKPcode;
-        private ToolStrip tspKit;
-        private ToolStripButton tsbKFirst;
-        private ToolStripButton tsbKPrev;
-        private ToolStripButton tsbKNext;
-        private ToolStripButton tsbKLast;
-        private ToolStripButton tsbMakeProd;
-        private TextBox txtKNSCode;
-        private ComboBox cboKNSChrgCode;
-        private DataGridView dgvKit;
-        private ComboBox cboANSChrgCode;
-        private TextBox txtANSCode;
-        private ComboBox cboACat3;
-        private ComboBox cboACat2;
-        private ComboBox cboACat1;
-        private TextBox txtADesc;
-        private TextBox txtAName;
-        private TextBox txtAUPC;
-        private TextBox txtAPCode;
-
-        #region Private Variables
-
-        private DBAccess m_DB;
-        private System.Guid m_KProdGuid;
-        private System.Guid m_KProdDimGuid;
-        private FormState m_State = FormState.CodeState;
-        private FormState m_KState = FormState.CodeState;
-        private FormState m_AState = FormState.CodeState;
-        private System.Data.DataTable m_dtKitLst = new System.Data.DataTable();
-        private System.Data.DataTable m_dtAssemProds = new System.Data.DataTable();
-        private System.Data.DataTable m_dtDelKitProds = new System.Data.DataTable();
-        #endregion
 
         #region Kit Tab Routines
         private void tsbKNew_Click(object sender, EventArgs e)
