@@ -309,6 +309,7 @@ namespace VelroVo
                             if (dataRows.Length > 0) m_dtGridProdLst.Rows.Remove(dataRows[0]);
                             m_dtProdLst.AcceptChanges();
                             m_dtGridProdLst.AcceptChanges();
+                            RefreshGridProdLsts();
                             m_State = FormState.NavState;
                             // With no products left nothing is selected and the fields keep the
                             // deleted product's values.
@@ -440,6 +441,7 @@ namespace VelroVo
                                 newProdRow["PCode"] = txtPCode.Text;
                                 m_dtGridProdLst.Rows.Add(newProdRow);
                                 m_dtGridProdLst.AcceptChanges();                                
+                                RefreshGridProdLsts();
                                 // NavState is set before the list selection so selecting the new
                                 // product reloads it through lstProdCodes_SelectedIndexChanged.
                                 m_State = FormState.NavState;
@@ -543,6 +545,7 @@ namespace VelroVo
                                     dataRows[0]["PCode"] = txtPCode.Text;
                                     m_dtGridProdLst.AcceptChanges();
                                 }
+                                RefreshGridProdLsts();
                                 m_State = FormState.NavState;
                                 SetState(m_State);
                             }
@@ -581,7 +584,7 @@ namespace VelroVo
                         tsbLast.Enabled = false;
                         tsbDel.Enabled = false;
                         tsbSave.Enabled = true;
-                        tsbUndo.Visible = true;
+                        if (lstProdCodes.Items.Count > 0) tsbUndo.Visible = true;
                         lstProdCodes.Enabled = false;
                         break;
                     case FormState.EditState:

@@ -43,10 +43,10 @@ namespace VelroVo.Forms
                 default:
                     m_dtDelItemProds.Rows.Clear();
                     tsbINew.Enabled = true;
-                    tsbIFirst.Enabled = (lstProdCodes.SelectedIndex > 0) ? true : false;
-                    tsbIPrev.Enabled = (tsbFirst.Enabled);
-                    tsbINext.Enabled = (lstProdCodes.SelectedIndex == (lstProdCodes.Items.Count - 1)) ? false : true;
-                    tsbILast.Enabled = (tsbNext.Enabled);
+                    tsbIFirst.Enabled = (lstItemCodes.SelectedIndex > 0) ? true : false;
+                    tsbIPrev.Enabled = (tsbIFirst.Enabled);
+                    tsbINext.Enabled = (lstItemCodes.SelectedIndex == (lstItemCodes.Items.Count - 1)) ? false : true;
+                    tsbILast.Enabled = (tsbINext.Enabled);
                     tsbIDel.Enabled = true;
                     tsbISave.Enabled = false;
                     tsbIUndo.Visible = false;
@@ -85,12 +85,12 @@ namespace VelroVo.Forms
 
                 // Default to NavState
                 default:
-                    m_dtDelItemProds.Rows.Clear();
+                    m_dtDelAssemProds.Rows.Clear();
                     tsbANew.Enabled = true;
-                    tsbAFirst.Enabled = (lstProdCodes.SelectedIndex > 0) ? true : false;
-                    tsbAPrev.Enabled = (tsbFirst.Enabled);
-                    tsbANext.Enabled = (lstProdCodes.SelectedIndex == (lstProdCodes.Items.Count - 1)) ? false : true;
-                    tsbALast.Enabled = (tsbNext.Enabled);
+                    tsbAFirst.Enabled = (lstAssemblyCode.SelectedIndex > 0) ? true : false;
+                    tsbAPrev.Enabled = (tsbAFirst.Enabled);
+                    tsbANext.Enabled = (lstAssemblyCode.SelectedIndex == (lstAssemblyCode.Items.Count - 1)) ? false : true;
+                    tsbALast.Enabled = (tsbANext.Enabled);
                     tsbADel.Enabled = true;
                     tsbASave.Enabled = false;
                     tsbAUndo.Visible = false;
@@ -106,7 +106,7 @@ namespace VelroVo.Forms
             m_State = FormState.CodeState;
             if (lstProdCodes.SelectedIndex == 0)
             {
-                if (lstProdCodes.Items.Count > 1) lstProdCodes.SelectedIndex = 1;
+                if (lstProdCodes.Items.Count > 1) lstProdCodes.SelectedIndex = 1; else lstProdCodes.SelectedIndex = -1;
                 m_State = FormState.NavState;
                 lstProdCodes.SelectedIndex = 0;
             }
@@ -368,6 +368,7 @@ namespace VelroVo.Forms
                         if (dt.Rows[0]["ChargeCodeID"].ToString().Length > 0) cboKNSChrgCode.SelectedValue = (int)dt.Rows[0]["ChargeCodeID"]; else cboKNSChrgCode.SelectedValue = -1;
                         if (dt.Rows[0]["ID"].ToString().Length > 0) m_KProdGuid = (Guid)dt.Rows[0]["ID"];
                         if (dt.Rows[0]["PD_ID"].ToString().Length > 0) m_KProdDimGuid = (Guid)dt.Rows[0]["PD_ID"];
+                        else m_KProdDimGuid = Guid.Empty;
 
                         cmd = new SqlCommand("[dbo].[GetKitProducts]", m_DB.GetConnection());
                         cmd.CommandType = CommandType.StoredProcedure;

@@ -37,7 +37,7 @@ namespace VelroVo.Forms
                     sqlCmd.CommandTimeout                           = m_DB.ConnectionTimeout;
                     sqlCmd.Parameters.Add("@bus_id",   SqlDbType.Int).Value = cboBus.SelectedValue;
                     sqlCmd.Parameters["@bus_id"].Direction          = ParameterDirection.Input;
-                    sqlCmd.Parameters.Add("@item_type", SqlDbType.Int).Value = 3;
+                    sqlCmd.Parameters.Add("@item_type", SqlDbType.Int).Value = 2;
                     sqlCmd.Parameters["@item_type"].Direction       = ParameterDirection.Input;
                     sqlCmd.Prepare();
 
@@ -50,8 +50,8 @@ namespace VelroVo.Forms
                     lstProdCodes.SelectedIndex = -1;
 
                     m_State                  = FormState.NavState;
-                    // Selecting by m_KProdGuid only finds a row if the converted item now comes
-                    // back in the item_type 3 list; otherwise the list keeps no selection.
+                    // The converted kit is now a product (item_type 2), so selecting by m_KProdGuid
+                    // finds it in the product list.
                     lstProdCodes.SelectedValue = m_KProdGuid;
                     m_dtKitLst.Rows.Clear();
                     // The same command is reused for the kit list by changing item_type to 4; the
@@ -59,6 +59,7 @@ namespace VelroVo.Forms
                     sqlCmd.Parameters["@item_type"].Value = 4;
                     sda.Fill(m_dtKitLst);
                     sqlCmd.Connection.Close();
+                    RefreshGridProdLsts();
                     m_KState = FormState.NavState;
                     // Restores the kit list position the user had before the conversion. The
                     // converted item has left this list, so the old index may now be past the end;
@@ -213,6 +214,7 @@ namespace VelroVo.Forms
                 m_dtGridProdLst.Clear();
 
                 sdaLst.Fill(m_dtGridProdLst);
+                RefreshGridProdLsts();
 
                 sda = new SqlDataAdapter(cmdProds);
                 // The kit state is set to NavState before the fill so that the list changes during
@@ -235,12 +237,30 @@ namespace VelroVo.Forms
                     updKWeight.Value = 0; cboKPType.SelectedIndex = -1;
                     cboKTariff.SelectedIndex = -1; txtKCustVal.Text = "";
                     cboKCtryOrig.SelectedIndex = -1; cboKCat1.SelectedIndex = -1;
-                    cboKCat1.SelectedIndex = -1; cboKCat1.SelectedIndex = -1;
+                    cboKCat2.SelectedIndex = -1; cboKCat3.SelectedIndex = -1;
                     updKLblPrintNo.Value = 0; m_dtKitProds.Clear();
                     
                     m_KState = FormState.AddState;
                     SetKState(m_KState);
                 }
+
+                // Items (1) and assemblies (8) are reloaded for the business as well.
+                m_IState = FormState.CodeState;
+                m_AState = FormState.CodeState;
+                cmdProds.Parameters["@item_type"].Value = 1;
+                m_dtItemLst.Rows.Clear();
+                sda.Fill(m_dtItemLst);
+                cmdProds.Parameters["@item_type"].Value = 8;
+                m_dtAssemblyLst.Rows.Clear();
+                sda.Fill(m_dtAssemblyLst);
+                lstItemCodes.SelectedIndex = -1;
+                lstAssemblyCode.SelectedIndex = -1;
+                m_IState = (m_dtItemLst.Rows.Count > 0) ? FormState.NavState : FormState.AddState;
+                m_AState = (m_dtAssemblyLst.Rows.Count > 0) ? FormState.NavState : FormState.AddState;
+                if (m_dtItemLst.Rows.Count > 0) lstItemCodes.SelectedIndex = 0;
+                if (m_dtAssemblyLst.Rows.Count > 0) lstAssemblyCode.SelectedIndex = 0;
+                SetIState(m_IState);
+                SetAState(m_AState);
 
                 cmdProds.Connection.Close();
                 cmdProdsLst.Connection.Close();
@@ -250,6 +270,26 @@ namespace VelroVo.Forms
                 MessageBox.Show(exc.Message);
             }
             
+        }
+        /// <summary>
+        /// The kit, item and assembly grids pick products from their own copies of the non-kit
+        /// list; they are refilled whenever the products change so the grids offer the current
+        /// ones.
+        /// </summary>
+        private void RefreshGridProdLsts()
+        {
+            SqlCommand cmd = new SqlCommand("[dbo].[GetNonKitProdList]", m_DB.GetConnection());
+            cmd.CommandType = CommandType.StoredProcedure;
+            cmd.CommandTimeout = m_DB.ConnectionTimeout;
+            cmd.Parameters.Add("@bus_id", SqlDbType.Int).Value = cboBus.SelectedValue;
+            SqlDataAdapter da = new SqlDataAdapter(cmd);
+            m_dtKGridProdLst.Clear();
+            da.Fill(m_dtKGridProdLst);
+            m_dtIGridProdLst.Clear();
+            da.Fill(m_dtIGridProdLst);
+            m_dtAGridProdLst.Clear();
+            da.Fill(m_dtAGridProdLst);
+            cmd.Connection.Close();
         }
         /// <summary>
         /// Whatever business was picked here, the global Program.BusID is put back to the value it
@@ -309,6 +349,7 @@ namespace VelroVo.Forms
                     sqlCmd.Parameters["@item_type"].Value = 4;
                     sda.Fill(m_dtKitLst);
                     sqlCmd.Connection.Close();
+                    RefreshGridProdLsts();
 
                     // Moves the kit list to the item just converted; the product list position is
                     // then restored the same way as in tsbMakeProd_Click, falling back to the

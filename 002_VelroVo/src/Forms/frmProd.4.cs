@@ -124,6 +124,7 @@ namespace VelroVo.Forms
                             tNewRow["PCode"] = txtItmCode.Text;
                             m_dtItemLst.Rows.Add(tNewRow);
                             m_dtItemLst.AcceptChanges();
+                            RefreshGridProdLsts();
 
                             //insert kit items
                             objCmd = new SqlCommand("[dbo].[InsKitProduct]", m_DB.GetConnection());
@@ -161,9 +162,9 @@ namespace VelroVo.Forms
                                 objCmd.CommandType = CommandType.StoredProcedure;
                                 objCmd.CommandTimeout = m_DB.ConnectionTimeout;
                                 objCmd.Parameters.Add("@pi_guid", SqlDbType.UniqueIdentifier).Direction = ParameterDirection.Input;
-                                if (m_dtDelKitProds.Rows.Count > 1)
+                                if (m_dtDelItemProds.Rows.Count > 1)
                                     objCmd.Prepare();
-                                foreach (DataRow dr in m_dtDelKitProds.Rows)
+                                foreach (DataRow dr in m_dtDelItemProds.Rows)
                                 {
                                     objCmd.Parameters["@pi_guid"].Value = (Guid)dr["ItemID"];
                                     try
@@ -392,7 +393,7 @@ namespace VelroVo.Forms
                     m_IState = FormState.NavState;
                     // Any state other than add or edit just returns the screen to navigation with
                     // no database call.
-                    SetIState(m_State);
+                    SetIState(m_IState);
                     break;
             }
         }

@@ -13,29 +13,32 @@ namespace VelroVo.Forms
         #region Kit Tab Routines
         private void tsbKNew_Click(object sender, EventArgs e)
         {
-            // The assembly state is held at CodeState while the fields are cleared and switched to
+            // The kit state is held at CodeState while the fields are cleared and switched to
             // AddState only after all of them are reset, so the cleared values go in before the
             // new entry starts.
-            m_AState = FormState.CodeState;
+            m_KState = FormState.CodeState;
 
             // The selection falls back to the first plant when none is chosen, so the list is
             // never empty when this runs.
             if (cboPlant.SelectedIndex == -1) cboPlant.SelectedIndex = 0;      // If no Plant use first
-            txtAPCode.Text                              = "";
-            txtAUPC.Text                                = "";
-            txtAName.Text                               = "";
-            txtADesc.Text                               = "";
-            cboACat1.SelectedIndex                      = 0;
-            cboACat2.SelectedIndex                      = 0;
-            cboACat3.SelectedIndex                      = 0;
-            txtANSCode.Text                             = "";
-            cboANSChrgCode.SelectedIndex                = -1;
-            // AcceptChanges after Clear leaves the assembly item table empty with no pending
+            txtKPcode.Text                              = "";
+            txtKUPC.Text                                = "";
+            txtKPName.Text                              = "";
+            txtKDesc.Text                               = "";
+            updKLen.Value = 0; updKWidth.Value = 0; updKHeight.Value = 0; updKWeight.Value = 0;
+            cboKPType.SelectedIndex = -1; cboKTariff.SelectedIndex = -1; txtKCustVal.Text = "";
+            cboKCtryOrig.SelectedIndex = -1; updKLblPrintNo.Value = 0;
+            cboKCat1.SelectedIndex                      = 0;
+            cboKCat2.SelectedIndex                      = 0;
+            cboKCat3.SelectedIndex                      = 0;
+            txtKNSCode.Text                             = "";
+            cboKNSChrgCode.SelectedIndex                = -1;
+            // AcceptChanges after Clear leaves the kit component table empty with no pending
             // deletions, so the new entry starts with no row changes.
-            m_dtAssemProds.Rows.Clear();
-            m_dtAssemProds.AcceptChanges();
-            m_AState                                    = FormState.AddState;
-            SetAState(m_AState);
+            m_dtKitProds.Rows.Clear();
+            m_dtKitProds.AcceptChanges();
+            m_KState                                    = FormState.AddState;
+            SetKState(m_KState);
         }
 
         private void tsbKFirst_Click(object sender, EventArgs e)
