@@ -35,7 +35,7 @@ namespace VelroVo.Forms
             this.SuspendLayout();
             this.lblPartNum.Location = new Point(12, 15);
             this.lblPartNum.Name = "lblPartNum";
-            this.lblPartNum.Size = new Size(95, 13);
+            this.lblPartNum.Size = new Size(95, 18);
             this.lblPartNum.Text = "Part No:";
             this.txtPartNum.Location = new Point(110, 12);
             this.txtPartNum.MaxLength = 20;
@@ -43,7 +43,7 @@ namespace VelroVo.Forms
             this.txtPartNum.Size = new Size(200, 20);
             this.lblPartDesc.Location = new Point(12, 41);
             this.lblPartDesc.Name = "lblPartDesc";
-            this.lblPartDesc.Size = new Size(95, 13);
+            this.lblPartDesc.Size = new Size(95, 18);
             this.lblPartDesc.Text = "Part Description:";
             this.txtPartDesc.Location = new Point(110, 38);
             this.txtPartDesc.MaxLength = 80;
@@ -51,7 +51,7 @@ namespace VelroVo.Forms
             this.txtPartDesc.Size = new Size(200, 20);
             this.lblColour.Location = new Point(12, 67);
             this.lblColour.Name = "lblColour";
-            this.lblColour.Size = new Size(95, 13);
+            this.lblColour.Size = new Size(95, 18);
             this.lblColour.Text = "Colour:";
             this.txtColour.Location = new Point(110, 64);
             this.txtColour.MaxLength = 20;
@@ -59,14 +59,14 @@ namespace VelroVo.Forms
             this.txtColour.Size = new Size(200, 20);
             this.lblNSCode.Location = new Point(12, 93);
             this.lblNSCode.Name = "lblNSCode";
-            this.lblNSCode.Size = new Size(95, 13);
+            this.lblNSCode.Size = new Size(95, 18);
             this.lblNSCode.Text = "NetSuite Code:";
             this.txtNSCode.Location = new Point(110, 90);
             this.txtNSCode.Name = "txtNSCode";
             this.txtNSCode.Size = new Size(200, 20);
             this.lblChrgCode.Location = new Point(12, 119);
             this.lblChrgCode.Name = "lblChrgCode";
-            this.lblChrgCode.Size = new Size(95, 13);
+            this.lblChrgCode.Size = new Size(95, 18);
             this.lblChrgCode.Text = "NS Charge Code:";
             this.cboChrgCode.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cboChrgCode.Location = new Point(110, 116);

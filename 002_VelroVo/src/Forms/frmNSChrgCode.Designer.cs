@@ -23,7 +23,7 @@ namespace VelroVo.Forms
             this.SuspendLayout();
             this.lblChrgCode.Location = new Point(12, 15);
             this.lblChrgCode.Name = "lblChrgCode";
-            this.lblChrgCode.Size = new Size(90, 13);
+            this.lblChrgCode.Size = new Size(90, 18);
             this.lblChrgCode.Text = "Charge Code:";
             this.txtChrgCode.Location = new Point(105, 12);
             this.txtChrgCode.MaxLength = 20;
@@ -31,7 +31,7 @@ namespace VelroVo.Forms
             this.txtChrgCode.Size = new Size(200, 20);
             this.lblDescription.Location = new Point(12, 41);
             this.lblDescription.Name = "lblDescription";
-            this.lblDescription.Size = new Size(90, 13);
+            this.lblDescription.Size = new Size(90, 18);
             this.lblDescription.Text = "Description:";
             this.txtDescription.Location = new Point(105, 38);
             this.txtDescription.MaxLength = 50;
