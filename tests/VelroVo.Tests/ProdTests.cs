@@ -516,6 +516,7 @@ namespace VelroVo.Tests
         private sealed class Dialogs : IDisposable
         {
             private readonly Timer m_Timer = new Timer();
+            private readonly HashSet<Form> m_Done = new HashSet<Form>();
             public readonly List<string> Seen = new List<string>();
             public Func<Form, bool> OnForm = d => false;
             public string Answer = null;
@@ -529,8 +530,9 @@ namespace VelroVo.Tests
 
             private void Tick(object sender, EventArgs e)
             {
-                foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible).ToList())
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x.Modal && x.Visible && !m_Done.Contains(x)).ToList())
                 {
+                    m_Done.Add(d);
                     if (OnForm(d))
                         continue;
                     Seen.Add(d.Text);
