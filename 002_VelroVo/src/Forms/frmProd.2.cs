@@ -149,7 +149,7 @@ namespace VelroVo.Forms
             ChangeFormCompany();
         }
         /// <summary>
-        /// Reloads the product list, the non-kit grid list and the kit list for the business in
+        /// Reloads the product list, the non-kit grid lists, the kit, item and assembly lists for the business in
         /// cboBus. Each tab goes to NavState on the first row when rows exist; when a list is
         /// empty, its fields are blanked and that tab goes to AddState so a new item can be
         /// entered.
