@@ -34,6 +34,7 @@ ALTER TABLE Product
 CREATE TABLE IF NOT EXISTS OrdItems (
     ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
 );
+ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS OrdID UUID NULL;
 ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS ProdID UUID NULL;
 
 -- One line of a kit or assembly: KitID contains Qty of ItemID, in the order Sort.

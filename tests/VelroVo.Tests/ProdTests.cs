@@ -312,7 +312,7 @@ namespace VelroVo.Tests
         public void ProductInUseIsNotDeleted()
         {
             Guid id = NewProduct(Code(), 2);
-            Sql("INSERT INTO OrdItems (ID, ProdID) VALUES (UUID(), '" + id + "')");
+            Sql("INSERT INTO OrdItems (ID, OrdID, ProdID) VALUES (UUID(), UUID(), '" + id + "')");
             frmProd f = Open();
             Select(f, "lstProdCodes", id);
             m_Dialogs.Answer = "Yes";
