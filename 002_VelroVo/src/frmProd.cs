@@ -116,6 +116,7 @@ namespace VelroVo
                             // m_dtProdKits is reused across products, so its rows are cleared
                             // before refilling to keep one product's kit parts from piling onto
                             // another's.
+                            dgvProdKits.DataSource = null;  // Unbound while refilled: Mono's grid loses rows a bound table gets after Clear.
                             m_dtProdKits.Rows.Clear();
                             sqlAdapt.Fill(m_dtProdKits);
                             dgvProdKits.DataSource = m_dtProdKits;

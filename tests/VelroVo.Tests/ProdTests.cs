@@ -136,8 +136,8 @@ namespace VelroVo.Tests
             Ctl<TextBox>(f, "txtKPName").Text = "Gift kit";
             DataTable lines = Get<DataTable>(f, "m_dtKitProds");
             Assert.Equal(0, lines.Rows.Count);
-            AddLine(lines, "ID", a, 2, 0);
-            AddLine(lines, "ID", b, 1, 1);
+            AddLine(Ctl<DataGridView>(f, "dgvKit"), lines, a, 2, 0);
+            AddLine(Ctl<DataGridView>(f, "dgvKit"), lines, b, 1, 1);
             Click(f, "tsbKSave");
 
             Guid kit = (Guid)Row("SELECT ID FROM Product WHERE PCode = '" + code + "' AND ItemType = 4")["ID"];
@@ -178,9 +178,12 @@ namespace VelroVo.Tests
             Ctl<TextBox>(f, "txtItmCode").Text = code;
             Ctl<TextBox>(f, "txtIName").Text = "Button";
             DataTable lines = Get<DataTable>(f, "m_dtItmProds");
+            DataGridView dgv = Ctl<DataGridView>(f, "dgvItmProds");
+            dgv.DataSource = null;              // see AddLine
             DataRow r = lines.NewRow();
             r["ID"] = Guid.NewGuid(); r["ProdID"] = prod; r["Qty"] = 4; r["Sort"] = 0; r["EditState"] = 2;
             lines.Rows.Add(r);
+            dgv.DataSource = lines;
             Click(f, "tsbISave");
 
             Guid item = (Guid)Row("SELECT ID FROM Product WHERE PCode = '" + code + "' AND ItemType = 1")["ID"];
@@ -201,7 +204,7 @@ namespace VelroVo.Tests
             Ctl<TextBox>(f, "txtAPCode").Text = code;
             Ctl<TextBox>(f, "txtAName").Text = "Frame";
             DataTable lines = Get<DataTable>(f, "m_dtAssemProds");
-            AddLine(lines, "ID", item, 6, 0);
+            AddLine(Ctl<DataGridView>(f, "dgvAsemItm"), lines, item, 6, 0);
             Click(f, "tsbASave");
 
             Guid asm = (Guid)Row("SELECT ID FROM Product WHERE PCode = '" + code + "' AND ItemType = 8")["ID"];
@@ -434,16 +437,21 @@ namespace VelroVo.Tests
             Application.DoEvents();
         }
 
-        // A line as the grid's UserAddedRow leaves it: a new link key, the component, Qty, Sort, Added.
-        private static void AddLine(DataTable lines, string idColumn, Guid component, int qty, int sort)
+        // A line as the user leaves it in the grid (UserAddedRow: a new link key, Qty, Sort, Added;
+        // then the component picked). Mono's grid keeps rows added to its bound table only when
+        // they are added unbound, so the grid is bound again after, as the form does on loading.
+        private static void AddLine(DataGridView grid, DataTable lines, Guid component, int qty, int sort)
         {
+            grid.DataSource = null;
             DataRow r = lines.NewRow();
-            r[idColumn] = component;
+            r["ID"] = component;
             r["PI_ID"] = Guid.NewGuid();
             r["Qty"] = qty;
             r["Sort"] = sort;
             r["EditState"] = 2;
             lines.Rows.Add(r);
+            grid.DataSource = lines;
+            Application.DoEvents();
         }
 
         private static bool FillAndOk(Form d, string partNum, string partDesc, string colour)

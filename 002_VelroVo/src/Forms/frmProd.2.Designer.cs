@@ -376,6 +376,7 @@ namespace VelroVo.Forms
                         cmd.Parameters.Add("@prod_guid", SqlDbType.UniqueIdentifier).Value = m_KProdGuid;
                         cmd.Parameters["@prod_guid"].Direction = ParameterDirection.Input;
                         da = new SqlDataAdapter(cmd);
+                        dgvKit.DataSource = null;  // Unbound while refilled: Mono's grid loses rows a bound table gets after Clear.
                         m_dtKitProds.Rows.Clear();
                         da.Fill(m_dtKitProds);
                         cmd.Connection.Close();

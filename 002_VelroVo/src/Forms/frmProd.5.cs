@@ -284,6 +284,7 @@ namespace VelroVo.Forms
                         cmd.Parameters["@prod_guid"].Direction = ParameterDirection.Input;
                         sda = new SqlDataAdapter(cmd);
                         // DataTable should be fresh each time
+                        dgvItmProds.DataSource = null;  // Unbound while refilled: Mono's grid loses rows a bound table gets after Clear.
                         m_dtItmProds.Rows.Clear();
                         sda.Fill(m_dtItmProds);
     
@@ -427,6 +428,7 @@ namespace VelroVo.Forms
                         cmd.Parameters["@prod_guid"].Direction = ParameterDirection.Input;
                         sda = new SqlDataAdapter(cmd);
                         // DataTable should be fresh each time
+                        dgvAsemItm.DataSource = null;  // Unbound while refilled: Mono's grid loses rows a bound table gets after Clear.
                         m_dtAssemProds.Rows.Clear();
                         // Rows are cleared just above because Fill appends. Keeping the same table
                         // keeps dgvAsemItm bound to it.

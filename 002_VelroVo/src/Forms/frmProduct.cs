@@ -541,7 +541,7 @@ namespace VelroVo.Forms
             tb.Name = "ID";
             tb.HeaderText = "PI_ID";
             tb.Visible = false;
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.ReadOnly = true;
             dgvItmProds.Columns.Add(tb);
 
@@ -579,7 +579,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "Sort";
             tb.Name = "Sort";
             tb.HeaderText = "Sort";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvItmProds.Columns.Add(tb);
 
@@ -587,7 +587,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "EditState";
             tb.Name = "EditState";
             tb.HeaderText = "Edit State";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvItmProds.Columns.Add(tb);          
             
@@ -785,13 +785,13 @@ namespace VelroVo.Forms
 
             dgvProdPrice.AutoGenerateColumns = false;
 
-            // All four price grids share one layout. The id columns stay hidden with zero width,
+            // All four price grids share one layout. The id columns stay hidden at their least width,
             // so only Description, Price, RetailPrice and Margin are shown.
             tb = new DataGridViewTextBoxColumn();
             tb.DataPropertyName = "PriceListID";
             tb.Name = "PriceListID";
             tb.HeaderText = "PriceListID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvProdPrice.Columns.Add(tb);
 
@@ -807,7 +807,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "PriceID";
             tb.Name = "PriceID";
             tb.HeaderText = "PriceID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvProdPrice.Columns.Add(tb);
 
@@ -815,7 +815,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "ItemID";
             tb.Name = "ItemID";
             tb.HeaderText = "ItemID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvProdPrice.Columns.Add(tb);
 
@@ -849,7 +849,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "PriceListID";
             tb.Name = "PriceListID";
             tb.HeaderText = "PriceListID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvKitPrice.Columns.Add(tb);
 
@@ -865,7 +865,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "PriceID";
             tb.Name = "PriceID";
             tb.HeaderText = "PriceID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvKitPrice.Columns.Add(tb);
 
@@ -873,7 +873,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "ItemID";
             tb.Name = "ItemID";
             tb.HeaderText = "ItemID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvKitPrice.Columns.Add(tb);
 
@@ -907,7 +907,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "PriceListID";
             tb.Name = "PriceListID";
             tb.HeaderText = "PriceListID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvItmPrice.Columns.Add(tb);
 
@@ -923,7 +923,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "PriceID";
             tb.Name = "PriceID";
             tb.HeaderText = "PriceID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvItmPrice.Columns.Add(tb);
 
@@ -931,7 +931,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "ItemID";
             tb.Name = "ItemID";
             tb.HeaderText = "ItemID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvItmPrice.Columns.Add(tb);
 
@@ -965,7 +965,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "PriceListID";
             tb.Name = "PriceListID";
             tb.HeaderText = "PriceListID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvAssemPrice.Columns.Add(tb);
 
@@ -981,7 +981,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "PriceID";
             tb.Name = "PriceID";
             tb.HeaderText = "PriceID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvAssemPrice.Columns.Add(tb);
 
@@ -989,7 +989,7 @@ namespace VelroVo.Forms
             tb.DataPropertyName = "ItemID";
             tb.Name = "ItemID";
             tb.HeaderText = "ItemID";
-            tb.Width = 0;
+            tb.Width = tb.MinimumWidth;
             tb.Visible = false;
             dgvAssemPrice.Columns.Add(tb);
 
