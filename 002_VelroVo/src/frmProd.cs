@@ -5,9 +5,6 @@ using System.Data.SqlClient;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.Shared;
-using CrystalDecisions.Windows.Forms;
 using Microsoft.Win32;
 
 namespace VelroVo
@@ -119,6 +116,7 @@ namespace VelroVo
                             // m_dtProdKits is reused across products, so its rows are cleared
                             // before refilling to keep one product's kit parts from piling onto
                             // another's.
+                            dgvProdKits.DataSource = null;  // Unbound while refilled: Mono's grid loses rows a bound table gets after Clear.
                             m_dtProdKits.Rows.Clear();
                             sqlAdapt.Fill(m_dtProdKits);
                             dgvProdKits.DataSource = m_dtProdKits;
@@ -312,6 +310,7 @@ namespace VelroVo
                             if (dataRows.Length > 0) m_dtGridProdLst.Rows.Remove(dataRows[0]);
                             m_dtProdLst.AcceptChanges();
                             m_dtGridProdLst.AcceptChanges();
+                            RefreshGridProdLsts();
                             m_State = FormState.NavState;
                             // With no products left nothing is selected and the fields keep the
                             // deleted product's values.
@@ -443,6 +442,7 @@ namespace VelroVo
                                 newProdRow["PCode"] = txtPCode.Text;
                                 m_dtGridProdLst.Rows.Add(newProdRow);
                                 m_dtGridProdLst.AcceptChanges();                                
+                                RefreshGridProdLsts();
                                 // NavState is set before the list selection so selecting the new
                                 // product reloads it through lstProdCodes_SelectedIndexChanged.
                                 m_State = FormState.NavState;
@@ -546,6 +546,7 @@ namespace VelroVo
                                     dataRows[0]["PCode"] = txtPCode.Text;
                                     m_dtGridProdLst.AcceptChanges();
                                 }
+                                RefreshGridProdLsts();
                                 m_State = FormState.NavState;
                                 SetState(m_State);
                             }
@@ -584,7 +585,7 @@ namespace VelroVo
                         tsbLast.Enabled = false;
                         tsbDel.Enabled = false;
                         tsbSave.Enabled = true;
-                        tsbUndo.Visible = true;
+                        if (lstProdCodes.Items.Count > 0) tsbUndo.Visible = true;
                         lstProdCodes.Enabled = false;
                         break;
                     case FormState.EditState:
