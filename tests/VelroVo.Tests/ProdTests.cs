@@ -358,6 +358,24 @@ namespace VelroVo.Tests
             m_Dialogs.AssertNone();
         }
 
+        [Fact]
+        public void LoadingAnItemDoesNotEditTheProduct()
+        {
+            Guid prod = NewProduct(Code(), 2, null, null, 1, "NULL");
+            Guid itemA = NewProduct(Code(), 1, null, null, 1, "2");
+            Guid itemB = NewProduct(Code(), 1, null, null, 1, "1");
+            frmProd f = Open();
+            Select(f, "lstProdCodes", prod);
+            Assert.Equal(-1, Ctl<ComboBox>(f, "cboPlant").SelectedIndex);
+            Tab(f, 2);
+            Select(f, "lstItemCodes", itemB);
+            Select(f, "lstItemCodes", itemA);
+
+            Assert.Equal(2, (int)Ctl<ComboBox>(f, "cboPlant").SelectedValue);
+            Assert.Equal("NavState", FormStateName(f, "m_State"));
+            Assert.False(Ctl<ToolStrip>(f, "tspProd").Items["tsbSave"].Enabled);
+        }
+
         // ---- helpers ------------------------------------------------------------------------
 
         private frmProd m_Open;
@@ -401,12 +419,13 @@ namespace VelroVo.Tests
             Application.DoEvents();
         }
 
-        private static void Select(frmProd f, string list, Guid id)
+        private void Select(frmProd f, string list, Guid id)
         {
             ListBox lst = Ctl<ListBox>(f, list);
             lst.SelectedValue = id;
             Assert.Equal(id, (Guid)lst.SelectedValue);
             Application.DoEvents();
+            m_Dialogs.AssertNone();
         }
 
         private static T Ctl<T>(frmProd f, string name)
@@ -471,12 +490,12 @@ namespace VelroVo.Tests
                 .Select(r => r["ItemID"] + ":" + r["Qty"]).ToArray();
         }
 
-        private static Guid NewProduct(string code, int itemType, int? nsId = null, int? chrg = null, int busId = 1)
+        private static Guid NewProduct(string code, int itemType, int? nsId = null, int? chrg = null, int busId = 1, string plant = "1")
         {
             Guid id = Guid.NewGuid();
             Sql("INSERT INTO Product (ID, BusID, PCode, PName, ItemType, PlantID, ProdType, Tariff, ProdCat1, ProdCat2, ProdCat3, " +
                 "CustomsValue, OriginCountry, NoOfLabels, Length, Width, Height, Weight, NS_ID, ChargeCodeID, PD_ID) VALUES ('" +
-                id + "', " + busId + ", '" + code + "', 'Test product', " + itemType + ", 1, 1, 1, 0, 0, 0, 5, 1, 1, 10, 10, 10, 2, " +
+                id + "', " + busId + ", '" + code + "', 'Test product', " + itemType + ", " + plant + ", 1, 1, 0, 0, 0, 5, 1, 1, 10, 10, 10, 2, " +
                 (nsId.HasValue ? nsId.ToString() : "NULL") + ", " + (chrg.HasValue ? chrg.ToString() : "NULL") + ", UUID())");
             return id;
         }
@@ -526,6 +545,7 @@ namespace VelroVo.Tests
             private readonly Timer m_Timer = new Timer();
             private readonly HashSet<Form> m_Done = new HashSet<Form>();
             public readonly List<string> Seen = new List<string>();
+            public readonly List<string> Messages = new List<string>();
             public Func<Form, bool> OnForm = d => false;
             public string Answer = null;
 
@@ -544,6 +564,8 @@ namespace VelroVo.Tests
                     if (OnForm(d))
                         continue;
                     Seen.Add(d.Text);
+                    FieldInfo text = d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Messages.Add(d.Text + ": " + (text == null ? "" : text.GetValue(d)));
                     List<Button> buttons = AllButtons(d).ToList();
                     Button b = buttons.FirstOrDefault(x => Answer != null && x.Text.Replace("&", "") == Answer) ?? buttons.FirstOrDefault();
                     if (b != null)
@@ -566,7 +588,7 @@ namespace VelroVo.Tests
 
             public void AssertNone()
             {
-                Assert.Empty(Seen);
+                Assert.True(Seen.Count == 0, string.Join("\n", Messages));
             }
 
             public void Dispose()

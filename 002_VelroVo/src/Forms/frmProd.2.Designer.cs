@@ -127,7 +127,9 @@ namespace VelroVo.Forms
 
         private void cboPlant_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (m_State == FormState.CodeState) return;
+            // The plant box is shared: a kit, item or assembly being loaded sets it too, and that is
+            // no edit of the product.
+            if (m_State == FormState.CodeState || m_KState == FormState.CodeState || m_IState == FormState.CodeState || m_AState == FormState.CodeState) return;
 
             if (m_State == FormState.NavState)
             {
