@@ -6,11 +6,6 @@ source scripts/services.sh
 trap stop_services EXIT
 setup_all || exit 1
 EXE=002_VelroVo/bin/Debug/net48/VelroVo.exe
-if [ ! -f "$EXE" ]; then
-    echo "The program's main window (mdiMain) is not in the build yet: MariaDB and the stand-ins run; Ctrl+C stops them."
-    wait
-    exit 0
-fi
 if [ -n "$DISPLAY" ]; then
     mono "$EXE"
 else
