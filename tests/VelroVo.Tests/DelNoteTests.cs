@@ -40,7 +40,7 @@ namespace VelroVo.Tests
 
         private T Ctl<T>(string name)
         {
-            return OrderData.Get<T>(m_Form, name);
+            return Ui.Field<T>(m_Form, name);
         }
 
         /// <summary>
@@ -48,10 +48,10 @@ namespace VelroVo.Tests
         /// </summary>
         private Guid NewNote(string loadName, string topNote)
         {
-            OrderData.Invoke(m_Form, "tsbNew_Click");
+            Ui.Run(m_Form, "tsbNew_Click");
             Ctl<TextBox>("txtLoadName").Text = loadName;
             Ctl<TextBox>("txtTopNotes").Text = topNote;
-            OrderData.Invoke(m_Form, "tsbSave_Click");
+            Ui.Run(m_Form, "tsbSave_Click");
             Assert.Empty(m_Boxes.Seen);
             Assert.Equal(loadName, Ctl<TextBox>("txtLoadName").Text);
             return (Guid)Ctl<ListBox>("lstDelNotes").SelectedValue;
@@ -60,17 +60,17 @@ namespace VelroVo.Tests
         private void AddOrder(string text)
         {
             Ctl<TextBox>("txtOrderID").Text = text;
-            OrderData.Invoke(m_Form, "bttnAddOrder_Click");
+            Ui.Run(m_Form, "bttnAddOrder_Click");
         }
 
         private static object NoteField(Guid id, string column)
         {
-            return OrderData.Scalar(string.Format("SELECT d.{0} FROM DelNote d WHERE d.ID = '{1}'", column, id));
+            return TestDb.Scalar(string.Format("SELECT d.{0} FROM DelNote d WHERE d.ID = '{1}'", column, id));
         }
 
         private static int ItemCount(Guid id)
         {
-            return Convert.ToInt32(OrderData.Scalar(string.Format("SELECT COUNT(*) FROM DelNoteItems i WHERE i.DelNoteID = '{0}'", id)));
+            return Convert.ToInt32(TestDb.Scalar(string.Format("SELECT COUNT(*) FROM DelNoteItems i WHERE i.DelNoteID = '{0}'", id)));
         }
 
         [Fact]
@@ -81,9 +81,9 @@ namespace VelroVo.Tests
 
             Open();
             // Enter in the scan box of an unsaved new note saves it first, as the Add button does.
-            OrderData.Invoke(m_Form, "tsbNew_Click");
+            Ui.Run(m_Form, "tsbNew_Click");
             Ctl<TextBox>("txtOrderID").Text = "7301";
-            OrderData.Invoke(m_Form, "txtOrderID_KeyPress", new KeyPressEventArgs('\r'));
+            Ui.Run(m_Form, "txtOrderID_KeyPress", new KeyPressEventArgs('\r'));
             Guid id = (Guid)Ctl<ListBox>("lstDelNotes").SelectedValue;
             AddOrder("1-7302");
 
@@ -109,10 +109,10 @@ namespace VelroVo.Tests
 
             DataGridView grid = Ctl<DataGridView>("dgvOrd");
             grid.Rows[0].Cells["SkidCount"].Value = 4;
-            OrderData.Invoke(m_Form, "dgvOrd_CellEndEdit", new DataGridViewCellEventArgs(4, 0));
+            Ui.Run(m_Form, "dgvOrd_CellEndEdit", new DataGridViewCellEventArgs(4, 0));
 
             Assert.Empty(m_Boxes.Seen);
-            Assert.Equal(4, Convert.ToInt32(OrderData.Scalar(string.Format("SELECT i.SkidCount FROM DelNoteItems i WHERE i.DelNoteID = '{0}'", id))));
+            Assert.Equal(4, Convert.ToInt32(TestDb.Scalar(string.Format("SELECT i.SkidCount FROM DelNoteItems i WHERE i.DelNoteID = '{0}'", id))));
         }
 
         [Fact]
@@ -123,7 +123,7 @@ namespace VelroVo.Tests
 
             Ctl<TextBox>("txtCarrier").Text = "Bluewater Express";
             Assert.True(Ctl<ToolStripButton>("tsbSave").Enabled);
-            OrderData.Invoke(m_Form, "tsbSave_Click");
+            Ui.Run(m_Form, "tsbSave_Click");
 
             Assert.Empty(m_Boxes.Seen);
             Assert.Equal("Bluewater Express", NoteField(id, "Carrier"));
@@ -140,7 +140,7 @@ namespace VelroVo.Tests
             NewNote("Second load", "Second top note");
 
             Ctl<TextBox>("txtDelNoteID").Text = firstNo.ToString();
-            OrderData.Invoke(m_Form, "bttnGetOrder_Click");
+            Ui.Run(m_Form, "bttnGetOrder_Click");
 
             Assert.Equal("First load", Ctl<TextBox>("txtLoadName").Text);
             Assert.Equal("First top note", Ctl<TextBox>("txtTopNotes").Text);
@@ -148,7 +148,7 @@ namespace VelroVo.Tests
             Assert.Equal(firstNo.ToString(), Ctl<ListBox>("lstDelNotes").Text);
 
             Ctl<TextBox>("txtDelNoteID").Text = "99999";
-            OrderData.Invoke(m_Form, "bttnGetOrder_Click");
+            Ui.Run(m_Form, "bttnGetOrder_Click");
             Assert.Equal(new[] { "Delivery Note not found...: Sorry, but there is no Delivery Note with the number 99999 in the database." }, m_Boxes.Seen);
         }
 
@@ -160,16 +160,16 @@ namespace VelroVo.Tests
             Guid id = NewNote("To complete", "");
             AddOrder("7321");
 
-            OrderData.Invoke(m_Form, "btnComplete_Click");
+            Ui.Run(m_Form, "btnComplete_Click");
             Assert.NotEqual("", Ctl<TextBox>("txtCompleteDate").Text);
             Assert.IsType<DateTime>(NoteField(id, "LoadCompleteDate"));
 
-            OrderData.Invoke(m_Form, "tsbDel_Click");
+            Ui.Run(m_Form, "tsbDel_Click");
             Ctl<TextBox>("txtCarrier").Text = "Too late";
-            OrderData.Invoke(m_Form, "tsbSave_Click");
+            Ui.Run(m_Form, "tsbSave_Click");
             DataGridView grid = Ctl<DataGridView>("dgvOrd");
             DataGridViewRowCancelEventArgs del = new DataGridViewRowCancelEventArgs(grid.Rows[0]);
-            OrderData.Invoke(m_Form, "dgvOrd_UserDeletingRow", del);
+            Ui.Run(m_Form, "dgvOrd_UserDeletingRow", del);
 
             Assert.Equal(3, m_Boxes.Seen.Count);
             Assert.Equal("Cannot Delete A Completed Delivery Note Record!: Record deletion action has been cancelled!", m_Boxes.Seen[0]);
@@ -190,11 +190,11 @@ namespace VelroVo.Tests
 
             DataGridView grid = Ctl<DataGridView>("dgvOrd");
             DataGridViewRowCancelEventArgs del = new DataGridViewRowCancelEventArgs(grid.Rows[0]);
-            OrderData.Invoke(m_Form, "dgvOrd_UserDeletingRow", del);
+            Ui.Run(m_Form, "dgvOrd_UserDeletingRow", del);
             Assert.False(del.Cancel);
             Assert.Equal(0, ItemCount(id));
 
-            OrderData.Invoke(m_Form, "tsbDel_Click");
+            Ui.Run(m_Form, "tsbDel_Click");
             Assert.Empty(m_Boxes.Seen);
             Assert.Null(NoteField(id, "ID"));
             Assert.NotEqual(id, Ctl<ListBox>("lstDelNotes").SelectedValue);
@@ -209,10 +209,10 @@ namespace VelroVo.Tests
             AddOrder("7341");
             DataGridView grid = Ctl<DataGridView>("dgvOrd");
             grid.Rows[0].Cells["SkidCount"].Value = 3;
-            OrderData.Invoke(m_Form, "dgvOrd_CellEndEdit", new DataGridViewCellEventArgs(4, 0));
+            Ui.Run(m_Form, "dgvOrd_CellEndEdit", new DataGridViewCellEventArgs(4, 0));
             string no = Ctl<ListBox>("lstDelNotes").Text;
 
-            string[] docs = OrderData.Printed(() => OrderData.Invoke(m_Form, "bttnBOL_Click"));
+            string[] docs = OrderData.Printed(() => Ui.Run(m_Form, "bttnBOL_Click"));
 
             Assert.Empty(m_Boxes.Seen);
             Assert.Single(docs);

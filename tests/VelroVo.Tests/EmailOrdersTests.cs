@@ -31,8 +31,8 @@ namespace VelroVo.Tests
             NetSuiteStandIn.UseStandIn(NetSuiteStandIn.Conf("password"));
             // Products as the product screen enters them: EM-100..EM-300 in business 1; EM-100..
             // EM-400 with their NetSuite ids in business 2; the PDF part numbers on business 2's.
-            Exec("INSERT IGNORE INTO NSChargeCode (NSCodeID, ChrgCode, Description) VALUES (9601, '601', 'Handling')");
-            Exec("INSERT IGNORE INTO Product (ID, BusID, PCode, PName, NS_ID, ChargeCodeID) VALUES " +
+            TestDb.Exec("INSERT IGNORE INTO NSChargeCode (NSCodeID, ChrgCode, Description) VALUES (9601, '601', 'Handling')");
+            TestDb.Exec("INSERT IGNORE INTO Product (ID, BusID, PCode, PName, NS_ID, ChargeCodeID) VALUES " +
                 "('33333333-0000-0000-0000-000000000101', 1, 'EM-100', 'Garden bin', NULL, NULL), " +
                 "('33333333-0000-0000-0000-000000000102', 1, 'EM-200', 'Garden bin', NULL, NULL), " +
                 "('33333333-0000-0000-0000-000000000103', 1, 'EM-300', 'Garden bin', NULL, NULL), " +
@@ -40,26 +40,13 @@ namespace VelroVo.Tests
                 "('33333333-0000-0000-0000-000000000202', 2, 'EM-200', 'Garden bin clay', NULL, 9601), " +
                 "('33333333-0000-0000-0000-000000000203', 2, 'EM-300', 'Garden bin white', 503, NULL), " +
                 "('33333333-0000-0000-0000-000000000204', 2, 'EM-400', 'Garden bin large', 504, 9601)");
-            Exec("INSERT IGNORE INTO ProdAltName (ID, ProdID, PartNum, PartDesc, Colour, NS_ID, ChrgCode) VALUES " +
+            TestDb.Exec("INSERT IGNORE INTO ProdAltName (ID, ProdID, PartNum, PartDesc, Colour, NS_ID, ChrgCode) VALUES " +
                 "('44444444-0000-0000-0000-000000000001', '33333333-0000-0000-0000-000000000201', 'GB-10', 'Bin', 'BK', 501, 9601), " +
                 "('44444444-0000-0000-0000-000000000002', '33333333-0000-0000-0000-000000000204', 'GB-20', 'Bin', 'CY', 504, 9601)");
-            Exec("INSERT IGNORE INTO Address (ID, City) VALUES ('55555555-0000-0000-0000-000000000001', 'Seattle')");
-            Exec("INSERT IGNORE INTO Customer (ID, BusID, CustName, AddID, CustCode) VALUES " +
+            TestDb.Exec("INSERT IGNORE INTO Address (ID, City) VALUES ('55555555-0000-0000-0000-000000000001', 'Seattle')");
+            TestDb.Exec("INSERT IGNORE INTO Customer (ID, BusID, CustName, AddID, CustCode) VALUES " +
                 "('66666666-0000-0000-0000-000000000001', 1, 'Solvano Supply', NULL, 'SOLV-01'), " +
                 "('66666666-0000-0000-0000-000000000002', 2, 'Greenleaf Outfitters', '55555555-0000-0000-0000-000000000001', 'GREEN-01')");
-        }
-
-        private static void Exec(string sql)
-        {
-            using (SqlConnection cn = new DBAccess(Program.m_Key).GetConnection())
-            {
-                new SqlCommand(sql, cn).ExecuteNonQuery();
-            }
-        }
-
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
         private static string Fresh(string dir)
@@ -75,7 +62,7 @@ namespace VelroVo.Tests
         {
             frmEmailOrders frm = new frmEmailOrders();
             frm.Show();
-            Field<TabControl>(frm, "tabOrders").SelectedIndex = tab;
+            Ui.Field<TabControl>(frm, "tabOrders").SelectedIndex = tab;
             Application.DoEvents();
             return frm;
         }
@@ -98,37 +85,37 @@ namespace VelroVo.Tests
             Properties.Settings.Default.dfFldrOut = "NetixchangeOut";
             Program.BusID = 2;
             frmEmailOrders frm = Open(0);
-            ListView lv = Field<ListView>(frm, "lvOrders");
-            Field<ComboBox>(frm, "cboBus").SelectedValue = 1;
-            Assert.Equal("NetixchangeIn", Field<ComboBox>(frm, "cboFolderIn").Text);
+            ListView lv = Ui.Field<ListView>(frm, "lvOrders");
+            Ui.Field<ComboBox>(frm, "cboBus").SelectedValue = 1;
+            Assert.Equal("NetixchangeIn", Ui.Field<ComboBox>(frm, "cboFolderIn").Text);
 
-            NetSuiteStandIn.Invoke(frm, "bttnReadMail_Click", frm, EventArgs.Empty);
+            Ui.Run(frm, "bttnReadMail_Click");
             Assert.Equal(7, lv.Items.Count);
             Assert.Equal(new[] { "EM-100", "EM-400", "EM-100", "EM-400", "EM-200", "EM-300", "ZZ-9" }, lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[9].Text));
             Assert.Equal(new[] { "Ann Lee", "Ann Lee", "Bob Ray" }, lv.Items.Cast<ListViewItem>().Take(3).Select(i => i.SubItems[1].Text));
             Assert.StartsWith("Order 5002|", lv.Items[6].SubItems[17].Text);
 
-            NetSuiteStandIn.Invoke(frm, "bttnTestData_Click", frm, EventArgs.Empty);
+            Ui.Run(frm, "bttnTestData_Click");
             string[] legend = { "lblProdErr", "lblCityErr", "lblCityProdErr", "lblNSIdErr", "lblChrgNSIdErr", "lblNoNSIdsErr" };
-            Color[] expected = new[] { Color.White }.Concat(legend.Select(l => Field<Label>(frm, l).BackColor)).ToArray();
+            Color[] expected = new[] { Color.White }.Concat(legend.Select(l => Ui.Field<Label>(frm, l).BackColor)).ToArray();
             Assert.Equal(expected, lv.Items.Cast<ListViewItem>().Select(i => i.BackColor).ToArray());
             Assert.Equal(7, expected.Distinct().Count());
             Assert.Equal(new[] { "SOLV-01", "Portland", "OR", "501", "601" }, new[] { lv.Items[0].SubItems[15].Text, lv.Items[2].SubItems[16].Text, lv.Items[2].SubItems[20].Text, lv.Items[2].SubItems[18].Text, lv.Items[2].SubItems[19].Text });
 
             // Edit: the unknown product becomes EM-100; the rows without NetSuite ids go.
             lv.Items[6].Selected = true;
-            NetSuiteStandIn.Invoke(frm, "lvOrders_SelectedIndexChanged", frm, EventArgs.Empty);
-            Field<TextBox>(frm, "txtSKU").Text = "EM-100";
-            NetSuiteStandIn.Invoke(frm, "bttnSaveRecord_Click", frm, EventArgs.Empty);
+            Ui.Run(frm, "lvOrders_SelectedIndexChanged");
+            Ui.Field<TextBox>(frm, "txtSKU").Text = "EM-100";
+            Ui.Run(frm, "bttnSaveRecord_Click");
             lv.Items[6].Selected = false;
             lv.Items[4].Selected = true;
             lv.Items[5].Selected = true;
-            NetSuiteStandIn.Invoke(frm, "bttnDelete_Click", frm, EventArgs.Empty);
-            NetSuiteStandIn.Invoke(frm, "bttnTestData_Click", frm, EventArgs.Empty);
+            Ui.Run(frm, "bttnDelete_Click");
+            Ui.Run(frm, "bttnTestData_Click");
             Assert.Equal(new[] { "EM-100", "EM-400", "EM-100", "EM-400", "EM-100" }, lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[9].Text));
 
-            NetSuiteStandIn.Invoke(frm, "bttnUpload_Click", frm, EventArgs.Empty);
-            string log = Field<TextBox>(frm, "txtErr").Text;
+            Ui.Run(frm, "bttnUpload_Click");
+            string log = Ui.Field<TextBox>(frm, "txtErr").Text;
             Assert.Matches("^Successful Sales Record IDs: [0-9]+, [0-9]+, $", log);
             Assert.Empty(lv.Items);
             Assert.Empty(Directory.GetFiles(inDir));
@@ -158,9 +145,9 @@ namespace VelroVo.Tests
         {
             string root = Path.Combine(TestDb.FilesRoot, "PDFs");
             string[] dirs = { Fresh(Path.Combine(root, "In")), Fresh(Path.Combine(root, "Out")), Fresh(Path.Combine(root, "Err")) };
-            Field<TextBox>(frm, "txtPDFIn").Text = dirs[0];
-            Field<TextBox>(frm, "txtPDFOut").Text = dirs[1];
-            Field<TextBox>(frm, "txtPDFErrFldr").Text = dirs[2];
+            Ui.Field<TextBox>(frm, "txtPDFIn").Text = dirs[0];
+            Ui.Field<TextBox>(frm, "txtPDFOut").Text = dirs[1];
+            Ui.Field<TextBox>(frm, "txtPDFErrFldr").Text = dirs[2];
             return dirs;
         }
 
@@ -176,7 +163,7 @@ namespace VelroVo.Tests
             Program.BusID = 2;
             Properties.Settings.Default.PDF_Co = new Guid("66666666-0000-0000-0000-000000000002");
             frmEmailOrders frm = Open(1);
-            Assert.Equal("Greenleaf Outfitters, Seattle", Field<ComboBox>(frm, "cboPCo").Text);
+            Assert.Equal("Greenleaf Outfitters, Seattle", Ui.Field<ComboBox>(frm, "cboPCo").Text);
             string[] dirs = PdfFolders(frm);
             WritePdf(Path.Combine(dirs[0], "orders.pdf"),
                 "Order #", "2 GB-10 (BK)", "R-7001", "2026-12-02", "Return", "Ship To", "PO #", "Carl Diaz", "9 Oak Rd", "SEATTLE WA 98101", "Leave at door", "1",
@@ -184,9 +171,9 @@ namespace VelroVo.Tests
                 "Order #", "2 Garden Bin GB-10 BK", "1 Garden Bin GB-20 CY", "7003", "2026-12-03", "Created by web", "Ship To", "PO #", "Eve Gray", "7 Bay St", "CHICAGO IL 60601", "Side gate", "1",
                 "Order #", "1 Garden Bin GB-20 CY", "7004", "2026-12-03", "Created by web", "Ship To", "1 OF 1", "Finn Hale", "10 Main St", "NEW YORK NY 10001", "1");
 
-            List<string> boxes = NetSuiteStandIn.AnswerBoxes(DialogResult.OK, () => NetSuiteStandIn.Invoke(frm, "bttnPDRRead_Click", frm, EventArgs.Empty));
+            List<string> boxes = NetSuiteStandIn.AnswerBoxes(DialogResult.OK, () => Ui.Run(frm, "bttnPDRRead_Click"));
             Assert.Empty(boxes);
-            ListView lv = Field<ListView>(frm, "lvPOrders");
+            ListView lv = Ui.Field<ListView>(frm, "lvPOrders");
             Assert.Equal(new[] { "Carl Diaz|9 Oak Rd|SEATTLE|WA|98101|2|EM-100|R-7001|Leave at door|501|601",
                 "Dana Fox|55 Elm Ave|PORTLAND|OR|97201|3|EM-400|R-7002|3 GB-20 CY|504|601",
                 "Eve Gray|7 Bay St|CHICAGO|IL|60601|2|EM-100|7003|Side gate|501|601",
@@ -194,13 +181,13 @@ namespace VelroVo.Tests
                 "Finn Hale|10 Main St|NEW YORK|NY|10001|1|EM-400|7004||504|601" },
                 lv.Items.Cast<ListViewItem>().Select(i => string.Join("|", new[] { 1, 2, 4, 5, 6, 8, 9, 11, 17, 18, 19 }.Select(c => i.SubItems[c].Text))));
             Assert.Equal(Color.White, lv.Items[0].BackColor);
-            Assert.Equal(4, (int)Field<NumericUpDown>(frm, "nudOrd").Value);
+            Assert.Equal(4, (int)Ui.Field<NumericUpDown>(frm, "nudOrd").Value);
             Assert.Equal(new[] { "orders.pdf" }, Directory.GetFiles(dirs[1]).Select(Path.GetFileName));
             Assert.Empty(Directory.GetFiles(dirs[0]));
             Assert.Empty(Directory.GetFiles(dirs[2]));
 
-            NetSuiteStandIn.Invoke(frm, "bttnPUpload_Click", frm, EventArgs.Empty);
-            string log = Field<TextBox>(frm, "txtPDFErr").Text;
+            Ui.Run(frm, "bttnPUpload_Click");
+            string log = Ui.Field<TextBox>(frm, "txtPDFErr").Text;
             Assert.Matches("^Successful Sales Record IDs: ([0-9]+, ){4}$", log);
             Assert.Empty(lv.Items);
             string[] ids = log.Substring(log.IndexOf(':') + 1).Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -236,12 +223,12 @@ namespace VelroVo.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is frmPDFFix).ToArray())
                 {
-                    shown = Field<TextBox>(f, "txtOrderNo").Text + ": " + Field<TextBox>(f, "txtErrors").Text.Trim();
+                    shown = Ui.Field<TextBox>(f, "txtOrderNo").Text + ": " + Ui.Field<TextBox>(f, "txtErrors").Text.Trim();
                     f.DialogResult = DialogResult.Ignore;
                 }
             };
             timer.Start();
-            NetSuiteStandIn.Invoke(frm, "bttnPDRRead_Click", frm, EventArgs.Empty);
+            Ui.Run(frm, "bttnPDRRead_Click");
             timer.Stop();
 
             Assert.Equal("R-8001: Cannot determine product colour.", shown);
@@ -249,9 +236,9 @@ namespace VelroVo.Tests
             Assert.Contains("Gil Hart", File.ReadAllText(Path.Combine(dirs[2], "PO_R-8001.txt")));
             Assert.StartsWith("Error Occured.\r\nProduct match not found in Alternate Product Name table.", File.ReadAllText(Path.Combine(dirs[2], "PO_R-8003.txt")));
             Assert.Equal(new[] { "colour.pdf" }, Directory.GetFiles(dirs[1]).Select(Path.GetFileName));
-            ListView lv = Field<ListView>(frm, "lvPOrders");
+            ListView lv = Ui.Field<ListView>(frm, "lvPOrders");
             Assert.Equal(new[] { "Hal Ives" }, lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
-            Assert.Contains("Return record skipped by user!", Field<TextBox>(frm, "txtPDFErr").Text);
+            Assert.Contains("Return record skipped by user!", Ui.Field<TextBox>(frm, "txtPDFErr").Text);
             frm.Close();
         }
     }

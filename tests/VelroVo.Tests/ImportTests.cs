@@ -23,10 +23,10 @@ namespace VelroVo.Tests
             TestDb.UseStandIn();
             // Products are entered on the product screen; these are the ones the order files name.
             // SV-900 has no shipping info for any delivery mode.
-            Exec("INSERT IGNORE INTO Product (ID, PCode, BusID, Weight) VALUES " +
+            TestDb.Exec("INSERT IGNORE INTO Product (ID, PCode, BusID, Weight) VALUES " +
                 "('11111111-0000-0000-0000-000000000100', 'SV-100', 1, 2.5), ('11111111-0000-0000-0000-000000000200', 'SV-200', 1, 1.0), " +
                 "('11111111-0000-0000-0000-000000000900', 'SV-900', 1, 1.0), ('22222222-0000-0000-0000-000000000300', 'GL-300', 2, 4.0)");
-            Exec("INSERT IGNORE INTO ProdDelMode (ProdID, DelMode, Country, PkgSurChg, BillableWt) VALUES " +
+            TestDb.Exec("INSERT IGNORE INTO ProdDelMode (ProdID, DelMode, Country, PkgSurChg, BillableWt) VALUES " +
                 "('11111111-0000-0000-0000-000000000100', 3, 1, 2, 3.0), ('11111111-0000-0000-0000-000000000200', 3, 1, 0, 1.0), " +
                 "('22222222-0000-0000-0000-000000000300', 4, 2, 5, 4.0)");
         }
@@ -37,11 +37,11 @@ namespace VelroVo.Tests
             using (MsgBoxCloser boxes = new MsgBoxCloser())
             using (frmImpOrders frm = OpenImportOrders("Orders.csv"))
             {
-                Click(frm, "btnImport_Click");
+                Ui.Run(frm, "btnImport_Click");
                 Assert.Empty(boxes.Seen);
-                Assert.Equal("Imported 2 of 2 Orders with 3 of 3 Total Line Items.", Ctl<TextBox>(frm, "txtStatus").Text);
+                Assert.Equal("Imported 2 of 2 Orders with 3 of 3 Total Line Items.", Ui.Find<TextBox>(frm, "txtStatus").Text);
             }
-            DataTable dt = Query("SELECT o.OrderID, o.BusID, s.CustName AS ShipTo, p.CustName AS OrderedBy, a.City, o.Amount, o.Cur, " +
+            DataTable dt = TestDb.Query("SELECT o.OrderID, o.BusID, s.CustName AS ShipTo, p.CustName AS OrderedBy, a.City, o.Amount, o.Cur, " +
                 "o.DelMode, o.ServiceType, (SELECT SUM(i.Qty) FROM OrdItems i WHERE i.OrdID = o.ID) AS Qty " +
                 "FROM Ord o JOIN Customer s ON s.ID = o.ShipToID JOIN Customer p ON p.ID = o.OrderPartyID JOIN Address a ON a.ID = o.AddID " +
                 "WHERE o.OrderID IN (5001, 6001) ORDER BY o.OrderID");
@@ -58,16 +58,16 @@ namespace VelroVo.Tests
             using (MsgBoxCloser boxes = new MsgBoxCloser())
             using (frmImpOrders frm = OpenImportOrders("OrdersFailed.csv"))
             {
-                Click(frm, "btnImport_Click");
+                Ui.Run(frm, "btnImport_Click");
                 Assert.Equal(new[] { "Country Not Found...: Cannot find ZZ in the database!" }, boxes.Seen.ToArray());
-                string sImp = Ctl<TextBox>(frm, "txtImpStatus").Text;
+                string sImp = Ui.Find<TextBox>(frm, "txtImpStatus").Text;
                 Assert.Contains("Order 7001 did not import. Product NOPE-1 is not in the database", sImp);
                 Assert.Contains("The database is missing a Product with the Product Code of: SV-900", sImp);
                 Assert.Contains("Invalid 'Shipping To', Country specified for order # 7003!", sImp);
-                Assert.Equal("Imported 1 of 4 Orders with 1 of 4 Total Line Items.", Ctl<TextBox>(frm, "txtStatus").Text);
+                Assert.Equal("Imported 1 of 4 Orders with 1 of 4 Total Line Items.", Ui.Find<TextBox>(frm, "txtStatus").Text);
             }
             // Order 7002's first line was fine, but the order failed on its second and is left out whole.
-            DataTable dt = Query("SELECT o.OrderID FROM Ord o WHERE o.OrderID BETWEEN 7001 AND 7004");
+            DataTable dt = TestDb.Query("SELECT o.OrderID FROM Ord o WHERE o.OrderID BETWEEN 7001 AND 7004");
             Assert.Single(dt.Rows);
             Assert.Equal(7004, Convert.ToInt32(dt.Rows[0][0]));
         }
@@ -78,20 +78,20 @@ namespace VelroVo.Tests
             using (MsgBoxCloser boxes = new MsgBoxCloser())
             using (frmImpOrders frm = OpenImportOrders("OrdersReplace.csv"))
             {
-                CheckBox chkDelExisting = Ctl<CheckBox>(frm, "chkDelExisting");
+                CheckBox chkDelExisting = Ui.Find<CheckBox>(frm, "chkDelExisting");
                 chkDelExisting.Checked = true;
-                Click(frm, "btnImport_Click");
+                Ui.Run(frm, "btnImport_Click");
                 Guid first = OrderKey(8001);
 
                 chkDelExisting.Checked = false;
-                Click(frm, "btnImport_Click");
-                Assert.Contains("with the order number of: 8001, could not be added", Ctl<TextBox>(frm, "txtImpStatus").Text);
-                Assert.Equal("Imported 0 of 1 Orders with 0 of 1 Total Line Items.", Ctl<TextBox>(frm, "txtStatus").Text);
+                Ui.Run(frm, "btnImport_Click");
+                Assert.Contains("with the order number of: 8001, could not be added", Ui.Find<TextBox>(frm, "txtImpStatus").Text);
+                Assert.Equal("Imported 0 of 1 Orders with 0 of 1 Total Line Items.", Ui.Find<TextBox>(frm, "txtStatus").Text);
                 Assert.Equal(first, OrderKey(8001));
 
                 chkDelExisting.Checked = true;
-                Click(frm, "btnImport_Click");
-                Assert.Equal("Imported 1 of 1 Orders with 1 of 1 Total Line Items.", Ctl<TextBox>(frm, "txtStatus").Text);
+                Ui.Run(frm, "btnImport_Click");
+                Assert.Equal("Imported 1 of 1 Orders with 1 of 1 Total Line Items.", Ui.Find<TextBox>(frm, "txtStatus").Text);
                 Assert.NotEqual(first, OrderKey(8001));
                 Assert.Empty(boxes.Seen);
             }
@@ -104,21 +104,21 @@ namespace VelroVo.Tests
             using (frmImpUPSTrackingNo frm = new frmImpUPSTrackingNo())
             {
                 frm.Show();
-                TextBox txtPathTxt = Ctl<TextBox>(frm, "txtPathTxt");
-                Label lblStatus = Ctl<Label>(frm, "lblStatus");
+                TextBox txtPathTxt = Ui.Find<TextBox>(frm, "txtPathTxt");
+                Label lblStatus = Ui.Find<Label>(frm, "lblStatus");
                 // WorldShip layout (spec 6): the voided package is left out.
                 txtPathTxt.Text = Data("WorldShip.csv");
-                Click(frm, "btnImport_Click");
+                Ui.Run(frm, "btnImport_Click");
                 Assert.Equal("Finished Importing 2 of 3 records.", lblStatus.Text);
-                Click(frm, "btnImport_Click");
+                Ui.Run(frm, "btnImport_Click");
                 Assert.Equal("Finished Importing 0 of 3 records.", lblStatus.Text);
                 // Shipment layout (spec 7, first title SHIPDATE).
                 txtPathTxt.Text = Data("Shipments.csv");
-                Click(frm, "btnImport_Click");
+                Ui.Run(frm, "btnImport_Click");
                 Assert.Equal("Finished Importing 2 of 2 records.", lblStatus.Text);
                 Assert.Empty(boxes.Seen);
             }
-            DataTable dt = Query("SELECT t.BusID, t.OrdID, t.ProdCode, t.LeadTrackingNo, t.TrackingNo FROM UPSTrackingNo t " +
+            DataTable dt = TestDb.Query("SELECT t.BusID, t.OrdID, t.ProdCode, t.LeadTrackingNo, t.TrackingNo FROM UPSTrackingNo t " +
                 "WHERE t.TrackingNo LIKE '1Z999AA%' OR t.TrackingNo LIKE '1Z888BB%' ORDER BY t.TrackingNo");
             Assert.Equal(4, dt.Rows.Count);
             Assert.Equal(new object[] { 64, 7004, null, "1Z888BB20000000044", "1Z888BB20000000044" }, Normal(dt.Rows[0].ItemArray));
@@ -134,12 +134,12 @@ namespace VelroVo.Tests
             using (frmImpUPSInv frm = new frmImpUPSInv())
             {
                 frm.Show();
-                Ctl<TextBox>(frm, "txtPathTxt").Text = Data("Invoice.csv");
-                Click(frm, "btnImport_Click");
+                Ui.Find<TextBox>(frm, "txtPathTxt").Text = Data("Invoice.csv");
+                Ui.Run(frm, "btnImport_Click");
                 Assert.Empty(boxes.Seen);
-                Assert.Equal("Finished Importing 3 of 3 records.", Ctl<Label>(frm, "lblStatus").Text);
+                Assert.Equal("Finished Importing 3 of 3 records.", Ui.Find<Label>(frm, "lblStatus").Text);
             }
-            DataTable dt = Query("SELECT v.InvoiceNo, v.InvoiceDate, v.AccountNo, v.TrackingNo, v.Reference, v.ChargeDesc, v.BilledWt, v.NetAmt " +
+            DataTable dt = TestDb.Query("SELECT v.InvoiceNo, v.InvoiceDate, v.AccountNo, v.TrackingNo, v.Reference, v.ChargeDesc, v.BilledWt, v.NetAmt " +
                 "FROM UPSInvoice v WHERE v.InvoiceNo = '0000A1B2C3' ORDER BY v.ID");
             Assert.Equal(3, dt.Rows.Count);
             Assert.Equal(new object[] { "0000A1B2C3", new DateTime(2026, 12, 19), "A1B2C3", "1Z999AA10000000011", "5001", "UPS Standard", 4.0m, 18.75m },
@@ -154,20 +154,20 @@ namespace VelroVo.Tests
             using (frmImpExpSpecs frm = new frmImpExpSpecs())
             {
                 frm.Show();
-                DataGridView dgvItems = Ctl<DataGridView>(frm, "dgvItems");
-                Assert.Equal("NetSuite Orders", Ctl<TextBox>(frm, "txtSpecName").Text);
+                DataGridView dgvItems = Ui.Find<DataGridView>(frm, "dgvItems");
+                Assert.Equal("NetSuite Orders", Ui.Find<TextBox>(frm, "txtSpecName").Text);
                 Assert.Equal("CarrerAcctNo", dgvItems["FieldName", 28].Value);
 
-                Ctl<ComboBox>(frm, "cboImpExpSpec").SelectedValue = 12;
-                Assert.Equal("UPS Invoice", Ctl<TextBox>(frm, "txtSpecName").Text);
-                Assert.Equal("0", Ctl<TextBox>(frm, "txtStartRow").Text);
+                Ui.Find<ComboBox>(frm, "cboImpExpSpec").SelectedValue = 12;
+                Assert.Equal("UPS Invoice", Ui.Find<TextBox>(frm, "txtSpecName").Text);
+                Assert.Equal("0", Ui.Find<TextBox>(frm, "txtStartRow").Text);
                 Assert.Equal("ReceiverName", dgvItems["FieldName", 3].Value);
 
-                Ctl<TextBox>(frm, "txtFile").Text = Data("Invoice.csv");
-                Click(frm, "bttnFetch_Click");
+                Ui.Find<TextBox>(frm, "txtFile").Text = Data("Invoice.csv");
+                Ui.Run(frm, "bttnFetch_Click");
                 Assert.Equal("Invoice Date", dgvItems["ImportFieldName", 0].Value);
                 Assert.Equal("Net Amount", dgvItems["ImportFieldName", 8].Value);
-                Assert.StartsWith("Invoice Date, Invoice Number, Account Number,", Ctl<TextBox>(frm, "txtMsg").Text);
+                Assert.StartsWith("Invoice Date, Invoice Number, Account Number,", Ui.Find<TextBox>(frm, "txtMsg").Text);
                 Assert.Empty(boxes.Seen);
             }
         }
@@ -223,27 +223,9 @@ namespace VelroVo.Tests
             return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "data", "imports", name));
         }
 
-        private static T Ctl<T>(Form frm, string name) where T : Control
-        {
-            return (T)frm.Controls.Find(name, true)[0];
-        }
-
-        private static void Click(Form frm, string handler)
-        {
-            MethodInfo m = frm.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            try
-            {
-                m.Invoke(frm, new object[] { frm, EventArgs.Empty });
-            }
-            catch (TargetInvocationException ex)
-            {
-                throw ex.InnerException;
-            }
-        }
-
         private static Guid OrderKey(int orderId)
         {
-            DataTable dt = Query("SELECT o.ID FROM Ord o WHERE o.OrderID = " + orderId);
+            DataTable dt = TestDb.Query("SELECT o.ID FROM Ord o WHERE o.OrderID = " + orderId);
             Assert.Single(dt.Rows);
             return (Guid)dt.Rows[0][0];
         }
@@ -259,24 +241,6 @@ namespace VelroVo.Tests
                     values[i] = Convert.ToInt32(values[i]);
             }
             return values;
-        }
-
-        private static DataTable Query(string sql)
-        {
-            DataTable dt = new DataTable();
-            using (SqlConnection cn = new DBAccess(Program.m_Key).GetConnection())
-            {
-                new SqlDataAdapter(new SqlCommand(sql, cn)).Fill(dt);
-            }
-            return dt;
-        }
-
-        private static void Exec(string sql)
-        {
-            using (SqlConnection cn = new DBAccess(Program.m_Key).GetConnection())
-            {
-                new SqlCommand(sql, cn).ExecuteNonQuery();
-            }
         }
         #endregion
     }

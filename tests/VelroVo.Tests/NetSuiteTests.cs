@@ -104,28 +104,11 @@ namespace VelroVo.Tests
             Assert.True(resp[0].status.isSuccess);
             return (SalesOrder)resp[0].record;
         }
-
-        public static void Invoke(object target, string method, params object[] args)
-        {
-            try
-            {
-                target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-            }
-            catch (TargetInvocationException ex)
-            {
-                throw ex.InnerException;
-            }
-        }
     }
 
     [Collection("Settings")]
     public class NetSuiteTests
     {
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
         /// <summary>
         /// Connect → Netsuite: a wrong password is refused and nothing is saved; the right one is
         /// accepted, Save stores the login, and SyraLioSuite then logs in from the saved settings.
@@ -137,24 +120,24 @@ namespace VelroVo.Tests
             Properties.Settings.Default.NS_Pwd = "";
             frmNSBuilder frm = new frmNSBuilder();
             frm.Show();
-            Field<TextBox>(frm, "txtAccnt").Text = NetSuiteStandIn.Conf("account");
-            Field<TextBox>(frm, "txtLogon").Text = NetSuiteStandIn.Conf("email");
-            Field<TextBox>(frm, "txtPwd").Text = "wrong password";
-            Field<ComboBox>(frm, "cboRole").SelectedValue = "3";
-            Assert.True(Field<Button>(frm, "btnTest").Visible);
+            Ui.Field<TextBox>(frm, "txtAccnt").Text = NetSuiteStandIn.Conf("account");
+            Ui.Field<TextBox>(frm, "txtLogon").Text = NetSuiteStandIn.Conf("email");
+            Ui.Field<TextBox>(frm, "txtPwd").Text = "wrong password";
+            Ui.Field<ComboBox>(frm, "cboRole").SelectedValue = "3";
+            Assert.True(Ui.Field<Button>(frm, "btnTest").Visible);
 
-            List<string> shown = NetSuiteStandIn.AnswerBoxes(DialogResult.OK, () => NetSuiteStandIn.Invoke(frm, "btnTest_Click", frm, EventArgs.Empty));
+            List<string> shown = NetSuiteStandIn.AnswerBoxes(DialogResult.OK, () => Ui.Run(frm, "btnTest_Click"));
             Assert.Equal(new[] { "The NetSuite Credentials are incorrect!" }, shown);
             // Untested: Save asks first; Cancel keeps the form open and stores nothing.
-            shown = NetSuiteStandIn.AnswerBoxes(DialogResult.Cancel, () => NetSuiteStandIn.Invoke(frm, "btnClose_Click", frm, EventArgs.Empty));
+            shown = NetSuiteStandIn.AnswerBoxes(DialogResult.Cancel, () => Ui.Run(frm, "btnClose_Click"));
             Assert.Single(shown);
             Assert.True(frm.Visible);
             Assert.Equal("", Properties.Settings.Default.NS_Pwd);
 
-            Field<TextBox>(frm, "txtPwd").Text = NetSuiteStandIn.Conf("password");
-            shown = NetSuiteStandIn.AnswerBoxes(DialogResult.OK, () => NetSuiteStandIn.Invoke(frm, "btnTest_Click", frm, EventArgs.Empty));
+            Ui.Field<TextBox>(frm, "txtPwd").Text = NetSuiteStandIn.Conf("password");
+            shown = NetSuiteStandIn.AnswerBoxes(DialogResult.OK, () => Ui.Run(frm, "btnTest_Click"));
             Assert.Equal(new[] { "The NetSuite Credentials are correct!" }, shown);
-            NetSuiteStandIn.Invoke(frm, "btnClose_Click", frm, EventArgs.Empty);
+            Ui.Run(frm, "btnClose_Click");
             Assert.Equal(DialogResult.OK, frm.DialogResult);
             Assert.Equal(NetSuiteStandIn.Conf("password"), Properties.Settings.Default.NS_Pwd);
             Assert.Equal(NetSuiteStandIn.Conf("account"), Properties.Settings.Default.NS_Account);

@@ -118,7 +118,7 @@ namespace VelroVo.Tests
             Click(f, "tsbDel");
 
             Assert.Equal(0, Count("SELECT COUNT(*) FROM Product WHERE ID = '" + id + "'"));
-            Assert.DoesNotContain(Get<DataTable>(f, "m_dtProdLst").Rows.Cast<DataRow>(), r => (Guid)r["ID"] == id);
+            Assert.DoesNotContain(Ui.Field<DataTable>(f, "m_dtProdLst").Rows.Cast<DataRow>(), r => (Guid)r["ID"] == id);
             Assert.Equal(new[] { "Are You Sure You Want To Delete This Product?" }, m_Dialogs.Seen);
         }
 
@@ -134,7 +134,7 @@ namespace VelroVo.Tests
             string code = Code();
             Ctl<TextBox>(f, "txtKPcode").Text = code;
             Ctl<TextBox>(f, "txtKPName").Text = "Gift kit";
-            DataTable lines = Get<DataTable>(f, "m_dtKitProds");
+            DataTable lines = Ui.Field<DataTable>(f, "m_dtKitProds");
             Assert.Equal(0, lines.Rows.Count);
             AddLine(Ctl<DataGridView>(f, "dgvKit"), lines, a, 2, 0);
             AddLine(Ctl<DataGridView>(f, "dgvKit"), lines, b, 1, 1);
@@ -177,7 +177,7 @@ namespace VelroVo.Tests
             string code = Code();
             Ctl<TextBox>(f, "txtItmCode").Text = code;
             Ctl<TextBox>(f, "txtIName").Text = "Button";
-            DataTable lines = Get<DataTable>(f, "m_dtItmProds");
+            DataTable lines = Ui.Field<DataTable>(f, "m_dtItmProds");
             DataGridView dgv = Ctl<DataGridView>(f, "dgvItmProds");
             dgv.DataSource = null;              // see AddLine
             DataRow r = lines.NewRow();
@@ -203,7 +203,7 @@ namespace VelroVo.Tests
             string code = Code();
             Ctl<TextBox>(f, "txtAPCode").Text = code;
             Ctl<TextBox>(f, "txtAName").Text = "Frame";
-            DataTable lines = Get<DataTable>(f, "m_dtAssemProds");
+            DataTable lines = Ui.Field<DataTable>(f, "m_dtAssemProds");
             AddLine(Ctl<DataGridView>(f, "dgvAsemItm"), lines, item, 6, 0);
             Click(f, "tsbASave");
 
@@ -283,7 +283,7 @@ namespace VelroVo.Tests
                 ((Button)d.Controls["btnOK"]).PerformClick();
                 return true;
             };
-            ContextMenuStrip mnu = Get<ContextMenuStrip>(f, "mnuNSChrgCode");
+            ContextMenuStrip mnu = Ui.Field<ContextMenuStrip>(f, "mnuNSChrgCode");
             Call(f, "mnuNSChrgCode_ItemClicked", mnu, new ToolStripItemClickedEventArgs(mnu.Items["mnuNSCodeAdd"]));
 
             int newId = Count("SELECT NSCodeID FROM NSChargeCode WHERE ChrgCode = '" + code + "'");
@@ -350,9 +350,9 @@ namespace VelroVo.Tests
             Ctl<ComboBox>(f, "cboBus").SelectedValue = 2;
 
             Assert.Equal(2, Program.BusID);
-            Assert.Contains(Get<DataTable>(f, "m_dtProdLst").Rows.Cast<DataRow>(), r => (Guid)r["ID"] == other);
-            Assert.Contains(Get<DataTable>(f, "m_dtItemLst").Rows.Cast<DataRow>(), r => (Guid)r["ID"] == item);
-            Assert.Contains(Get<DataTable>(f, "m_dtKGridProdLst").Rows.Cast<DataRow>(), r => (Guid)r["ID"] == other);
+            Assert.Contains(Ui.Field<DataTable>(f, "m_dtProdLst").Rows.Cast<DataRow>(), r => (Guid)r["ID"] == other);
+            Assert.Contains(Ui.Field<DataTable>(f, "m_dtItemLst").Rows.Cast<DataRow>(), r => (Guid)r["ID"] == item);
+            Assert.Contains(Ui.Field<DataTable>(f, "m_dtKGridProdLst").Rows.Cast<DataRow>(), r => (Guid)r["ID"] == other);
             f.Close();
             Assert.Equal(1, Program.BusID);
             m_Dialogs.AssertNone();
@@ -430,12 +430,7 @@ namespace VelroVo.Tests
 
         private static T Ctl<T>(frmProd f, string name)
         {
-            return Get<T>(f, name);
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            return Ui.Field<T>(f, name);
         }
 
         private static string FormStateName(frmProd f, string field)
@@ -486,7 +481,7 @@ namespace VelroVo.Tests
         // The component lines of a kit or assembly as "component:qty", in their order.
         private static string[] Lines(Guid kit)
         {
-            return Table("SELECT ItemID, Qty FROM ProdItem WHERE KitID = '" + kit + "' ORDER BY Sort").Rows.Cast<DataRow>()
+            return TestDb.Query("SELECT ItemID, Qty FROM ProdItem WHERE KitID = '" + kit + "' ORDER BY Sort").Rows.Cast<DataRow>()
                 .Select(r => r["ItemID"] + ":" + r["Qty"]).ToArray();
         }
 
@@ -514,17 +509,9 @@ namespace VelroVo.Tests
                 new SqlCommand(sql, cn).ExecuteNonQuery();
         }
 
-        private static DataTable Table(string sql)
-        {
-            DataTable dt = new DataTable();
-            using (SqlConnection cn = new DBAccess(Program.m_Key).GetConnection())
-                new SqlDataAdapter(new SqlCommand(sql, cn)).Fill(dt);
-            return dt;
-        }
-
         private static DataRow Row(string sql)
         {
-            DataTable dt = Table(sql);
+            DataTable dt = TestDb.Query(sql);
             Assert.Equal(1, dt.Rows.Count);
             return dt.Rows[0];
         }

@@ -40,7 +40,7 @@ namespace VelroVo.Tests
             List<Form> before = Application.OpenForms.Cast<Form>().ToList();
             open();
             frmCrystalView view = Application.OpenForms.OfType<frmCrystalView>().Single(f => !before.Contains(f));
-            return new[] { view.Text, OrderData.Get<CrystalReportViewer>(view, "crvReport").ReportText };
+            return new[] { view.Text, Ui.Field<CrystalReportViewer>(view, "crvReport").ReportText };
         }
 
         [Fact]
@@ -59,11 +59,11 @@ namespace VelroVo.Tests
                 frmReporting rep = new frmReporting();
                 rep.Show();
                 // The site (Sarnia) uses WorldShip and no Trade Direct; the first business is checked.
-                Assert.False(OrderData.Get<CheckBox>(rep, "chkTradeDir").Visible);
-                Assert.True(OrderData.Get<RadioButton>(rep, "optMain0").Checked);
-                OrderData.Get<RadioButton>(rep, c[0]).Checked = true;
+                Assert.False(Ui.Field<CheckBox>(rep, "chkTradeDir").Visible);
+                Assert.True(Ui.Field<RadioButton>(rep, "optMain0").Checked);
+                Ui.Field<RadioButton>(rep, c[0]).Checked = true;
 
-                string[] view = Viewed(() => OrderData.Invoke(rep, c[1]));
+                string[] view = Viewed(() => Ui.Run(rep, c[1]));
 
                 Assert.Equal(c[2], view[0]);
                 Assert.Equal(c[2] + "\r\nReport: " + c[3] + "\r\n" + db + "\r\nBusID = 1\r\n", view[1]);
@@ -85,26 +85,26 @@ namespace VelroVo.Tests
             opt.Checked = true;
             typeof(frmReporting).GetMethod("optMain_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(rep, new object[] { opt, EventArgs.Empty });
 
-            string[] preview = Viewed(() => OrderData.Invoke(rep, "btnPreview_Click"));
+            string[] preview = Viewed(() => Ui.Run(rep, "btnPreview_Click"));
             Assert.Contains("TransID = 0\r\nBusID = 2", preview[1]);
 
-            string[] batch = Viewed(() => OrderData.Invoke(rep, "btnProcess_Click"));
-            object id = OrderData.Scalar("SELECT o.ExpToActBatchID FROM Ord o WHERE o.OrderID = 7401 AND o.BusID = 2");
-            Assert.Equal(id, OrderData.Scalar("SELECT o.ExpToActBatchID FROM Ord o WHERE o.OrderID = 7402 AND o.BusID = 2"));
-            Assert.Equal(DBNull.Value, OrderData.Scalar("SELECT o.ExpToActBatchID FROM Ord o WHERE o.OrderID = 7403 AND o.BusID = 2"));
+            string[] batch = Viewed(() => Ui.Run(rep, "btnProcess_Click"));
+            object id = TestDb.Scalar("SELECT o.ExpToActBatchID FROM Ord o WHERE o.OrderID = 7401 AND o.BusID = 2");
+            Assert.Equal(id, TestDb.Scalar("SELECT o.ExpToActBatchID FROM Ord o WHERE o.OrderID = 7402 AND o.BusID = 2"));
+            Assert.Equal(DBNull.Value, TestDb.Scalar("SELECT o.ExpToActBatchID FROM Ord o WHERE o.OrderID = 7403 AND o.BusID = 2"));
             Assert.Equal("Orders Exported To AR", batch[0]);
             Assert.Contains("TransID = " + id + "\r\nBusID = 2", batch[1]);
 
             // The new batch heads the list; View opens it again.
-            DataGridView grid = OrderData.Get<DataGridView>(rep, "dgvExAR");
+            DataGridView grid = Ui.Field<DataGridView>(rep, "dgvExAR");
             grid.CurrentCell = grid.Rows[0].Cells[0];
-            Assert.Equal("View " + id, OrderData.Get<Button>(rep, "btnProcNo").Text);
-            string[] again = Viewed(() => OrderData.Invoke(rep, "btnProcNo_Click"));
+            Assert.Equal("View " + id, Ui.Field<Button>(rep, "btnProcNo").Text);
+            string[] again = Viewed(() => Ui.Run(rep, "btnProcNo_Click"));
             Assert.Equal(batch[1], again[1]);
 
             // Nothing is left to process.
-            OrderData.Invoke(rep, "btnProcess_Click");
-            OrderData.Invoke(rep, "btnPreview_Click");
+            Ui.Run(rep, "btnProcess_Click");
+            Ui.Run(rep, "btnPreview_Click");
             Assert.Equal(new[]
             {
                 "Sad but true...: There are no Orders to Process for BusID=2",

@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Data.SqlClient;
 using VelroVo.Classes;
 
 namespace VelroVo.Tests
@@ -28,6 +30,35 @@ namespace VelroVo.Tests
             db.Password = "velrovo";
             db.SaveDatabaseSettings();
             Program.LoadUserAndSite();
+        }
+
+        /// <summary>
+        /// SQL text run through the stand-in (test data and checks).
+        /// </summary>
+        public static void Exec(string sql)
+        {
+            using (SqlConnection cn = new DBAccess(Program.m_Key).GetConnection())
+            {
+                new SqlCommand(sql, cn).ExecuteNonQuery();
+            }
+        }
+
+        public static DataTable Query(string sql)
+        {
+            DataTable dt = new DataTable();
+            using (SqlConnection cn = new DBAccess(Program.m_Key).GetConnection())
+            {
+                new SqlDataAdapter(new SqlCommand(sql, cn)).Fill(dt);
+            }
+            return dt;
+        }
+
+        public static object Scalar(string sql)
+        {
+            using (SqlConnection cn = new DBAccess(Program.m_Key).GetConnection())
+            {
+                return new SqlCommand(sql, cn).ExecuteScalar();
+            }
         }
     }
 }

@@ -89,7 +89,7 @@ namespace VelroVo.Tests
         public void MarkIncompleteClearsTheExportStamp()
         {
             UpsOrder.Add(7105, 4, "ST");
-            UpsOrder.Exec("UPDATE Ord o SET o.dtmExported = NOW() WHERE o.OrderID = 7105");
+            TestDb.Exec("UPDATE Ord o SET o.dtmExported = NOW() WHERE o.OrderID = 7105");
             using (MsgBoxCloser dialogs = new MsgBoxCloser())
             {
                 Scan("1-7105", "chkMarkIncomplete");
@@ -116,7 +116,7 @@ namespace VelroVo.Tests
         public void DeleteTrackingRemovesTheTrackingNumbersAndEndsThere()
         {
             UpsOrder.Add(7107, 4, "ST");
-            UpsOrder.Exec("INSERT INTO Tracking (OrdItemsID, TrackingNo, ShipVia) VALUES ('55555555-0000-0000-0000-000000007107', '1ZTEST0000007107', 1)");
+            TestDb.Exec("INSERT INTO Tracking (OrdItemsID, TrackingNo, ShipVia) VALUES ('55555555-0000-0000-0000-000000007107', '1ZTEST0000007107', 1)");
             using (MsgBoxCloser dialogs = new MsgBoxCloser("Yes"))
             {
                 Scan("1-7107", "chkDeleteTracking");
@@ -164,7 +164,7 @@ namespace VelroVo.Tests
         public void MissingDataStopsTheExportAndTheDialogSavesWhatIsMissing()
         {
             UpsOrder.Add(7110, 4, "ST");
-            UpsOrder.Exec("UPDATE Address a SET a.City = '' WHERE a.ID = '11111111-0000-0000-0000-000000007110'");
+            TestDb.Exec("UPDATE Address a SET a.City = '' WHERE a.ID = '11111111-0000-0000-0000-000000007110'");
             string shown = "";
             Action<Form> fill = f =>
             {
@@ -188,9 +188,9 @@ namespace VelroVo.Tests
         public void ProcessLabelsRefusesUnknownAlreadyExportedAndTooHeavyOrders()
         {
             UpsOrder.Add(7111, 4, "ST");
-            UpsOrder.Exec("UPDATE Ord o SET o.dtmExported = NOW() WHERE o.OrderID = 7111");
+            TestDb.Exec("UPDATE Ord o SET o.dtmExported = NOW() WHERE o.OrderID = 7111");
             UpsOrder.Add(7112, 4, "ST");
-            UpsOrder.Exec("UPDATE Product p SET p.Weight = 80 WHERE p.ID = '33333333-0000-0000-0000-000000007112'");
+            TestDb.Exec("UPDATE Product p SET p.Weight = 80 WHERE p.ID = '33333333-0000-0000-0000-000000007112'");
             using (MsgBoxCloser dialogs = new MsgBoxCloser("OK", "No", "OK"))
             {
                 Scan("1-7199", "chkProcess");
@@ -238,28 +238,20 @@ namespace VelroVo.Tests
             string shipTo = "11111111-0000-0000-0000-" + n, opAddress = "11111111-0000-0000-0001-" + n;
             string shipToCust = "22222222-0000-0000-0000-" + n, opCust = "22222222-0000-0000-0001-" + n;
             string p1 = "33333333-0000-0000-0000-" + n, p2 = "33333333-0000-0000-0001-" + n;
-            Exec("INSERT IGNORE INTO Tariff (ID, Name) VALUES (901, '7326.90'), (902, '3926.90')");
-            Exec("INSERT INTO Address (ID, Residential, Address1, Address2, City, Prov, Country, PostalCode, Phone) VALUES ('" + shipTo + "', 1, '12 Elm St', '', 'Buffalo', 'NY', 2, '14201', '7165550123')");
-            Exec("INSERT INTO Address (ID, Address1, City, Prov, Country, PostalCode, Phone) VALUES ('" + opAddress + "', '9 King St', 'London', 'ON', 1, 'N6A 1A1', '5195550111')");
-            Exec("INSERT INTO Customer (ID, BusID, CustName, AddID, IRNumber) VALUES ('" + opCust + "', 1, 'Acme Retail', '" + opAddress + "', 'IR123')");
-            Exec("INSERT INTO Customer (ID, BusID, CustName, AddID) VALUES ('" + shipToCust + "', 1, 'Jane Doe', '" + shipTo + "')");
-            Exec("INSERT INTO Product (ID, BusID, PCode, PName, Description, Tariff, CustomsValue, OriginCountry, Length, Width, Height, Weight) VALUES " +
+            TestDb.Exec("INSERT IGNORE INTO Tariff (ID, Name) VALUES (901, '7326.90'), (902, '3926.90')");
+            TestDb.Exec("INSERT INTO Address (ID, Residential, Address1, Address2, City, Prov, Country, PostalCode, Phone) VALUES ('" + shipTo + "', 1, '12 Elm St', '', 'Buffalo', 'NY', 2, '14201', '7165550123')");
+            TestDb.Exec("INSERT INTO Address (ID, Address1, City, Prov, Country, PostalCode, Phone) VALUES ('" + opAddress + "', '9 King St', 'London', 'ON', 1, 'N6A 1A1', '5195550111')");
+            TestDb.Exec("INSERT INTO Customer (ID, BusID, CustName, AddID, IRNumber) VALUES ('" + opCust + "', 1, 'Acme Retail', '" + opAddress + "', 'IR123')");
+            TestDb.Exec("INSERT INTO Customer (ID, BusID, CustName, AddID) VALUES ('" + shipToCust + "', 1, 'Jane Doe', '" + shipTo + "')");
+            TestDb.Exec("INSERT INTO Product (ID, BusID, PCode, PName, Description, Tariff, CustomsValue, OriginCountry, Length, Width, Height, Weight) VALUES " +
                 "('" + p1 + "', 1, 'P100', 'Widget', 'Steel widget', 901, 25, 1, 12, 10, 8, 5), " +
                 "('" + p2 + "', 1, 'P200', 'Gadget', 'Plastic gadget', 902, 10, 1, 6, 6, 6, 2)");
-            Exec("INSERT INTO Ord (ID, OrderID, BusID, ShipVia, DelMode, OrderPartyID, ShipToID, PONumber, Amount, Cur, Email, Attention, ServiceType) VALUES " +
+            TestDb.Exec("INSERT INTO Ord (ID, OrderID, BusID, ShipVia, DelMode, OrderPartyID, ShipToID, PONumber, Amount, Cur, Email, Attention, ServiceType) VALUES " +
                 "('44444444-0000-0000-0000-" + n + "', " + orderId + ", 1, " + (delMode == 8 ? 3 : 1) + ", " + delMode + ", '" + opCust + "', '" + shipToCust +
                 "', 'PO" + orderId + "', 120, 'USD', 'jane@example.com', 'Jane', '" + serviceType + "')");
-            Exec("INSERT INTO OrdItems (ID, OrdID, Qty, ProdID, Amount, Sort) VALUES " +
+            TestDb.Exec("INSERT INTO OrdItems (ID, OrdID, Qty, ProdID, Amount, Sort) VALUES " +
                 "('55555555-0000-0000-0000-" + n + "', '44444444-0000-0000-0000-" + n + "', 2, '" + p1 + "', 100, 1), " +
                 "('55555555-0000-0000-0001-" + n + "', '44444444-0000-0000-0000-" + n + "', 1, '" + p2 + "', 20, 2)");
-        }
-
-        public static void Exec(string sql)
-        {
-            using (SqlConnection cn = new DBAccess(Program.m_Key).GetConnection())
-            {
-                new SqlCommand(sql, cn).ExecuteNonQuery();
-            }
         }
 
         public static string Scalar(string sql)

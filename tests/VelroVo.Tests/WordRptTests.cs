@@ -16,15 +16,6 @@ namespace VelroVo.Tests
     /// </summary>
     static class OrderData
     {
-        public static object Scalar(string sql)
-        {
-            DBAccess db = new DBAccess(Program.m_Key);
-            using (SqlConnection cn = db.GetConnection())
-            {
-                return new SqlCommand(sql, cn).ExecuteScalar();
-            }
-        }
-
         /// <summary>
         /// An order of a business, shipping to shipTo, with lines 1..lines: line i is part P(no)-i,
         /// "Part i", quantity i at 2.50 x i each. exported: already shipped (ready for the AR export).
@@ -32,30 +23,17 @@ namespace VelroVo.Tests
         public static void AddOrder(int busID, int orderNo, string shipTo, int lines, bool exported = false)
         {
             Guid a = Guid.NewGuid(), c = Guid.NewGuid(), o = Guid.NewGuid();
-            Scalar(string.Format("INSERT INTO Address (ID, Address1, City, Prov, PostalCode, Country) VALUES ('{0}', '45 Harbor Rd', 'Port Huron', 'MI', '48060', 2)", a));
-            Scalar(string.Format("INSERT INTO Customer (ID, BusID, CustName, AddID) VALUES ('{0}', {1}, '{2}', '{3}')", c, busID, shipTo, a));
-            Scalar(string.Format("INSERT INTO Ord (ID, OrderID, BusID, AddID, ShipToID, PONumber, Cur, ShipDate, dtmExported) VALUES ('{0}', {1}, {2}, '{3}', '{4}', 'PO-{1}', 'USD', NOW(), {5})",
+            TestDb.Scalar(string.Format("INSERT INTO Address (ID, Address1, City, Prov, PostalCode, Country) VALUES ('{0}', '45 Harbor Rd', 'Port Huron', 'MI', '48060', 2)", a));
+            TestDb.Scalar(string.Format("INSERT INTO Customer (ID, BusID, CustName, AddID) VALUES ('{0}', {1}, '{2}', '{3}')", c, busID, shipTo, a));
+            TestDb.Scalar(string.Format("INSERT INTO Ord (ID, OrderID, BusID, AddID, ShipToID, PONumber, Cur, ShipDate, dtmExported) VALUES ('{0}', {1}, {2}, '{3}', '{4}', 'PO-{1}', 'USD', NOW(), {5})",
                 o, orderNo, busID, a, c, exported ? "NOW()" : "NULL"));
             for (int i = 1; i <= lines; i++)
             {
                 Guid p = Guid.NewGuid();
-                Scalar(string.Format("INSERT INTO Product (ID, BusID, PCode, PName) VALUES ('{0}', {1}, 'P{2}-{3}', 'Part {3}')", p, busID, orderNo, i));
-                Scalar(string.Format("INSERT INTO OrdItems (ID, OrdID, Qty, ProdID, Amount, Sort) VALUES ('{0}', '{1}', {2}, '{3}', {4}, {2})",
+                TestDb.Scalar(string.Format("INSERT INTO Product (ID, BusID, PCode, PName) VALUES ('{0}', {1}, 'P{2}-{3}', 'Part {3}')", p, busID, orderNo, i));
+                TestDb.Scalar(string.Format("INSERT INTO OrdItems (ID, OrdID, Qty, ProdID, Amount, Sort) VALUES ('{0}', '{1}', {2}, '{3}', {4}, {2})",
                     Guid.NewGuid(), o, i, p, (2.5m * i).ToString(System.Globalization.CultureInfo.InvariantCulture)));
             }
-        }
-
-        public static T Get<T>(object owner, string field)
-        {
-            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-        }
-
-        /// <summary>
-        /// Runs a private event handler of a form as its control would.
-        /// </summary>
-        public static void Invoke(object owner, string handler, EventArgs e = null)
-        {
-            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { owner, e ?? EventArgs.Empty });
         }
 
         /// <summary>
