@@ -1,21 +1,9 @@
 -- Delivery notes (frmDelNote) and the reporting form's batches (frmReporting): the notes and their
 -- order lines, the pick lists a note's header uses (ports, brokers, consignors, terminals; the
--- shippers are Tools → Shippers' table), the accounting-export batches, their procedures and the
--- seed of the pick lists and of the delivery-note defaults (Defaults type 1).
+-- shippers are Tools → Shippers' table, in 02_orders.sql with the orders), the accounting-export
+-- batches, their procedures and the seed of the pick lists, the shippers and the delivery-note
+-- defaults (Defaults type 1).
 -- A completed note (LoadCompleteDate set) refuses changes: its header, its lines and the note itself.
-
-ALTER TABLE Ord ADD COLUMN IF NOT EXISTS ExpToActBatchID INT NULL;
-
-CREATE TABLE IF NOT EXISTS Shipper (
-    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY,
-    Name VARCHAR(50) NOT NULL
-);
-ALTER TABLE Shipper
-    ADD COLUMN IF NOT EXISTS Address VARCHAR(100) NULL,
-    ADD COLUMN IF NOT EXISTS City VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS Prov VARCHAR(50) NULL,
-    ADD COLUMN IF NOT EXISTS PCode VARCHAR(20) NULL,
-    ADD COLUMN IF NOT EXISTS Phone VARCHAR(20) NULL;
 
 CREATE TABLE Port (
     ID INT NOT NULL PRIMARY KEY,

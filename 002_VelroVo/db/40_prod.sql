@@ -1,41 +1,8 @@
 -- Products, kits, items and assemblies (frmProd) with their look-up lists, component links,
--- alternate names, NetSuite charge codes and prices. Product and OrdItems are shared with the
--- order and scan areas: created if missing and completed column by column.
+-- alternate names, NetSuite charge codes and prices. Product, Tariff, ProdAltName and NSChargeCode
+-- are shared with the other areas: they are in 02_orders.sql.
 -- ItemType: 1 item, 2 product, 4 kit, 8 assembly. PD_ID is the key of a product's dimensions
 -- (Length, Width, Height, Weight, NoOfLabels), given when they are first stored.
-
-CREATE TABLE IF NOT EXISTS Product (
-    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
-);
-ALTER TABLE Product
-    ADD COLUMN IF NOT EXISTS BusID INT NULL,
-    ADD COLUMN IF NOT EXISTS PCode VARCHAR(20) NULL,
-    ADD COLUMN IF NOT EXISTS UPC VARCHAR(5) NULL,
-    ADD COLUMN IF NOT EXISTS PName VARCHAR(40) NULL,
-    ADD COLUMN IF NOT EXISTS Description VARCHAR(80) NULL,
-    ADD COLUMN IF NOT EXISTS ItemType INT NOT NULL DEFAULT 2,
-    ADD COLUMN IF NOT EXISTS PlantID INT NULL,
-    ADD COLUMN IF NOT EXISTS ProdType INT NULL,
-    ADD COLUMN IF NOT EXISTS Tariff INT NULL,
-    ADD COLUMN IF NOT EXISTS ProdCat1 INT NULL,
-    ADD COLUMN IF NOT EXISTS ProdCat2 INT NULL,
-    ADD COLUMN IF NOT EXISTS ProdCat3 INT NULL,
-    ADD COLUMN IF NOT EXISTS CustomsValue DECIMAL(18,4) NULL,
-    ADD COLUMN IF NOT EXISTS OriginCountry INT NULL,
-    ADD COLUMN IF NOT EXISTS NoOfLabels INT NULL,
-    ADD COLUMN IF NOT EXISTS Length INT NULL,
-    ADD COLUMN IF NOT EXISTS Width INT NULL,
-    ADD COLUMN IF NOT EXISTS Height INT NULL,
-    ADD COLUMN IF NOT EXISTS Weight INT NULL,
-    ADD COLUMN IF NOT EXISTS NS_ID INT NULL,
-    ADD COLUMN IF NOT EXISTS ChargeCodeID INT NULL,
-    ADD COLUMN IF NOT EXISTS PD_ID UUID NULL;
-
-CREATE TABLE IF NOT EXISTS OrdItems (
-    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
-);
-ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS OrdID UUID NULL;
-ALTER TABLE OrdItems ADD COLUMN IF NOT EXISTS ProdID UUID NULL;
 
 -- One line of a kit or assembly: KitID contains Qty of ItemID, in the order Sort.
 CREATE TABLE IF NOT EXISTS ProdItem (
@@ -46,22 +13,6 @@ CREATE TABLE IF NOT EXISTS ProdItem (
     Sort INT NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS ProdAltName (
-    ID UUID NOT NULL PRIMARY KEY,
-    ProdID UUID NOT NULL,
-    PartNum VARCHAR(20) NOT NULL,
-    PartDesc VARCHAR(80) NULL,
-    Colour VARCHAR(20) NULL,
-    NS_ID INT NULL,
-    ChrgCode INT NULL
-);
-
-CREATE TABLE IF NOT EXISTS NSChargeCode (
-    NSCodeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    ChrgCode VARCHAR(20) NOT NULL,
-    Description VARCHAR(50) NULL
-);
-
 CREATE TABLE IF NOT EXISTS Plant (
     ID INT NOT NULL PRIMARY KEY,
     Name VARCHAR(50) NOT NULL
@@ -70,11 +21,6 @@ CREATE TABLE IF NOT EXISTS Plant (
 CREATE TABLE IF NOT EXISTS ProductType (
     ID INT NOT NULL PRIMARY KEY,
     Type VARCHAR(50) NOT NULL
-);
-
-CREATE TABLE IF NOT EXISTS Tariff (
-    ID INT NOT NULL PRIMARY KEY,
-    Name VARCHAR(50) NOT NULL
 );
 
 -- Categories of three levels; ID 0 of each level stands for "none".

@@ -1,51 +1,7 @@
 -- E-mail and PDF orders (frmEmailOrders): the NetSuite codes of products and of their alternate
 -- (PDF) part numbers, the customer code look-up, the postal-code check and the PDF companies.
--- The product, alternate-name and charge-code tables are the products area's; they are declared
--- here too (IF NOT EXISTS) so this file loads on its own.
+-- The product, alternate-name, charge-code, customer and address tables are in 02_orders.sql.
 
-CREATE TABLE IF NOT EXISTS Product (
-    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
-);
-ALTER TABLE Product
-    ADD COLUMN IF NOT EXISTS BusID INT NULL,
-    ADD COLUMN IF NOT EXISTS PCode VARCHAR(20) NULL,
-    ADD COLUMN IF NOT EXISTS PName VARCHAR(40) NULL,
-    ADD COLUMN IF NOT EXISTS NS_ID INT NULL,
-    ADD COLUMN IF NOT EXISTS ChargeCodeID INT NULL;
-
--- A product's other part numbers and colours, as the PDF orders name it, with its NetSuite codes.
-CREATE TABLE IF NOT EXISTS ProdAltName (
-    ID UUID NOT NULL PRIMARY KEY,
-    ProdID UUID NOT NULL,
-    PartNum VARCHAR(20) NOT NULL,
-    PartDesc VARCHAR(80) NULL,
-    Colour VARCHAR(20) NULL,
-    NS_ID INT NULL,
-    ChrgCode INT NULL
-);
-
--- The NetSuite handling-charge items: ChrgCode is the item's NetSuite internal id.
-CREATE TABLE IF NOT EXISTS NSChargeCode (
-    NSCodeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    ChrgCode VARCHAR(20) NOT NULL,
-    Description VARCHAR(50) NULL
-);
-
-CREATE TABLE IF NOT EXISTS Customer (
-    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
-);
-ALTER TABLE Customer
-    ADD COLUMN IF NOT EXISTS BusID INT NOT NULL DEFAULT 0,
-    ADD COLUMN IF NOT EXISTS CustName VARCHAR(80) NOT NULL DEFAULT '',
-    ADD COLUMN IF NOT EXISTS AddID UUID NULL,
-    ADD COLUMN IF NOT EXISTS CustCode VARCHAR(50) NULL;
-
-CREATE TABLE IF NOT EXISTS Address (
-    ID UUID NOT NULL DEFAULT UUID() PRIMARY KEY
-);
-ALTER TABLE Address ADD COLUMN IF NOT EXISTS City VARCHAR(50) NULL;
-
--- Postal codes (US ZIP or Canadian code without its space) with their city and province.
 CREATE TABLE IF NOT EXISTS PostCode (
     PostCode VARCHAR(10) NOT NULL PRIMARY KEY,
     City VARCHAR(50) NOT NULL,
