@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using VelroVo.Forms;
 using Xunit;
@@ -42,6 +44,16 @@ namespace VelroVo.Tests
                 Assert.False(Ui.Find<Button>(frm, "btnSave").Enabled);
                 Assert.Empty(boxes.Seen);
             }
+
+            // The delivery note's shipper list shows it.
+            using (MsgBoxCloser boxes = new MsgBoxCloser())
+            using (frmDelNote note = new frmDelNote())
+            {
+                note.Show();
+                ComboBox cbo = Ui.Field<ComboBox>(note, "cboShipper");
+                Assert.Contains("Lakeside Freight, Sarnia, ON", ((DataTable)cbo.DataSource).Rows.Cast<DataRow>().Select(r => r["NameAddress"].ToString()));
+                note.Close();
+            }
         }
 
         [Fact]
@@ -63,6 +75,18 @@ namespace VelroVo.Tests
             Assert.Equal("Sarnia", Program.GetDefaultStr(1, "PortOfOrigin"));
             Assert.Equal("4", Program.GetDefaultStr(2, "NetSuiteShipVia"));
             Assert.Equal("", Program.GetDefaultStr(1, "NoSuchField"));
+
+            // A new delivery note takes the defaults.
+            using (MsgBoxCloser boxes = new MsgBoxCloser())
+            using (frmDelNote note = new frmDelNote())
+            {
+                note.Show();
+                Ui.Run(note, "tsbNew_Click");
+                Assert.Equal(2, Ui.Field<ComboBox>(note, "cboCountry").SelectedValue);
+                Assert.Equal("Sarnia", Ui.Field<TextBox>(note, "txtPointOfOrigin").Text);
+                Assert.Empty(boxes.Seen);
+                note.Close();
+            }
 
             using (frmSetup frm = new frmSetup())
             {
